@@ -1,0 +1,18 @@
+using com.zalrenix.server.offline;
+
+namespace com.zalrenix.server.offline
+{
+    public class BankrollObserver
+    {
+        public static bool isSufficientBalance(IUser user, double amount)
+        {
+            double amount1 = UtilPS.getPlayerData(user).Bankroll;
+            // A negative bankroll never suffices.
+            if (amount1 >= 0)
+                return amount <= amount1;
+
+            return false;
+
+        }
+    }
+}

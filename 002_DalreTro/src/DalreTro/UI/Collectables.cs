@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace DalreTro.UI
+{
+	/// <summary>
+	/// Has no behaviour; Start and Update are empty.
+	/// </summary>
+	public class Collectables : MonoBehaviour {
+
+		// Use this for initialization
+		void Start () {
+		
+		}
+		
+		// Update is called once per frame
+		void Update () {
+		}
+	}
+}

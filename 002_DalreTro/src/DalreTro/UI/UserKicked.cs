@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DalreTro.UI
+{
+    /// <summary>
+    /// Removed-from-table notice. The text shown depends on the game type in UserKickedInfo.
+    /// </summary>
+    public class UserKicked : MonoBehaviour,UIComponent {
+
+        public const string ID = "user kicked";
+
+        private UIRoot root;
+
+        /// <summary>
+        /// Kept from the last UserKickedInfo so play-again reports the same game type. Before any
+        /// such info, it holds the enum's default value.
+        /// </summary>
+        private USER_KICKED_POPUP_TYPE type;
+
+        public GameObject holdemTxt;
+
+        public GameObject donTxt;
+
+        private void Awake()
+        {
+            this.root = this.GetComponentInParent<UIRoot>();
+        }
+        public void updateUI(UIInfo uiInfo)
+        {
+            if(uiInfo is UserKickedInfo)
+            {
+                this.type = ((UserKickedInfo)uiInfo).type;
+                // Both texts are cleared first so an earlier type's text does not stay visible.
+                holdemTxt.SetActive(false);
+                donTxt.SetActive(false);
+                // Types without a case leave both texts hidden.
+                switch(this.type)
+                {
+                    // Hold'em and sit-and-go share one text.
+                    case USER_KICKED_POPUP_TYPE.holdem:
+                    case USER_KICKED_POPUP_TYPE.sitAndGo:
+                        holdemTxt.SetActive(true);
+                        break;
+                    case USER_KICKED_POPUP_TYPE.doubleornothing:
+                        donTxt.SetActive(true);
+                        break;
+                }
+            }
+        }
+
+        public void showUI(UIInfo uiInfo)
+        {
+            this.updateUI(uiInfo);
+            this.gameObject.SetActive(true);
+            this.transform.SetAsLastSibling();
+        }
+
+        public void hideUI(UIInfo uiInfo)
+        {
+            this.gameObject.SetActive(false);
+        }
+        public void onWindowFocusGain(bool focus){}
+
+        public string Id
+        {
+            get
+            {
+                return ID;
+            }
+        }
+
+        public void OnClickPlayAgain()
+        {
+            // Sends the stored type from the last update, not a value read at click time.
+            this.root.invokeEventListener(new UserKickedEvent("play again",type));
+        }
+
+        public void Close()
+        {
+            this.gameObject.SetActive(false);
+        }
+
+        public void buttonClicDownkAnimation(GameObject obj)
+        {
+            iTween.ScaleTo(obj, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f));
+        }
+        public void buttonClickUpAnimation(GameObject obj)
+        {
+            iTween.ScaleTo(obj, iTween.Hash("x", 1, "y", 1, "time", 0.5f));
+        }
+    }
+}
