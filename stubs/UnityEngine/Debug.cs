@@ -1,0 +1,28 @@
+// Stand-in for Unity's UnityEngine.Debug: prints to the console, safe from any thread.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		static readonly object consoleLock = new object ();
+
+		public static bool isDebugBuild { get { return true; } }
+
+		static void Write (string level, object message)
+		{
+			lock (consoleLock) {
+				Console.Error.WriteLine (level + message);
+			}
+		}
+
+		public static void Log (object message) { Write ("", message); }
+
+		public static void LogWarning (object message) { Write ("Warning: ", message); }
+
+		public static void LogError (object message) { Write ("Error: ", message); }
+
+		public static void LogException (Exception exception) { Write ("Exception: ", exception); }
+
+	}
+}
