@@ -24,5 +24,7 @@ namespace UnityEngine
 
 		public static void LogException (Exception exception) { Write ("Exception: ", exception); }
 
+		public static void LogException (Exception exception, Object context) { Write ("Exception: ", exception); }
+
 	}
 }
