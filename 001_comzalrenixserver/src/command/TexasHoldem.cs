@@ -749,6 +749,8 @@ namespace com.zalrenix.server.offline
 
 		NotifyMessage SendUpdatePeerNotification(byte[] update);
 
+		BaseZoneAdaptor GetBaseZoneAdaptor { get; }
+
 	}
 
 	public interface IZone

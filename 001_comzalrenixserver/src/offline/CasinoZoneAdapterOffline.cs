@@ -3,6 +3,7 @@ namespace com.zalrenix.server.offline
 	using System;
 	using System.Collections.Generic;
 	using simplejson;
+	using com.zalrenix.server.util;
 	using GameClientOffline = com.zalrenix.server.client.GameClientOffline;
 
 	/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.zalrenix.server.simplejson;
+using com.zalrenix.server.util;
 
 
 namespace com.zalrenix.server.offline
@@ -10,7 +11,7 @@ namespace com.zalrenix.server.offline
         public const double DAILY_REWARD_AMOUNT=10000;
         public const double MILESTONE_REWARD_AMOUNT=50000;
         public const String DAILY_REWARD_CODE = "d_r";
-        private const double AD_REWARD_AMOUNT=1000;
+        public const double AD_REWARD_AMOUNT=1000;
 
         public static void handleUserLogin(IUser user)
         {

@@ -1,4 +1,4 @@
-namespace com.zalrenix.server.offline.meerkat
+namespace com.zalrenix.server.offline.handeval
 {
     using System;
     using System.Collections;
