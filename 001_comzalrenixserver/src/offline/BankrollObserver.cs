@@ -1,4 +1,5 @@
 using com.zalrenix.server.offline;
+using com.zalrenix.server.util;
 
 namespace com.zalrenix.server.offline
 {

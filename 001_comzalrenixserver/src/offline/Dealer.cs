@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.zalrenix.server.client;
 using com.zalrenix.server.offline.meerkat;
+using com.zalrenix.server.util;
 using UnityEngine;
 
 namespace com.zalrenix.server.offline

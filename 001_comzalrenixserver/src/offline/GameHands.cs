@@ -46,7 +46,7 @@ namespace com.zalrenix.server.offline
 
         /// <summary>
         /// Insertion sort of indexes from strongest to weakest within one category, then assigns
-        /// HandRank starting at rank + 1. Equal players share a rank, and the last rank used is
+        /// OrderRank starting at rank + 1. Equal players share a rank, and the last rank used is
         /// returned so the next category continues from it. Example: rank 0 and Sums 40, 40, 35
         /// give ranks 1, 1, 2 and return 2.
         /// </summary>
@@ -120,7 +120,7 @@ namespace com.zalrenix.server.offline
             }
             // indexes must not be empty, because indexes[0] on an empty list throws
             // ArgumentOutOfRangeException.
-            player[indexes[0]].HandRank = ++rank;
+            player[indexes[0]].OrderRank = ++rank;
             i = 0;
             for (; i < indexes.Count - 1; ++i)
             {
@@ -134,25 +134,25 @@ namespace com.zalrenix.server.offline
                     case HIGH_CARD:
                         if (player[indexes[i + 1]].Sum < player[indexes[i]].Sum)
                         {
-                            player[indexes[i + 1]].HandRank = ++rank;
+                            player[indexes[i + 1]].OrderRank = ++rank;
                         }
                         else
                         {
-                            player[indexes[i + 1]].HandRank = rank;
+                            player[indexes[i + 1]].OrderRank = rank;
                         }
                         continue;
                     default:
                         if (player[indexes[i + 1]].getMainCardsSum(handType) < player[indexes[i]].getMainCardsSum(handType))
                         {
-                            player[indexes[i + 1]].HandRank = ++rank;
+                            player[indexes[i + 1]].OrderRank = ++rank;
                         }
                         else if (player[indexes[i + 1]].Sum < player[indexes[i]].Sum)
                         {
-                            player[indexes[i + 1]].HandRank = ++rank;
+                            player[indexes[i + 1]].OrderRank = ++rank;
                         }
                         else
                         {
-                            player[indexes[i + 1]].HandRank = rank;
+                            player[indexes[i + 1]].OrderRank = rank;
                         }
                         continue;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using com.zalrenix.server.offline.meerkat;
 using com.zalrenix.server.simplejson;
+using com.zalrenix.server.util;
 using UnityEngine;
 
 namespace com.zalrenix.server.offline
@@ -359,11 +360,25 @@ namespace com.zalrenix.server.offline
 
 
                 // -1 means there is no ranked winning hand to count toward collectables.
-                if (playerHandOverStats.WinningHandRank != -1)
+                if (playerHandOverStats.WinningHandRank != unchecked((byte)-1))
                 {
                     JSONArray JsonArray = new JSONArray();
                     playerData.Collectables.handleUpdateCollectables(playerHandOverStats.WinningHandRank, ref JsonArray);
+                    json.Add("collectables_achieved", JsonArray);
                 }
+
+                // Milestones reached for the first time, as the client reads them: code -> 1.
+                JSONClass milestones = new JSONClass();
+                JSONNode reached = playerData.MileStones.getMileStones(playerData);
+                foreach (byte code in playerHandOverStats.MilestonesAchieved ?? new System.Collections.Generic.List<byte>())
+                {
+                    if (!reached["" + code].AsBool)
+                    {
+                        playerData.MileStones.handleUpdateMileStones(code, false, new JSONArray());
+                        milestones.Add("" + code, "1");
+                    }
+                }
+                json.Add("milestones_achieved", milestones);
 
                 // The stored Level is updated only on a win.
                 int level = Level.getLevel(playerData.TotalHandsWon, playerData.GoodFolds);
@@ -385,6 +400,7 @@ namespace com.zalrenix.server.offline
             json.Add("room_id", playerHandOverStats.Room_id);
             json.Add("room_name", playerHandOverStats.Room_name);
 
+            playerData.SaveData();
             return null;
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using com.zalrenix.server.client;
 using com.zalrenix.server.simplejson;
 using com.zalrenix.server.offline.meerkat;
+using com.zalrenix.server.util;
 using Action = com.zalrenix.server.offline.meerkat.Action;
 
 namespace com.zalrenix.server.offline
@@ -445,13 +446,13 @@ namespace com.zalrenix.server.offline
 					// Each blind that has not yet acted is counted and skipped over once.
 					if(!getPlayer(SmallBlindSeat).hasActedThisRound())
 					{
-						seat++;
+						seat = nextPlayer(seat);
 						numToAct++;
 					}
 
 					if(!getPlayer(BigBlindSeat).hasActedThisRound())
 					{
-						seat++;
+						seat = nextPlayer(seat);
 						numToAct++;
 					}
 				}
@@ -1032,22 +1033,22 @@ namespace com.zalrenix.server.offline
 					getPlayer(playersContestingPot[0]).wonHand(pot.Value, false);
 					PokerPlayer winner = getPlayer(playersContestingPot[0]);
 					Hand revealead = winner.RevealedHand;
-					winner.HandRank = 1;
+					winner.OrderRank = 1;
 					winner.IsGameWinner=true;
 					numWinners++;
 				}
 				else
 				{
-					// A lower hand value ranks higher. Any value below 10 replaces the start, and
-					// equal values are collected together as a split.
-					int bestHand = 10;
+					// A lower order rank ranks higher, and equal values are collected together as
+					// a split.
+					int bestHand = int.MaxValue;
 					IList<int> winners = new List<int>();
+					Offline offline = new Offline ();
+					offlineList.Add (offline);
 
 					foreach(int seat in playersContestingPot)
 					{
 						PokerPlayer p = getPlayer(seat);
-						Offline offline = new Offline ();
-						offlineList.Add (offline);
 						p.computeResult(offline,seat);
 						numPotSharingPlayers++;
 					}
@@ -1055,7 +1056,7 @@ namespace com.zalrenix.server.offline
 					foreach(int seat in playersContestingPot)
 					{
 						PokerPlayer p = getPlayer(seat);
-						int hand = p.hand;
+						int hand = p.OrderRank;
 
 						if(hand < bestHand)
 						{
@@ -1142,7 +1143,7 @@ namespace com.zalrenix.server.offline
 
 					else if(pokerHands[i].Size > 0)
 					{
-						players[pokerHands[i].indexes[0]].HandRank = ++rank;
+						players[pokerHands[i].indexes[0]].OrderRank = ++rank;
 						players[pokerHands[i].indexes[0]].hand = i;
 					}
 				}
@@ -1222,7 +1223,7 @@ namespace com.zalrenix.server.offline
 			foreach(int seat in winners)
 			{
 				PokerPlayer ppppp = getPlayer(seat);
-				if(ppppp.hand == handrank)
+				if(ppppp.OrderRank == handrank)
 				{
 					ppppp.IsGameWinner=true;
 				}
@@ -1245,6 +1246,8 @@ namespace com.zalrenix.server.offline
 			// when nobody bet, and goes clockwise. This order decides who receives leftover cents
 			// in distributeWinMoney.
 			int firstPlayerSeat = (lastAggressor == -1) ? nextActivePlayer(buttonSeat) : lastAggressor;
+			// -1: the button is the only active player.
+			firstPlayerSeat = (firstPlayerSeat == -1) ? buttonSeat : firstPlayerSeat;
 
 			if(pot.isEligible(firstPlayerSeat) && !getPlayer(firstPlayerSeat).Folded)
 			{
@@ -1442,17 +1445,15 @@ namespace com.zalrenix.server.offline
 				return Action.smallBlindAction(affordableBet(act.Amount, player));
 			case Action.BIG_BLIND:
 				return Action.bigBlindAction(affordableBet(act.Amount, player));
-			case Action.POST:
+			case Action.POST_BLIND:
 				return Action.postBlindAction(affordableBet(act.Amount, player));
-			case Action.ALL_IN_PASS:
+			case Action.ALLIN_PASS:
 				return Action.allInPassAction();
 			case Action.MUCK:
 				return Action.muckAction();
 			case Action.POST_ANTE:
 				return Action.postAnte(affordableBet(act.Amount, player));
 			case Action.SIT_OUT:
-				return act;
-			case Action.WAIT:
 				return act;
 			default:
 				return act;
@@ -1706,7 +1707,7 @@ namespace com.zalrenix.server.offline
 				JSONArray seatArrayNode = new JSONArray();
 				for(int seatIndex = 0;seatIndex<NumSeats;seatIndex++)
 				{
-					if(hasPlayerInSeat(seatIndex) && !getPlayer(seatIndex).Left)
+					if(hasPlayerInSeat(seatIndex) && !getPlayer(seatIndex).IsLeft)
 					{
 						JSONClass seatObjectNode = new JSONClass();
 
@@ -1840,10 +1841,10 @@ namespace com.zalrenix.server.offline
 			return "ERROR_IN REFRESH_TABLE";
 		}
 
-		private string getActionString (int actionType)
+		public string getActionString (int actionType)
 		{
 			switch (actionType) {
-			case meerkat.Action.ALL_IN_PASS : return "all_in";
+			case meerkat.Action.ALLIN_PASS : return "all_in";
 			case meerkat.Action.BET :
 				return "bet";
 			case meerkat.Action.BIG_BLIND :

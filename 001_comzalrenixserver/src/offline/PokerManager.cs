@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using com.zalrenix.server.client;
 using com.zalrenix.server.simplejson;
+using com.zalrenix.server.util;
 using Debug = UnityEngine.Debug;
 using Object = System.Object;
 

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using com.zalrenix.dalretro.casino;
+using com.zalrenix.dalretro.data;
+using com.zalrenix.dalretro.server;
+using com.zalrenix.dalretro.ui;
+using com.zalrenix.dalretro.util;
+using DalreTro.UI;
+using UnityEngine;
+using Xunit;
+
+namespace DalreTro.Tests.Client
+{
+	// Stands in for the screens of the scene: every info shown to it is kept.
+	public class ScreenRecorder : MonoBehaviour, UIComponent
+	{
+		public readonly List<UIInfo> shown = new List<UIInfo>();
+
+		public string Id { get { return "recorder"; } }
+		public void updateUI(UIInfo uiInfo) {}
+		public void showUI(UIInfo uiInfo) { shown.Add(uiInfo); }
+		public void hideUI(UIInfo uiInfo) {}
+		public void onWindowFocusGain(bool focus) {}
+	}
+
+	// The screen-level jobs, each raised as its screen raises it, through UIManager.eventListener,
+	// to ScreenManager and on to the offline server.
+	public class ScreenManagerTests : IDisposable
+	{
+		readonly ScreenRecorder screens;
+		readonly ScreenManager screenManager;
+		readonly string dataPath = Path.Combine(Path.GetTempPath(), "dalretro-ui-" + Guid.NewGuid().ToString("N"));
+
+		public ScreenManagerTests()
+		{
+			FrameLoop.Reset();
+			Application.persistentDataPath = dataPath;
+			C.isSound = false;
+			// The avatar asset of the scene: the dress a new player starts with.
+			AvatarData.Instance.avatarTypes = new List<AvatarType> { new AvatarType { defaultDress = AvatarData.Instance.pokerDealerInfo } };
+
+			GameObject ui = new GameObject("ui");
+			screens = ui.AddComponent<ScreenRecorder>();
+			UIManager uiManager = ui.AddComponent<UIManager>();
+			uiManager.eventListener = new UIEventListener();
+			foreach (string id in new[] { LaunchScreen.ID, MainScreen.ID, SplashScreen.ID, LoadingScreen.ID, HudZone.ID, StakesScreen.ID })
+				uiManager.registerUIComponent(id, screens);
+
+			GameObject managers = new GameObject("casino_managers");
+			managers.AddComponent<GCDispatcher>();
+			managers.AddComponent<AuthManager>();
+			managers.AddComponent<GameInitManagerOffline>();
+			screenManager = managers.AddComponent<ScreenManager>();
+			FrameLoop.Step();
+		}
+
+		public void Dispose()
+		{
+			FrameLoop.Reset();
+			Directory.Delete(dataPath, true);
+		}
+
+		void Raise(UIEvent uiEvent)
+		{
+			UIManager.Instance.invokeEventListener(uiEvent);
+		}
+
+		void RunUntil(Func<bool> done)
+		{
+			Assert.True(FrameLoop.RunUntil(done, 20f));
+		}
+
+		int MainScreensShown
+		{
+			get { return screens.shown.OfType<MainScreen.MainScreenInfo>().Count(); }
+		}
+
+		void PlayOffline()
+		{
+			PlayerPrefs.SetInt(C.Key_Is_Gender_Selected, 0);
+			Raise(new LaunchScreen.LaunchScreenEvent(LaunchScreen.LaunchScreenEvent.PLAY_OFFLINE));
+			RunUntil(() => MainScreensShown == 1);
+		}
+
+		void JoinTable()
+		{
+			PlayOffline();
+			UserInfo.Instance.isJoinRoomDone = false;
+			ChipsStakes stakes = ScreenInfo.PokerStakesInfo.getStakes(0);
+			Raise(new StakesSelectionEvent(stakes.buyInMin, stakes, false, false, MODE_TYPE.normal_holdem, string.Empty));
+			// The walk into the casino is the scene's animation; at its end VisitCasino calls back.
+			new GameObject("spider_camera").tag = "spider_camera";
+			screenManager.onVisitCasinoCompleted();
+			RunUntil(() => UserInfo.Instance.isJoinRoomDone);
+		}
+
+		[Fact]
+		public void OfflinePlayOnTheLaunchScreenRunsTheOfflineChain()
+		{
+			PlayOffline();
+
+			Assert.Equal(CasinoData.GAME_MODE_OFFLINE, CasinoData.Instance.gameMode);
+			Assert.True(UserInfo.Instance.playerInfo.bankRoll > 0);
+			Assert.NotEmpty(ServerData.Instance.stakes);
+		}
+
+		[Fact]
+		public void AStakesChoiceJoinsATable()
+		{
+			JoinTable();
+
+			Assert.Equal(JsonTags.CASH_GAMES, UserInfo.Instance.gameType);
+			Assert.False(string.IsNullOrEmpty(UserInfo.Instance.playerInfo.roomId));
+		}
+
+		[Fact]
+		public void AHudActionIsPlayedAtTheTable()
+		{
+			JoinTable();
+			PlayerInfo me = UserInfo.Instance.playerInfo;
+			RunUntil(() => me.timeLeft > 0 && me.actions.ContainsKey("fold"));
+
+			Raise(new PlayerActionEvent(new PlayerAction("FOLD", 0)));
+
+			RunUntil(() => me.action == "fold");
+		}
+
+		[Fact]
+		public void LeavingTheTableReturnsToTheMainScreen()
+		{
+			JoinTable();
+
+			Raise(new ExitPopupEvent(ExitHudPopupEvent.YES));
+
+			RunUntil(() => MainScreensShown == 2);
+			Assert.Equal(0, UserInfo.Instance.totalAmountInCurrentHand);
+		}
+
+		[Fact]
+		public void AFreeSpinClaimPaysTheReward()
+		{
+			PlayOffline();
+			double bankroll = UserInfo.Instance.playerInfo.bankRoll;
+			int reward = RewardSpin.rewardSpinInfos[0].rewardAmount;
+
+			Raise(new FreeSpinEvent(FreeSpinEvent.SPIN_REWARD_EVENT, reward));
+
+			RunUntil(() => UserInfo.Instance.playerInfo.bankRoll == bankroll + reward);
+		}
+
+		[Fact]
+		public void AnAvatarPurchaseBuysTheArticle()
+		{
+			PlayOffline();
+			PlayerInfo me = UserInfo.Instance.playerInfo;
+			AvatarArticles articles = AvatarArticles.Instance;
+			Article article = articles.avatarCharacters[me.avatarInfo.typeIndex].avatarDress
+				.First(a => !articles.IsArticleAlreadyPurchased(a.articleID) && a.price > 0 && a.price <= me.bankRoll);
+			double bankroll = me.bankRoll;
+
+			Raise(new ActualDressPurchaseOrUseEvent(string.Concat(article.element, article.render, article.material), article.articleID, true));
+
+			RunUntil(() => articles.IsArticleAlreadyPurchased(article.articleID));
+			Assert.Equal(bankroll - article.price, me.bankRoll);
+		}
+	}
+}
