@@ -137,7 +137,7 @@ namespace UnityEngine
 
 	public class ResourceRequest : AsyncOperation
 	{
-		public Object asset { get { return null; } }
+		public Object asset { get; internal set; }
 	}
 
 	public class AssetBundleRequest : AsyncOperation
@@ -145,16 +145,28 @@ namespace UnityEngine
 		public Object asset { get { return null; } }
 	}
 
-	// No assets exist here: every load finds nothing.
+	// No art exists here: a load finds only the blank placeholders that the host (the start
+	// program, a test) has added with Add, each an inactive object named by its path; any other
+	// path finds nothing.
 	public static class Resources
 	{
-		public static Object Load (string path) { return null; }
+		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object> ();
 
-		public static T Load<T> (string path) where T : Object { return null; }
+		public static void Add (string path, Object asset) { assets [path] = asset; }
+
+		internal static void Clear () { assets.Clear (); }
+
+		public static Object Load (string path)
+		{
+			Object asset;
+			return assets.TryGetValue (path, out asset) ? asset : null;
+		}
+
+		public static T Load<T> (string path) where T : Object { return Load (path) as T; }
 
 		public static T[] LoadAll<T> (string path) where T : Object { return new T[0]; }
 
-		public static ResourceRequest LoadAsync<T> (string path) where T : Object { return new ResourceRequest (); }
+		public static ResourceRequest LoadAsync<T> (string path) where T : Object { return new ResourceRequest { asset = Load<T> (path) }; }
 
 		public static AsyncOperation UnloadUnusedAssets () { return new AsyncOperation (); }
 	}

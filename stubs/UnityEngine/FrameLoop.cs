@@ -203,6 +203,7 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = 0;
 			stopping = quitting = false;
 			PlayerPrefs.Forget ();
+			Resources.Clear ();
 		}
 
 		internal static void Quit ()

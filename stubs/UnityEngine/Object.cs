@@ -58,6 +58,9 @@ namespace UnityEngine
 			clone.transform.position = source.transform.position;
 			clone.transform.rotation = source.transform.rotation;
 			FrameLoop.Register (clone);
+			// A placeholder the host keeps inactive as an asset comes to life as an active instance.
+			if (Resources.Load (source.name) == source)
+				clone.SetActive (true);
 			return map [original];
 		}
 

@@ -370,7 +370,7 @@ namespace com.zalrenix.server.offline
                 // Milestones reached for the first time, as the client reads them: code -> 1.
                 JSONClass milestones = new JSONClass();
                 JSONNode reached = playerData.MileStones.getMileStones(playerData);
-                foreach (byte code in playerHandOverStats.MilestonesAchieved ?? new System.Collections.Generic.List<byte>())
+                foreach (byte code in playerHandOverStats.MilestonesAchieved)
                 {
                     if (!reached["" + code].AsBool)
                     {

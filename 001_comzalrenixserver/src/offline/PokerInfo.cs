@@ -1360,7 +1360,7 @@ namespace com.zalrenix.server.offline
 			{
 				getPlayer(s).update(act);
 
-				if(NumToAct == 1)
+				if(NumToAct == 1 || NumActivePlayers == 1)
 				{
 					// only the aggressor remains
 					toAct = -1;

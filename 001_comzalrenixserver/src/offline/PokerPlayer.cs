@@ -23,7 +23,7 @@ namespace com.zalrenix.server.offline
 		private PokerInfo gi;
 		private IDictionary<string, object> botData = new Dictionary<string, object>();
 		private PlayerData botPlayerData;
-		private double money, bankRoll, bankRollAtStart, amountInPot, amountInPotThisRound, wonThisHand;
+		private double bankRoll, bankRollAtStart, amountInPot, amountInPotThisRound, wonThisHand;
 		private bool active, allIn, folded = true, actedThisRound, checkedThisHand, raisedThisHand;
 		private Action humanAction;
 
@@ -102,8 +102,8 @@ namespace com.zalrenix.server.offline
 		/// </summary>
 		public double Money
 		{
-			get { return money; }
-			set { money = value; bankRoll = value; }
+			get { return bankRoll; }
+			set { bankRoll = value; }
 		}
 
 		public double BankRoll { get { return bankRoll; } }
@@ -249,11 +249,17 @@ namespace com.zalrenix.server.offline
 		public void computeResult(Offline game, int playerIndex)
 		{
 			HandRank = rankCards();
-			int category = HandRank >> 24;
-			int top = (HandRank >> 20) & 0xF;
-			AceIsOne = (category == PartialStageFastEval.STRAIGHT || category == PartialStageFastEval.STRAIGHT_FLUSH) && top == 5;
-			hand = (category == PartialStageFastEval.STRAIGHT_FLUSH && top == 14) ? GameHands.ROYAL_FLUSH : GameHands.HIGH_CARD - category;
+			hand = category(HandRank);
 			game.pokerHands[hand].add(playerIndex);
+		}
+
+		/// <summary>
+		/// The GameHands category of a hand value: an ace-high straight flush is the royal flush.
+		/// </summary>
+		private static int category(int handRank)
+		{
+			int category = handRank >> 24;
+			return (category == PartialStageFastEval.STRAIGHT_FLUSH && ((handRank >> 20) & 0xF) == 14) ? GameHands.ROYAL_FLUSH : GameHands.HIGH_CARD - category;
 		}
 
 		private int rankCards()
@@ -463,18 +469,13 @@ namespace com.zalrenix.server.offline
 			return node;
 		}
 
-		private void sendSeats(string responseType, JSONArray seats, GameClientOffline.RecieveServerResponse clientListner)
-		{
-			JSONClass json = UtilPS.getBasicJson(responseType, 0, "OK", room);
-			json.Add("seat_array", seats);
-			send(json, clientListner);
-		}
-
 		private void sendSeat(string responseType, JSONClass seat, GameClientOffline.RecieveServerResponse clientListner)
 		{
+			JSONClass json = UtilPS.getBasicJson(responseType, 0, "OK", room);
 			JSONArray seats = new JSONArray();
 			seats.Add(seat);
-			sendSeats(responseType, seats, clientListner);
+			json.Add("seat_array", seats);
+			send(json, clientListner);
 		}
 
 		private JSONArray cardArray(Hand cards)
@@ -485,12 +486,6 @@ namespace com.zalrenix.server.offline
 				array.Add(cards.getCard(i).ToString());
 			}
 			return array;
-		}
-
-		private string handName(PokerPlayer player)
-		{
-			int category = player.HandRank >> 24;
-			return PartialStageFastEval.getOfflineHandText((category == PartialStageFastEval.STRAIGHT_FLUSH && ((player.HandRank >> 20) & 0xF) == 14) ? GameHands.ROYAL_FLUSH : GameHands.HIGH_CARD - category);
 		}
 
 		public void gameStartEvent(GameInfo gameInfo, GameClientOffline.RecieveServerResponse clientListner)
@@ -575,7 +570,7 @@ namespace com.zalrenix.server.offline
 			json.Add("player_index", seat + "");
 			json.Add("player_id", player.Name);
 			json.Add("card_array", cardArray(player.RevealedHand));
-			json.Add("hand_name", handName(player));
+			json.Add("hand_name", PartialStageFastEval.getOfflineHandText(category(player.HandRank)));
 			json.Add("hand_rank", player.HandRank + "");
 			send(json, clientListner);
 		}
@@ -594,7 +589,7 @@ namespace com.zalrenix.server.offline
 					JSONClass node = seatNode(i);
 					node.Add("game_result", player.IsGameWinner ? "win" : "lose");
 					node.Add("hand_rank", player.HandRank + "");
-					node.Add("hand_name", handName(player));
+					node.Add("hand_name", PartialStageFastEval.getOfflineHandText(category(player.HandRank)));
 					node.Add("payout", player.wonThisHand + "");
 					seats.Add(node);
 				}

@@ -96,7 +96,7 @@ namespace DalreTro.Tests.Server
 		static Dictionary<string, object> RoomData ()
 		{
 			JSONNode userData = UtilZalreNix.GetJsonObjectFromDictionary (new Dictionary<string, object> { { "avatar_info", "0#1#0#1#,1#" }, { "avatar_type", 0 } });
-			return new Dictionary<string, object> { { "player_id", "device-7" }, { "amount", "1000" }, { "user_data", userData }, { "auto_buyin", "False" }, { "auto_topin", "False" } };
+			return new Dictionary<string, object> { { "player_id", "device-7" }, { "amount", "2000" }, { "user_data", userData }, { "auto_buyin", "False" }, { "auto_topin", "False" } };
 		}
 
 		static double Chips (JSONNode message)
