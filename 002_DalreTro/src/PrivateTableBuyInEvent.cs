@@ -7,6 +7,9 @@ public struct PrivateTableBuyInEvent:UIEvent
 	/// Every buy-in event carries this id, so listeners tell them apart by their fields.
 	/// </summary>
 	public const string STAKES_SELECTION_EVENT = "PRIVATE_TABLE_STAKES_SELECTION_EVENT";
+	public const string STAKES_BACK_BTN_CLICK = "PRIVATE_TABLE_BUYIN_BACK_BTN_CLICK";
+	public const string ON_CLICK_FREE_CHIPS = "PRIVATE_TABLE_BUYIN_FREE_CHIPS";
+	public const string ON_CLICK_BUY_CHIPS = "PRIVATE_TABLE_BUYIN_BUY_CHIPS";
 
 	/// <summary>
 	/// Whole chips, already rounded down to a multiple of the stake minimum by the popup.

@@ -145,9 +145,10 @@ namespace UnityEngine
 		public Object asset { get { return null; } }
 	}
 
-	// No art exists here: a load finds only the blank placeholders that the host (the start
-	// program, a test) has added with Add, each an inactive object named by its path; any other
-	// path finds nothing.
+	// No art exists here: a load finds the blank placeholders that the host (the start program, a
+	// test) has added with Add, each an inactive object named by its path, and the game's data
+	// assets (a ScriptableObject named by its type) kept as JsonUtility text in
+	// Resources/<path>.json beside the program; any other path finds nothing.
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object> ();
@@ -159,7 +160,25 @@ namespace UnityEngine
 		public static Object Load (string path)
 		{
 			Object asset;
-			return assets.TryGetValue (path, out asset) ? asset : null;
+			if (!assets.TryGetValue (path, out asset))
+				assets [path] = asset = LoadData (path);
+			return asset;
+		}
+
+		static Object LoadData (string path)
+		{
+			string file = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "Resources", path + ".json");
+			if (!File.Exists (file))
+				return null;
+			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies ()) {
+				Type type = assembly.IsDynamic ? null : Array.Find (assembly.GetExportedTypes (), t => t.Name == Path.GetFileName (path) && t.IsSubclassOf (typeof (ScriptableObject)));
+				if (type != null) {
+					ScriptableObject asset = ScriptableObject.CreateInstance (type);
+					JsonUtility.FromJsonOverwrite (File.ReadAllText (file), asset);
+					return asset;
+				}
+			}
+			return null;
 		}
 
 		public static T Load<T> (string path) where T : Object { return Load (path) as T; }

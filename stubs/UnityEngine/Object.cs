@@ -75,9 +75,11 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T> () where T : ScriptableObject
+		public static T CreateInstance<T> () where T : ScriptableObject { return (T)CreateInstance (typeof (T)); }
+
+		internal static ScriptableObject CreateInstance (Type type)
 		{
-			var instance = (T)Serializer.Create (typeof (T));
+			var instance = (ScriptableObject)Serializer.Create (type);
 			Serializer.Init (instance, 0);
 			FrameLoop.SendMessage (instance, "Awake");
 			FrameLoop.SendMessage (instance, "OnEnable");

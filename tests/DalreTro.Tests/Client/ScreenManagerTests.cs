@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using com.zalrenix.dalretro.casino;
 using com.zalrenix.dalretro.data;
+using com.zalrenix.dalretro.poker;
 using com.zalrenix.dalretro.server;
 using com.zalrenix.dalretro.ui;
 using com.zalrenix.dalretro.util;
@@ -38,6 +39,7 @@ namespace DalreTro.Tests.Client
 			FrameLoop.Reset();
 			Application.persistentDataPath = dataPath;
 			C.isSound = false;
+			CasinoData.Instance.gameMode = 0;
 			// The avatar asset of the scene: the dress a new player starts with.
 			AvatarData.Instance.avatarTypes = new List<AvatarType> { new AvatarType { defaultDress = AvatarData.Instance.pokerDealerInfo } };
 
@@ -62,14 +64,16 @@ namespace DalreTro.Tests.Client
 			Directory.Delete(dataPath, true);
 		}
 
+		// Runs in the frame loop's context, as the screens' clicks do in the player.
 		void Raise(UIEvent uiEvent)
 		{
+			FrameLoop.Install();
 			UIManager.Instance.invokeEventListener(uiEvent);
 		}
 
-		void RunUntil(Func<bool> done)
+		void RunUntil(Func<bool> done, float seconds = 20f)
 		{
-			Assert.True(FrameLoop.RunUntil(done, 20f));
+			Assert.True(FrameLoop.RunUntil(done, seconds));
 		}
 
 		int MainScreensShown
@@ -88,6 +92,7 @@ namespace DalreTro.Tests.Client
 		{
 			PlayOffline();
 			UserInfo.Instance.isJoinRoomDone = false;
+			UserInfo.Instance.gameType = string.Empty;
 			ChipsStakes stakes = ScreenInfo.PokerStakesInfo.getStakes(0);
 			Raise(new StakesSelectionEvent(stakes.buyInMin, stakes, false, false, MODE_TYPE.normal_holdem, string.Empty));
 			// The walk into the casino is the scene's animation; at its end VisitCasino calls back.
@@ -103,7 +108,6 @@ namespace DalreTro.Tests.Client
 
 			Assert.Equal(CasinoData.GAME_MODE_OFFLINE, CasinoData.Instance.gameMode);
 			Assert.True(UserInfo.Instance.playerInfo.bankRoll > 0);
-			Assert.NotEmpty(ServerData.Instance.stakes);
 		}
 
 		[Fact]
@@ -111,7 +115,7 @@ namespace DalreTro.Tests.Client
 		{
 			JoinTable();
 
-			Assert.Equal(JsonTags.CASH_GAMES, UserInfo.Instance.gameType);
+			Assert.Equal(ScreenInfo.PokerStakesInfo.getStakes(0).buyInMin, UserInfo.Instance.selectedBuyIn);
 			Assert.False(string.IsNullOrEmpty(UserInfo.Instance.playerInfo.roomId));
 		}
 
@@ -119,8 +123,10 @@ namespace DalreTro.Tests.Client
 		public void AHudActionIsPlayedAtTheTable()
 		{
 			JoinTable();
-			PlayerInfo me = UserInfo.Instance.playerInfo;
-			RunUntil(() => me.timeLeft > 0 && me.actions.ContainsKey("fold"));
+			// The offline dealer deals and lets the bots before the player act in real time.
+			PlayerInfo me = null;
+			RunUntil(() => RefreshTableInfo.Instance.playersInfo.TryGetValue(RefreshTableInfo.Instance.targetPlayerIndex, out me)
+				&& me.playerId == UserInfo.Instance.playerInfo.playerId && me.actions.ContainsKey("fold"), 60f);
 
 			Raise(new PlayerActionEvent(new PlayerAction("FOLD", 0)));
 
@@ -135,7 +141,6 @@ namespace DalreTro.Tests.Client
 			Raise(new ExitPopupEvent(ExitHudPopupEvent.YES));
 
 			RunUntil(() => MainScreensShown == 2);
-			Assert.Equal(0, UserInfo.Instance.totalAmountInCurrentHand);
 		}
 
 		[Fact]

@@ -50,6 +50,7 @@ namespace DalreTro.Tests.Client
 		public void Dispose ()
 		{
 			FrameLoop.Reset ();
+			NetworkInfo.Instance.gCAddress = new ServerAddress (string.Empty, 0);
 			Directory.Delete (dataDir, true);
 		}
 

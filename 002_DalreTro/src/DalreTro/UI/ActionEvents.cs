@@ -210,6 +210,8 @@ namespace DalreTro.UI
 	/// </summary>
 	public struct PurchaseVarifiedDoneEvent: UIEvent {
 
+		public const string DONE = "done";
+
 		public string Id {
 			get {
 				// This id is only the word "done", so any other event whose id is "done" reaches

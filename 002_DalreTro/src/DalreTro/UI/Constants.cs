@@ -21,6 +21,7 @@ namespace DalreTro.UI
     {
         OUTSIDE_HUD,
         INDISE_HUD,
+        NORMAL,
     }
     public enum HudDialogType
     {
@@ -44,7 +45,8 @@ namespace DalreTro.UI
     }
     public enum USER_KICKED_POPUP_TYPE
     {
-        holdem, doubleornothing, sitAndGo, none
+        holdem, doubleornothing, sitAndGo, none,
+        poker = holdem, poker_sng = sitAndGo
     }
 
     public enum DropDownState
@@ -67,7 +69,7 @@ namespace DalreTro.UI
 
     public enum NotificationType
     {
-        inGame, FB, inGameOnTable
+        inGame, FB, inGameOnTable, none
     }
     public enum MB_POPUP_TYPE
     {
@@ -76,16 +78,19 @@ namespace DalreTro.UI
     public enum PopupType
     {
         PLAY_AFTER_SOME_TIME,
-        PLAY_OTHER_GAMES
+        PLAY_OTHER_GAMES,
+        loading
     }
 
     public enum BTN_TO_SHOW
     {
-        invite, remove
+        invite, remove,
+        INVITE = invite, REMOVE = remove
     }
     public enum GAME_TYPE
     {
-        SPIN_AND_WIN, DOUBLE_OR_NOTHING, WATCH_VIDEOS, SIT_N_GO, SUITE_UP, IAP_OFFERS
+        SPIN_AND_WIN, DOUBLE_OR_NOTHING, WATCH_VIDEOS, SIT_N_GO, SUITE_UP, IAP_OFFERS, CASH_GAME,
+        Free_Wheel_Spin = SPIN_AND_WIN, SNG = SIT_N_GO
     }
 
     public enum InGameNotificationMessageType

@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine;
-using UnityEngine.Advertisements;
 
 namespace DalreTro.UI
 {
@@ -79,7 +78,7 @@ namespace DalreTro.UI
 		/// The Chat screen Manager classes manages lsit of users who are friends,
 		/// online, or just playing on the same table
 		/// </summary>		
-		public ChatScreenManager chatManager;
+		public ChatManager chatManager;
 		
 		/// <summary>
 		/// Whiel waiting for players shows a message, if the player wat to start

@@ -1,8 +1,6 @@
 using com.zalrenix.dalretro;
 using com.zalrenix.dalretro.fb;
-using CasinoServer;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace DalreTro.UI

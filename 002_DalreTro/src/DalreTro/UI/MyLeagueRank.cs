@@ -3,30 +3,6 @@ using UnityEngine.UI;
 using DalreTro.UI;
 
 namespace DalreTro.UI {
-	public struct MyLeagueInfo : UIInfo {
-		public RankTabInfo playerInfo;
-		public RankTabInfo[] infoArray;
-		public string extraMessage;
-
-		public MyLeagueInfo(RankTabInfo playerInfo, RankTabInfo[] infoArray, string extraMessage){
-			this.playerInfo = playerInfo;
-			this.infoArray = infoArray;
-			this.extraMessage = extraMessage;
-		}
-		
-		public MyLeagueInfo(RankTabInfo playerInfo, RankTabInfo[] infoArray){
-			this.playerInfo = playerInfo;
-			this.infoArray = infoArray;
-			this.extraMessage = string.Empty;
-		}
-		
-		public string Id {
-			get {
-				return MyLeagueRank.ID;
-			}
-		}
-	}
-
 	/// <summary>
 	/// Mirrors CountryRank: rows rebuilt per update, with pinned copies of the player's row shown
 	/// when it scrolls out of view.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CasinoServer;
 
 namespace DalreTro.UI
 {

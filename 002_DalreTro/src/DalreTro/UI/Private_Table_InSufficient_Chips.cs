@@ -1,4 +1,3 @@
-using DalreTro.Controller.service;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using CasinoServer;
 
 using OnePF;
 

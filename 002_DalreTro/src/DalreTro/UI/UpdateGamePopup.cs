@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DalreTro.UI;
-using framework;
 
 namespace DalreTro.UI
 {

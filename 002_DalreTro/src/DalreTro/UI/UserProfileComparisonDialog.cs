@@ -2,14 +2,8 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using DalreTro.UI;
-using LitJson;
 using System.Collections.Generic;
-using GameFramework;
 using PokerGame;
-using framework;
-using framework.audio;
-using CasinoServer;
-using MsgPack;
 
 namespace DalreTro.UI
 {

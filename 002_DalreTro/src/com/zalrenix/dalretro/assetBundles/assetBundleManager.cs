@@ -21,6 +21,15 @@ namespace com.zalrenix.dalretro.assetBundles
 		public const int ASSET_TYPE_SPRITE = 0;
 		public const int ASSET_TYPE_TEXTURE = 1;
 
+		/// <summary>
+		/// The new-features dialog's asset index when no single bundle is meant: download them all.
+		/// </summary>
+		public const int INVALID_ASSET_INDEX = -1;
+		/// <summary>
+		/// The bundle count the dialog shows when a game needs its one bundle.
+		/// </summary>
+		public const int DOWNLOAD_SHOW_DIALOG = 1;
+
 		public List<AssetBundle> openAssetBundles;
 		public List<AssetBundleData.AssetBundleInfo> missingAssetBundles;
 		/// <summary>

@@ -12,7 +12,7 @@ namespace com.zalrenix.dalretro.casino
 	/**
 	 * This class is responsible to check for Network Connectivity, Auth and Server Connections.
 	 * */
-	[RequireComponent(typeof(MasterServer), typeof(GCServer), typeof(AuthManager))]
+	[RequireComponent(typeof(MCServer), typeof(GCServer), typeof(AuthManager))]
 	public class BasicConnectionEstablisher : MonoBehaviour
 	{
 		UnityAction onCompleted;
@@ -95,7 +95,7 @@ namespace com.zalrenix.dalretro.casino
 			} else {
 				// The dialog button calls StartGame with no callback, which clears the original
 				// onCompleted.
-				UIManager.Instance.showUI (ScreenInfo.AlertInternet ("PLAY OFFLINE", StartGame));
+				UIManager.Instance.showUI (ScreenInfo.AlertInternet ("PLAY OFFLINE", () => StartGame()));
 			}
 		}
 

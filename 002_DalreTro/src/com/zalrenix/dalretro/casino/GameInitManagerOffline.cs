@@ -2,7 +2,7 @@ using com.zalrenix.dalretro.data;
 using com.zalrenix.dalretro.server;
 using com.zalrenix.dalretro.util;
 using UnityEngine;
-using CasinoServer;
+using ServiceTags = com.zalrenix.server.offline.ClientCodes;
 
 using com.zalrenix.dalretro.ad;
 

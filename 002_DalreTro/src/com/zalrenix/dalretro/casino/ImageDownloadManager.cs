@@ -7,7 +7,6 @@ using UnityEngine.Events;
 
 using DalreTro;
 using DalreTro.UI;
-using com.zalrenix.dalretro.im;
 namespace com.zalrenix.dalretro.casino
 {
     /// <summary>

@@ -14,6 +14,12 @@ namespace com.zalrenix.dalretro.casino
         private UserInfo()
         {}
         public static readonly UserInfo Instance = new UserInfo();
+        /// <summary>
+        /// The game modes under the names ScreenManager switches on.
+        /// </summary>
+        public const int OFFLINE_USER = CasinoData.GAME_MODE_OFFLINE;
+        public const int ONLINE_FB_USER = CasinoData.GAME_MODE_ONLINE_FB;
+        public const int ONLINE_GUEST_USER = CasinoData.GAME_MODE_ONLINE_GUEST;
         public string authId;
         public string eMailId;
         public string selectedAuthType;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using com.zalrenix.dalretro.util;
-using com.zalrenix.purpleutil;
 using com.zalrenix.dalretro.casino;
 
 namespace com.zalrenix.dalretro.data {

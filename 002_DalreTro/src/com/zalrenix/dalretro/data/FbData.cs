@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.zalrenix.dalretro.tournament.net;
 using com.zalrenix.dalretro.util;
 using com.zalrenix.dalretro.casino;
 

@@ -3,7 +3,6 @@ using com.zalrenix.dalretro.util;
 using com.zalrenix.dalretro.casino;
 using System;
 using System.IO;
-using com.zalrenix.dalretro.ui.sngmenu;
 using UnityEngine.Events;
 
 namespace com.zalrenix.dalretro.data {
@@ -19,6 +18,10 @@ namespace com.zalrenix.dalretro.data {
 		/// </summary>
 		public const int TABLE_BILLIONAIRE_INDEX = 0;
 		public const int TABLE_SNG_INDEX = 1;
+		/// <summary>
+		/// The rank passed when a rank dialog is hidden; the dialogs show ranks 1 to 5 only.
+		/// </summary>
+		public const int RANK_DIALOG_TYPE_HIDE = 0;
 
 		static SnGData _Instance = null;
 		//****************** Buy In Related Constant ***********************

@@ -1,10 +1,7 @@
 using UnityEngine;
 using com.zalrenix.dalretro.util;
-using com.zalrenix.dalretro.db;
 using com.zalrenix.dalretro.data;
 using Facebook.Unity;
-using com.zalrenix.dalretro.notification;
-using com.zalrenix.dalretro.quest;
 using com.zalrenix.dalretro.casino;
 
 namespace com.zalrenix.dalretro.fb {

@@ -1,4 +1,3 @@
-using CasinoServer;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -2,10 +2,8 @@ using com.zalrenix.dalretro.network;
 using UnityEngine;
 using UnityEngine.Events;
 
-using CasinoServer;
 using com.zalrenix.dalretro.data;
 using com.zalrenix.dalretro.util;
-using DG.Tweening;
 using DalreTro.UI;
 
 namespace com.zalrenix.dalretro.poker

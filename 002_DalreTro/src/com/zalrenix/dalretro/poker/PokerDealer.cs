@@ -618,7 +618,7 @@ namespace com.zalrenix.dalretro.poker
             // its temporary switch is on.
             if (CasinoData.Instance.gameMode != 3)
             {
-                if (UserInfo.Instance.playerInfo.HSMStatus == (int)DataConfig.SWITCH.ON || UserInfo.Instance.tempHSMStatus == (int)DataConfig.SWITCH.ON)
+                if (UserInfo.Instance.playerInfo.HSMStatus == (int)HAND_STRENGTH_STATUS.ON || UserInfo.Instance.tempHSMStatus == (int)HAND_STRENGTH_STATUS.ON)
                 {
                     DalreTro.UI.UIManager.Instance.updateUI(ScreenInfo.GetHandStrengthInfo);
                 }

@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using DalreTro.UI;
 using com.zalrenix.dalretro.server;
 using com.zalrenix.dalretro.util;
-using com.zalrenix.dalretro.facebook;
 using com.zalrenix.dalretro.assetBundles;
-using DG.Tweening;
 using com.zalrenix.dalretro.fb;
 using com.zalrenix.dalretro.data;
 using System;
-using CasinoServer;
 using com.zalrenix.dalretro.casino;
 
 

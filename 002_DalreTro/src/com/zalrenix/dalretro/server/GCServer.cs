@@ -6,7 +6,6 @@ using com.zalrenix.dalretro.network;
 using com.zalrenix.dalretro.util;
 using com.zalrenix.server.client;
 using com.zalrenix.server.events;
-using com.zalrenix.server.events.rpc;
 using com.zalrenix.server.listener;
 using DalreTro.UI;
 using UnityEngine;

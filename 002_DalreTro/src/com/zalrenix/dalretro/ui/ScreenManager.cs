@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using Facebook.Unity;
 using System.Collections.Generic;
 using OnePF;
-using UnityEngine.Advertisements;
 using com.zalrenix.server.client;
 using com.zalrenix.dalretro.util;
 using com.zalrenix.dalretro.data;
@@ -66,7 +65,7 @@ namespace com.zalrenix.dalretro.ui
 		{
 			switch (mEvent.Id)
 			{
-				case UIEvent.WATCH:
+				case WatchVedioDialog.WATCH:
 					PlayButtonClickSound (BUTTON_CLICK);
 					ShowAD (ADManager.WATCH_AD_TYPE_GENERAL);
 					break;
@@ -90,7 +89,7 @@ namespace com.zalrenix.dalretro.ui
 							HandleADResult(rewardType);
 						});
 					} else {
-						UIManager.Instance.toggleUI (ScreenInfo.CircularLoadingScreenInfo, ScreenInfo.AlertInternet (UIEvent.ClOSE, null, false));
+						UIManager.Instance.toggleUI (ScreenInfo.CircularLoadingScreenInfo, ScreenInfo.AlertInternet (ConnectionErrorInfo.CLOSE, null, false));
 					}
 				}));
 				break;
@@ -164,7 +163,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-			case  AchievementEvent.BACK:
+			case  AchievementEvent.BACK_BTN_CLICK:
 				PlayButtonClickSound (BACK_BUTTON_CLICK);
 				UIManager.Instance.hideUI (ScreenInfo.GetAllAchievementAndCollectableInfo);
 					break;
@@ -181,11 +180,11 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case CompleteUserProfileEvent.BACK:
+				case CompleteUserProfileEvent.ON_CLICK_BACK_BTN:
 					UIManager.Instance.hideUI (ScreenInfo.CloseCompletePlayerProfileInfo);
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					break;
-				case CompleteUserProfileEvent.ON_CLICK_FB:
+				case CompleteUserProfileEvent.ON_CLICK_FACEBOOK:
 					PlayButtonClickSound(BUTTON_CLICK);
 					if(CasinoData.Instance.gameMode.Equals(UserInfo.OFFLINE_USER)){
 						UIManager.Instance.hideUI (ScreenInfo.CloseCompletePlayerProfileInfo);
@@ -199,7 +198,7 @@ namespace com.zalrenix.dalretro.ui
 					PlayButtonClickSound(BUTTON_CLICK);
 					OpenStoreScreen();
 					break;
-			case CompleteUserProfileEvent.ON_CLICK_MANAGE_FRNDS:
+			case CompleteUserProfileEvent.ON_CLICK_MANAGE_FRIENDS:
 				PlayButtonClickSound (BUTTON_CLICK);
 				if (CasinoData.Instance.gameMode == UserInfo.ONLINE_FB_USER) {
 					C.manageFriendScreenMode = ScreenInfo.MANAGE_FRND_FROM_PROFILE_SCREEN;
@@ -300,7 +299,7 @@ namespace com.zalrenix.dalretro.ui
 				CDebug.GServer.Log ("SEND Double or nothing bet REQUEST");
 				DispatcherRequest request = new DispatcherRequest ("double_or_nothing_game", (byte)10);
 				GCDispatcher.Instance.SendRequest(request,LoadPokerTable);
-				UserInfo.Instance.gameType = JsonTags.D_OR_N_GAME;
+				UserInfo.Instance.gameType = JsonTags.DoN_GAME;
 			}
 		}
 
@@ -311,12 +310,12 @@ namespace com.zalrenix.dalretro.ui
 		private void DoubleOrNothingScreenEventHandler(UIEvent mEvent)
 		{
 			switch (mEvent.Id) {
-				case DoubleOrNothingPopupEvent.CARD_DEAL_EVENT:
+				case CardDealEvent.CARD_DEAL_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					SendCardGuessedEvent (((CardDealEvent)mEvent).card);
 					break;
 
-				case DoubleOrNothingPopupEvent.ON_CLICK_EXIT:
+				case DoubleOrNothingScreenEvent.ON_CLICK_EXIT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.showUI(ScreenInfo.CircularLoadingScreenInfo);
 					UIManager.Instance.hideUI(ScreenInfo.getDoubleOrNothingBetSelectionDialogInfo (2));
@@ -324,13 +323,13 @@ namespace com.zalrenix.dalretro.ui
 					GCDispatcher.Instance.SendRequest (request,onLeaveDoNRoomDone);
 				break;
 
-				case DoubleOrNothingPopupEvent.ON_GUESS_AGAIN_CLICK:
+				case DoubleOrNothingScreenEvent.ON_CLICK_GUESS_AGAIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.showUI(ScreenInfo.CircularLoadingScreenInfo);
 					GameClient.Instance.SendUpdatePeers (C.GetUtf8Bytes(JsonTags.GetDoNGuessAgainRequest ().ToString()));
 					break;
 
-				case DoubleOrNothingPopupEvent.ON_CLICK_PLAY_AGAIN:
+				case DoubleOrNothingScreenEvent.ON_CLICK_PLAY_AGAIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.showUI(ScreenInfo.getDoubleOrNothingBetSelectionDialogInfo (2));
 				break;
@@ -373,11 +372,11 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case NewFeaturesEvent.SKIP:
+				case NewFeaturesEvent.ON_CLICK_SKIP_BTN:
 					PlayButtonClickSound(BUTTON_CLICK);
 					UIManager.Instance.hideUI(ScreenInfo.GetNewFeaturesDownloadInfo(0,AssetBundleManager.INVALID_ASSET_INDEX));
 					break;
-			case NewFeaturesEvent.DOWNLOAD_BTN_CLICK:
+			case NewFeaturesEvent.ON_CLICK_DOWNLOAD_BTN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					int assetIndex = ((NewFeaturesEvent)mEvent).assetIndex;
 					CDebug.Sysouts.Log ("download event handler : " + assetIndex);
@@ -404,7 +403,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case DressUPDialogEvent.ON_EDIT_AVATAR_CLICK:
+				case DressUPDialogEvent.ON_CLICK_EDIT_AVATAR:
 					UIManager.Instance.toggleUI (ScreenInfo.getDressUpDialoginfo, ScreenInfo.EditAvatarOutfitInfo (false));
 					EnableAvatarMannequin ();
 					PlayButtonClickSound (BUTTON_CLICK);
@@ -418,7 +417,7 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="mEvent">UI Event</param>
 		private void EditAvatarEvent(UIEvent mEvent){
 			switch (mEvent.Id) {
-				case EditAvatarWindowEvent.ID_ARTICLE_CLICKED:
+				case ArticleSelectedEvent.ARTICLE_CLICKED:
 					// Clothes are previewed only while the mannequin exists. The click sound plays
 					// either way.
 					if(avatarMannequinsManager != null){
@@ -428,34 +427,34 @@ namespace com.zalrenix.dalretro.ui
 					PlayButtonClickSound (BUTTON_CLICK);
 				break;
 
-				case EditAvatarWindowEvent.BACK:
+				case EditAvatarButtonsClickEvent.BACK_BTN_CLICK:
 					hideResource(avatarMannequinsManager);
 					UIManager.Instance.hideUI(ScreenInfo.EditAvatarOutfitInfo(false));
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 				break;
 
-				case EditAvatarWindowEvent.ARTICLE_SELECTED:
+				case ActualDressPurchaseOrUseEvent.ACTUAL_DRESS_SELECTED_EVENT:
 					OnClothesPurchaseEvent ((ActualDressPurchaseOrUseEvent)mEvent);
 				break;
 
-				case EditAvatarWindowEvent.SWITCH:
+				case MaleFemaleSwitchEvent.SWITCH:
 					OnAvatarSwitch ();
 					PlayButtonClickSound (BUTTON_CLICK);
 				break;
 
-				case EditAvatarWindowEvent.FREE_DONE:
+				case PurchaseVarifiedDoneEvent.DONE:
 					if (avatarMannequinsManagerScript != null) {
 						avatarMannequinsManagerScript.OnPurchaseDone ();
 					}
 					break;
 
-				case EditAvatarWindowEvent.ON_CLICK_STORE_BUTTON:
+				case EditAvatarButtonsClickEvent.STORE_BTN_CLICK:
 					PlayButtonClickSound (BUTTON_CLICK);
 					hideResource (avatarMannequinsManager);
 					OpenStoreScreen ();
 				break;
 
-				case EditAvatarWindowEvent.EDIT_AVATAR_WINDOW_FOCUS_CHANGE:
+				case EditAvatarWindowFocusChangeEvent.EDIT_AVATAR_WINDOW_FOUCS_CHANGE:
 					HandleWindowsFoucsChanged(((EditAvatarWindowFocusChangeEvent)mEvent).focus);
 				break;
 			}
@@ -597,7 +596,7 @@ namespace com.zalrenix.dalretro.ui
 		private void FBInviteDialogEvent(UIEvent mEvent)
 		{
 			switch (mEvent.Id) {
-				case UIEvent.FB_INVITE_FRIEND:
+				case FacebookInviteDialog.INVITE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetFBInviteDialoginfo);
 					ShareAppViaFB ();
@@ -616,12 +615,12 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-			case NotificationEvent.FB_INVITE_NOTIFICATION_ON_CLICK:
+			case NotificationEvent.ON_CLICK_NOTIFICATION:
 				PlayButtonClickSound (BUTTON_CLICK);
 				string notificationID = ((NotificationEvent)mEvent).notificationID;
 				CheckPVTRoomStatus (PrivateTableInvitationInfo.Instance.GetRoomID (notificationID), notificationID);
 				break;
-			case NotificationEvent.FB_INVITE_NOTIFICATION_DELETED_LIST:
+			case NotificationEvent.DELETED_NOTIFICATION_LIST:
 				PlayButtonClickSound (BUTTON_CLICK);
 				List < string > selectedNotification = ((NotificationEvent)mEvent).notificationList;
 					if (selectedNotification.Count > 0) {
@@ -783,30 +782,30 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-			case FreeSpinEvent.SPIN_COMPLETE_REWARD:
+			case FreeSpinEvent.SPIN_REWARD_EVENT:
 				PlayButtonClickSound (BUTTON_CLICK);
 				// The watched-video counter is cleared after a spin is claimed, so the next
 				// ad-for-spin count starts from zero.
 				ClaimDailySpin(((FreeSpinEvent)mEvent).rewardAmt);
 				C.getVideosWatchedForFreeSpin = 0;
 			break;
-			case FreeSpinEvent.SPIN_OPEN_STORE:
+			case FreeSpinEvent.OPEN_STORE_EVENT:
 				PlayButtonClickSound (BUTTON_CLICK);
 				UIManager.Instance.hideUI (ScreenInfo.HideFreeSpin);
 				OpenStoreScreen();
 			break;
-			case FreeSpinEvent.SPIN_CLOSE_SCREEN:
+			case FreeSpinEvent.CLOSE_FREE_SPIN_SCREEN_EVENT:
 				PlayButtonClickSound (BUTTON_CLICK);
 				UIManager.Instance.hideUI (ScreenInfo.HideFreeSpin);
 			break;
-			case FreeSpinEvent.TIME_COMPLETE:
+			case FreeSpinEvent.TIME_COMPLETE_EVENT:
 				PingServerToUpdateDailySpin ();
 			break;
-			case FreeSpinEvent.SPIN_WATCH_VEDIO:
+			case FreeSpinEvent.WATCH_VEDIO_EVENT:
 				PlayButtonClickSound (BUTTON_CLICK);
 				ShowAD (ADManager.WATCH_AD_TYPE_SPIN_WHEEL);
 			break;
-			case FreeSpinEvent.FB_SHARE_TD1:
+			case FreeSpinEvent.FB_SHARE_FREE_SPIN:
 				PlayButtonClickSound (BUTTON_CLICK);
 				FbUtil.Instance.ShareOnTimeline ((IShareResult result)=>{
 					// string.Compare with null returns 0 only when Error is also null, so this
@@ -878,43 +877,43 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case HandStrengthMeterDialogEvent.HAND_STRENGTH_ON_CLICK_PLAY: 
+				case HandStrengthMeterDialogEvent.ON_CLICK_HSM_PLAY: 
 					PlayButtonClickSound (BUTTON_CLICK);
 					switch(((HandStrengthMeterDialogEvent)mEvent).requestType){
-						case ServerUnderMaintenanceEvent.REQUEST_TYPE_POKER:
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_POKER, OnDoorsOpenForPoker);
+						case JsonTags.CAN_PLAY_POKER:
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_POKER, OnDoorsOpenForPoker);
 						break;
 
 						// The sit-and-go entry point is chosen from the selected buy-in amount; a
 						// value that matches no tournament falls back to the regular sit-and-go.
-						case ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG:
+						case JsonTags.CAN_PLAY_SnG:
 						if(UserInfo.Instance.selectedBuyIn == SnGData.SnGBillionaireBuyIn){
-							AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnGBillionaire);
+							AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnGBillionaire);
 						}
 						else if(UserInfo.Instance.selectedBuyIn == SnGData.SnGMillionaireBuyIn){
-							AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnGMillionaire);
+							AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnGMillionaire);
 						}
 						else if(UserInfo.Instance.selectedBuyIn == SnGData.SnGBlackTieBuyIn){
-							AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnGBlackTie);
+							AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnGBlackTie);
 						}
 						else{
-							AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnG);
+							AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnG);
 						}
 						break;
 
-						case ServerUnderMaintenanceEvent.REQUEST_TYPE_PVT_HOLDEM:
+						case JsonTags.CAN_PLAY_PVT_HOLDEM:
 						// Private hold'em uses the poker availability request, and private
 						// sit-and-go uses the sit-and-go one.
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_POKER, OnDoorsOpenForPVTHoldem);
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_POKER, OnDoorsOpenForPVTHoldem);
 						break;
 
-						case ServerUnderMaintenanceEvent.REQUEST_TYPE_PVT_SNG:
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForPVTSnG);
+						case JsonTags.CAN_PLAY_PVT_SNG:
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForPVTSnG);
 						break;
 					}
 					break;
 
-					case HandStrengthMeterDialogEvent.HAND_STRENGTH_ON_CLICK_WATCH_VIDEO:
+					case HandStrengthMeterDialogEvent.ON_CLICK_HSM_WATCH_VIDEO:
 						PlayButtonClickSound (BUTTON_CLICK);
 						ShowAD (ADManager.WATCH_AD_TYPE_HSM);
 					break;
@@ -927,12 +926,12 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="mEvent"></param>
 		public void onHudEvent(UIEvent mEvent){
 			switch (mEvent.Id) {
-				case PokerEvent.PRE_EMPTIVE_MOVE_SELECTED:
+				case PreEmptiveMoveEvent.PRE_EMPTIVE_MOVES_ID:
 					PreEmptiveMoveEvent tmpEvent = (PreEmptiveMoveEvent)mEvent;
 					string preEmptiveMove = tmpEvent.preEmptiveMove;
 					UserInfo.Instance.preSelectedAction = preEmptiveMove;
 					break;
-				case PokerEvent.PLAYER_ACTION_EVENT:
+				case PlayerActionEvent.POKER_ACTION_EVENT:
 					PlayerAction action = ((PlayerActionEvent)mEvent).action; 
 					string data = JsonTags.GetActionRequest (action.action,action.amount).ToString();
 					
@@ -947,21 +946,21 @@ namespace com.zalrenix.dalretro.ui
 					// value is read when the player leaves the room and cleared by ResetValues.
 					UserInfo.Instance.totalAmountInCurrentHand += action.amount;
 				break;
-				case PokerEvent.CHAT_ACTION_EVENT:
+				case ChatActionEvent.CHAT_ACTION_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					if (CasinoData.Instance.gameMode != UserInfo.OFFLINE_USER) {
 						string message = ((ChatActionEvent)mEvent).message;
 						GameClient.Instance.SendChat (JsonTags.GetChatResponse (message).ToString ());
 					}
 					break;
-				case PokerEvent.SNG_POPUP_YES:
+				case ExitHudPopupEvent.YES:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.updateUI (ScreenInfo.GetWaitingForPlayersScreenInfo (false));
 					UIManager.Instance.showUI(ScreenInfo.CircularLoadingScreenInfo);
 					DispatcherRequest request = new DispatcherRequest ("leave_room", (byte)4);
 					GCDispatcher.Instance.SendRequest (request,onLeavePokerRoomDone);
 				break;
-				case PokerEvent.HUD_PLAYER_PROFILE:
+				case PlayerProfileEvent.HUD_PLAYER_PROFILE_ID:
 					if (CasinoData.Instance.gameMode != UserInfo.OFFLINE_USER) {
 						PlayButtonClickSound (BUTTON_CLICK);
 						int pIndex = ((PlayerProfileEvent)mEvent).pIndex;
@@ -975,36 +974,36 @@ namespace com.zalrenix.dalretro.ui
 						}
 					}
 					break;
-				case PokerEvent.SOUND_ACTION_EVENT:
+				case SoundActionEvent.SOUND_ACTION_EVENT:
 					// Sound is toggled before the click plays. Turning sound on therefore plays
 					// the click, and turning it off stays silent.
 					C.isSound = !C.isSound;
 					PlayButtonClickSound (BUTTON_CLICK);
 					break;
-				case PokerEvent.VIBRATE_ACTION_EVENT:
+				case VibrateActionEvent.VIBRATE_ACTION_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					C.isViberate = !C.isViberate;
 					break;
 				// Here the click plays before the toggle, so it is heard only if music was on.
 				// AdjustMusic then applies the new music state to the table audio.
-				case PokerEvent.MUSIC_ACTION_EVENT:
+				case MusicActionEvent.MUSIC_ACTION_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					C.isMusic = !C.isMusic;
 					PokerInGameSound.AdjustMusic ();
 					break;
-				case PokerEvent.HAND_STRENGTH_METER_CLICK:
+				case HandStrengthMeterClickEvent.ON_CLICK_HSM:
 					PlayButtonClickSound (BUTTON_CLICK);
 					HandleHSMClickEvent ();
 					break;
-				case PokerEvent.TIP_OF_DEALER:
+				case TipDealerEvent.ON_CLICK_TIP_DEALER:
 					PlayButtonClickSound (BUTTON_CLICK);
 					SendTipDealerRequest ();
 					break;
-				case PokerEvent.PVT_START:
+				case PrivateTableTimerCompleteEvent.ON_CLICK_START_BUTTON:
 					PlayButtonClickSound (BUTTON_CLICK);
 					SendStartPvtRequest ();
 					break;
-				case PokerEvent.ON_CLICK_ADD_FRND:
+				case UserProfileAddFrndEvent.ON_CLICK_ADD_FRND:
 					PlayButtonClickSound (BUTTON_CLICK);
 					GameClient.Instance.SendUpdatePeers (C.GetUtf8Bytes (JsonTags.GetAddFrenemiesRequest (((UserProfileAddFrndEvent)mEvent).fBiD).ToString ()));
 					break;
@@ -1163,7 +1162,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case IAPOfferDialogEvents.OPEN_STORE_SCREEN:
+				case IAPOfferDialogEvents.IAP_OFFER_OPEN_STORE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetIAPOfferDialogInfo);
 					FetchLatestIAPOffers ();
@@ -1177,23 +1176,23 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="mEvent">UI Event.</param>
 		private void InsufficientChipsDialogEventManager(UIEvent mEvent){
 			switch (mEvent.Id) {
-			case InsufficientChipsEvents.BUY_CHIPS:
+			case InsufficientChipsEvent.BUY:
 				PlayButtonClickSound (BUTTON_CLICK);
 				UIManager.Instance.hideUI (ScreenInfo.GetInsufficientChipsInfo);
 				hideResource (avatarMannequinsManager);
 				OpenStoreScreen ();
 			break;
-			case InsufficientChipsEvents.GET_FREE_CHIPS:
+			case InsufficientChipsEvent.GET_FREE:
 				UIManager.Instance.hideUI (ScreenInfo.GetInsufficientChipsInfo);
 				UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 				PlayButtonClickSound (BUTTON_CLICK);
 				break;
-			case InsufficientChipsEvents.REJOIN_BUY_CHIPS:
+			case RejoinInsufficientChipsEvent.BUY:
 				PlayButtonClickSound (BUTTON_CLICK);
 				UIManager.Instance.hideUI (ScreenInfo.GetRejoinKickedDialogInfo);
 				OpenStoreScreen ();
 				break;
-			case InsufficientChipsEvents.REJOIN_GET_FREE_CHIPS:
+			case RejoinInsufficientChipsEvent.GET_FREE:
 				UIManager.Instance.hideUI (ScreenInfo.GetRejoinKickedDialogInfo);
 				UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 				PlayButtonClickSound (BUTTON_CLICK);
@@ -1207,12 +1206,12 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="mEvent"></param>
 		private void OnTryAgainButtonPressed(UIEvent mEvent){
 			switch (mEvent.Id) {
-				case UIEvent.PLAY_OFFLINE:
+				case ConnectionErrorInfo.PLAY_OFFLINE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					InitGameOffline();
 				break;
 			
-			case UIEvent.CONNECTING_ERROR_TRY_AGAIN:
+			case ConnectionErrorInfo.TRY_AGAIN:
 				PlayButtonClickSound (BUTTON_CLICK);
 				// Retries whatever action the connection error dialog carries. A null action makes
 				// the button do nothing but play the click.
@@ -1236,12 +1235,12 @@ namespace com.zalrenix.dalretro.ui
 			switch (mEvent.Id) {
 			case LeaderboardEvent.ON_LEADERBOARD_ACTIVE:
 					break;
-			case LeaderboardEvent.VIST_CASINO:
+			case LeaderboardEvent.VISIT_CASINO_EVENT:
 				onVisitCasino();
 				PlayButtonClickSound (BUTTON_CLICK);
 				UIManager.Instance.hideUI (ScreenInfo.LBScreen);
 				break;
-			case LeaderboardEvent.BACK:
+			case LeaderboardEvent.BACK_BTN_CLICK_EVENT:
 				PlayButtonClickSound (BACK_BUTTON_CLICK);
 				UIManager.Instance.toggleUI (ScreenInfo.LBScreen, ScreenInfo.MainScreen);
 					break;
@@ -1271,7 +1270,7 @@ namespace com.zalrenix.dalretro.ui
 			case JsonTags.CASH_GAMES:
 				SendJoinRoomRequest ();
 				break;
-			case JsonTags.SIT_N_GO_GAME:
+			case JsonTags.SnG_GAME:
 				SendSnGRoomRequest ();
 				break;
 			case JsonTags.SNG_BILLIONAIRE:
@@ -1301,17 +1300,17 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-			case UIEvent.FB_LOGIN:
+			case LaunchScreen.LaunchScreenEvent.FACEBOOK_LOGIN:
 					InitGameAsFB ();
 					PlayButtonClickSound (BUTTON_CLICK);
 				break;
 
-			case UIEvent.PLAY_AS_GUEST:
+			case LaunchScreen.LaunchScreenEvent.PLAY_AS_GUEST:
 					InitGameAsAGuest ();
 					PlayButtonClickSound (BUTTON_CLICK);
 				break;
 
-			case UIEvent.IS_PLAY_OFFLINE:
+			case LaunchScreen.LaunchScreenEvent.PLAY_OFFLINE:
 					InitGameOffline ();
 					PlayButtonClickSound (BUTTON_CLICK);
 				break;
@@ -1359,15 +1358,15 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case NewLeaderboardEvent.HIDE_GLOBAL_LB:
+				case NewLeaderboardEvent.ON_CLICK_HIDE_BUTTON:
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.CloseGlobalLeaderBoardInfo);
 				break;
-				case NewLeaderboardEvent.ON_CLICK_WEEKLY_LB:
+				case NewLeaderboardEvent.ON_CLICK_WEEKLY_LEADERBOARD:
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					FetchOrShowWeeklyLeaderBoard (true);
 				break;
-				case NewLeaderboardEvent.ON_CLICK_GLOBAL_LB:
+				case NewLeaderboardEvent.ON_CLICK_GLOBAL_LEADERBOARD:
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					FetchOrShowGlobalLeaderBoard ();
 				break;
@@ -1380,13 +1379,13 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="isUpdate">If set to <c>true</c> is update.</param>
 		private void FetchOrShowWeeklyLeaderBoard(bool isUpdate){
 			DispatcherRequest request;
-			string data = JsonTags.GetLeaderBoardRequest (JsonTags.WEEKLY_WINNING_CHIPS).ToString ();
-			request = new DispatcherRequest (JsonTags.WEEKLY_WINNING_CHIPS, data, (byte)1);
+			string data = JsonTags.GetLeaderBoardRequest (JsonTags.WEEKLY_LEADERBOARD).ToString ();
+			request = new DispatcherRequest (JsonTags.WEEKLY_LEADERBOARD, data, (byte)1);
 			GCDispatcher.Instance.SendRequest (request);
 			if (isUpdate) {
-				UIManager.Instance.updateUI (ScreenInfo.LeaderBoardInfo (NewLeaderboardEvent.ON_CLICK_WEEKLY_LB));
+				UIManager.Instance.updateUI (ScreenInfo.LeaderBoardInfo (NewLeaderboardEvent.ON_CLICK_WEEKLY_LEADERBOARD));
 			} else {
-				UIManager.Instance.showUI (ScreenInfo.LeaderBoardInfo (NewLeaderboardEvent.ON_CLICK_WEEKLY_LB));
+				UIManager.Instance.showUI (ScreenInfo.LeaderBoardInfo (NewLeaderboardEvent.ON_CLICK_WEEKLY_LEADERBOARD));
 			}
 		}
 
@@ -1395,10 +1394,10 @@ namespace com.zalrenix.dalretro.ui
 		/// </summary>
 		private void FetchOrShowGlobalLeaderBoard(){
 			DispatcherRequest request;
-			string data = JsonTags.GetLeaderBoardRequest (JsonTags.GLOBAL_RANKING).ToString ();
-			request = new DispatcherRequest (JsonTags.GLOBAL_RANKING, data, (byte)1);
+			string data = JsonTags.GetLeaderBoardRequest (JsonTags.GLOBAL_LEADER_BOARD).ToString ();
+			request = new DispatcherRequest (JsonTags.GLOBAL_LEADER_BOARD, data, (byte)1);
 			GCDispatcher.Instance.SendRequest (request);
-			UIManager.Instance.updateUI (ScreenInfo.LeaderBoardInfo (NewLeaderboardEvent.ON_CLICK_GLOBAL_LB));
+			UIManager.Instance.updateUI (ScreenInfo.LeaderBoardInfo (NewLeaderboardEvent.ON_CLICK_GLOBAL_LEADERBOARD));
 		}
 
 		/// <summary>
@@ -1411,7 +1410,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case LevelUpPopupEvent.WATCH_AD_LEVEL_UP_POPUP:
+				case LevelUpPopupEvent.ON_CLICK_WATCH_VIDEO:
 					PlayButtonClickSound (BUTTON_CLICK);
 					ShowAD (ADManager.WATCH_AD_TYPE_INCREASE_XP);
 				break;
@@ -1483,10 +1482,10 @@ namespace com.zalrenix.dalretro.ui
 						// Facebook-only modes check for their asset bundle before the buy-in. A
 						// missing bundle opens the download dialog with that bundle's index, and
 						// sit-and-go applies the same check for all players.
-						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleManager.D_OR_N_ASSET_INDEX) == false) {
-							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleManager.D_OR_N_ASSET_INDEX));
+						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleData.ASSET_BUNDLE_DON) == false) {
+							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleData.ASSET_BUNDLE_DON));
 						} else {
-							ShowGameBuyinDialog (JsonTags.D_OR_N_GAME);
+							ShowGameBuyinDialog (JsonTags.DoN_GAME);
 						}
 					} else {
 						UIManager.Instance.showUI (ScreenInfo.GetConnectWithFBInfo (true));
@@ -1494,17 +1493,17 @@ namespace com.zalrenix.dalretro.ui
 					break;
 				case "on click SIT N GO":
 					PlayButtonClickSound (0);
-					if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleManager.SNG_ASSET_INDEX) == false) {
-						UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleManager.SNG_ASSET_INDEX));
+					if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleData.ASSET_BUNDLE_SNG) == false) {
+						UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleData.ASSET_BUNDLE_SNG));
 					} else {
-						ShowGameBuyinDialog(JsonTags.SIT_N_GO_GAME);
+						ShowGameBuyinDialog(JsonTags.SnG_GAME);
 					}
 					break;
 				case "on click millionaire main screen":
 					PlayButtonClickSound (BUTTON_CLICK);
 					if (CasinoData.Instance.gameMode == UserInfo.ONLINE_FB_USER) {
-						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleManager.MIILIONAIRE_ASSET_INDEX) == false) {
-							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleManager.MIILIONAIRE_ASSET_INDEX));
+						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleData.ASSET_BUNDLE_MILLIONAIRE) == false) {
+							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleData.ASSET_BUNDLE_MILLIONAIRE));
 						} else {
 							ShowGameBuyinDialog(JsonTags.SNG_MILLIONAIRE);
 						}
@@ -1515,8 +1514,8 @@ namespace com.zalrenix.dalretro.ui
 				case "on click billionaire main screen":
 					PlayButtonClickSound (BUTTON_CLICK);
 					if (CasinoData.Instance.gameMode == UserInfo.ONLINE_FB_USER) {
-						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleManager.BILLIONAIRE_ASSET_INDEX) == false) {
-							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleManager.BILLIONAIRE_ASSET_INDEX));
+						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleData.ASSET_BUNDLE_BILLIONAIRE) == false) {
+							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleData.ASSET_BUNDLE_BILLIONAIRE));
 						} else {
 							ShowGameBuyinDialog(JsonTags.SNG_BILLIONAIRE);
 						}
@@ -1527,8 +1526,8 @@ namespace com.zalrenix.dalretro.ui
 				case "on click black tie main screen":
 					PlayButtonClickSound (BUTTON_CLICK);
 					if (CasinoData.Instance.gameMode == UserInfo.ONLINE_FB_USER) {
-						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleManager.BLACK_TIE_ASSET_INDEX) == false) {
-							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleManager.BLACK_TIE_ASSET_INDEX));
+						if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleData.ASSET_BUNDLE_BLACK_TIE) == false) {
+							UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleData.ASSET_BUNDLE_BLACK_TIE));
 						} else {
 							ShowGameBuyinDialog(JsonTags.SNG_BLACK_TIE);
 						}
@@ -1571,7 +1570,7 @@ namespace com.zalrenix.dalretro.ui
 					if (isConnected) {
 						UIManager.Instance.toggleUI (ScreenInfo.CircularLoadingScreenInfo, ScreenInfo.StoreScreen);
 					} else {
-						UIManager.Instance.toggleUI (ScreenInfo.CircularLoadingScreenInfo, ScreenInfo.AlertInternet (UIEvent.ClOSE, null, false));
+						UIManager.Instance.toggleUI (ScreenInfo.CircularLoadingScreenInfo, ScreenInfo.AlertInternet (ConnectionErrorInfo.CLOSE, null, false));
 					}
 				}));
 				break;
@@ -1588,7 +1587,7 @@ namespace com.zalrenix.dalretro.ui
 				case JsonTags.CASH_GAMES:
 					UIManager.Instance.showUI (ScreenInfo.PokerStakesInfo);
 					break;
-				case JsonTags.SIT_N_GO_GAME:
+				case JsonTags.SnG_GAME:
 					UIManager.Instance.showUI (ScreenInfo.GetSnGBuyinSelectionDialogInfo);
 					break;
 				case JsonTags.SNG_MILLIONAIRE:
@@ -1600,7 +1599,7 @@ namespace com.zalrenix.dalretro.ui
 				case JsonTags.SNG_BLACK_TIE:
 					UIManager.Instance.showUI (ScreenInfo.GetBlackTieBuyinDialog);
 					break;
-				case JsonTags.D_OR_N_GAME:
+				case JsonTags.DoN_GAME:
 					UIManager.Instance.showUI (ScreenInfo.getDoubleOrNothingBetSelectionDialogInfo(ScreenInfo.DOUBLE_OR_NOTHING_MODE));
 					break;
 				case JsonTags.BOUNCE_POKER:
@@ -1751,7 +1750,7 @@ namespace com.zalrenix.dalretro.ui
 
 		public void OnDoorsOpenForSnG(){
 			if(SnGData.Instance.isServerGoingUndermaintenance == StatusConstants.SERVER_IS_ALIVE){
-				UserInfo.Instance.gameType = JsonTags.SIT_N_GO_GAME;
+				UserInfo.Instance.gameType = JsonTags.SnG_GAME;
 				InitCasinoWalk();
 			}else{
 				ShowDialogServerUnderMaintenance ();
@@ -1828,11 +1827,11 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case PrivateTableInviteFrndsEvent.REMOVE:
+				case PrivateTableInviteFrndsEvent.ON_CLICK_REMOVE_SELECTED_FRNDS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					RemoveFriends (((PrivateTableInviteFrndsEvent)mEvent).selectedFrndst);
 					break;
-				case PrivateTableInviteFrndsEvent.INVITE:
+				case PrivateTableInviteFrndsEvent.ON_CLICK_INVITE_BTN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					// Invitations are split three ways. An online friend is invited in game, even
 					// if an FCM token is present. An offline friend with a token other than "0"
@@ -1896,7 +1895,7 @@ namespace com.zalrenix.dalretro.ui
 
 			WWWForm wPWForm = new WWWForm ();
 			wPWForm.AddField ("from", UserInfo.Instance.playerInfo.playerName);
-			wPWForm.AddField ("fcm_notification_type", C.FCM_NOTYFICATION_TYPE_PVT);
+			wPWForm.AddField ("fcm_notification_type", JsonTags.FCM_NOTIFICATION_TYPE_INVITE_PVT);
 			wPWForm.AddField ("data", extraInfoForInvitation);
 			wPWForm.AddField ("fcm_ids", tmpFCMID.ToString());
 			wPWForm.AddField ("fb_id", UserInfo.Instance.playerInfo.fbID);
@@ -1993,20 +1992,20 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case PrivateTableInsufficientChipsEvent.BUY_CHIPS:
+				case PrivateTableInsufficientChipsEvent.PRIVATE_TABLE_BUY:
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
-				case PrivateTableInsufficientChipsEvent.GET_FREE_CHIPS:
+				case PrivateTableInsufficientChipsEvent.PRIVATE_TABLE_GET_FREE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 					break;
-				case PrivateTableInsufficientChipsEvent.JOIN:
+				case PrivateTableInsufficientChipsEvent.PRIVATE_TABLE_ON_CLICK_JOIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableInsufficientChipsInfo);
 					InitSendingPVTSNGRequest ();
 					break;
-				case PrivateTableInsufficientChipsEvent.CLOSE:
+				case PrivateTableInsufficientChipsEvent.PRIVATE_TABLE_ON_CLICK_CLOSE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableInsufficientChipsInfo);
 					UIManager.Instance.hideUI (ScreenInfo.GetFBInviteHideInfo);
@@ -2025,7 +2024,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case PrivateTableSitNGoRankEvent.QUIT:
+				case PrivateTableSitNGoRankEvent.PRIVATE_TABLE_SIT_N_GO_ON_CLICK_QUIT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					NotifyServerUserQuits ();
 					UserInfo.Instance.tempHSMStatus = 0;
@@ -2033,20 +2032,20 @@ namespace com.zalrenix.dalretro.ui
 					// Quit and start-new both leave the room, clear the session HSM status and
 					// destroy the table. Only quit runs the follow-up dialog chain; start-new
 					// opens the private table screen instead.
-					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoRankInfo(CasinoData.SIT_N_GO_RANK_DIALOG_TYPE_HIDE,false,0.0));
+					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoRankInfo(SnGData.RANK_DIALOG_TYPE_HIDE,false,0.0));
 					UIManager.Instance.toggleUI (ScreenInfo.PokerHud, ScreenInfo.MainScreen);
 					ShowAppropriateDialog ();
 					break;
-				case PrivateTableSitNGoRankEvent.SPECTATOR_MODE:
+				case PrivateTableSitNGoRankEvent.PRIVATE_TABLE_SIT_N_GO_ON_CLICK_SPECTATOR_MODE:
 					PlayButtonClickSound (BUTTON_CLICK);
-					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoRankInfo(CasinoData.SIT_N_GO_RANK_DIALOG_TYPE_HIDE,false,0.0));
+					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoRankInfo(SnGData.RANK_DIALOG_TYPE_HIDE,false,0.0));
 					break;
-				case PrivateTableSitNGoRankEvent.START_NEW:
+				case PrivateTableSitNGoRankEvent.PRIVATE_TABLE_SIT_N_GO_START_NEW_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					NotifyServerUserQuits ();
 					UserInfo.Instance.tempHSMStatus = 0;
 					destroyPokerGame ();
-					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoRankInfo(CasinoData.SIT_N_GO_RANK_DIALOG_TYPE_HIDE,false,0.0));
+					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoRankInfo(SnGData.RANK_DIALOG_TYPE_HIDE,false,0.0));
 					UIManager.Instance.toggleUI (ScreenInfo.PokerHud, ScreenInfo.MainScreen);
 					UIManager.Instance.showUI (ScreenInfo.GetPrivateTableMainScreenInfo);
 				break;
@@ -2078,21 +2077,21 @@ namespace com.zalrenix.dalretro.ui
 						// offer is shown with the request type. Its play button resumes this same
 						// flow in HSMDialogEventHandler.
 						if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-							UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_POKER,true));
+							UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_POKER,true));
 						} else {
-							AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_POKER, OnDoorsOpenForPoker);
+							AskServerCanUserPlayGame(JsonTags.CAN_PLAY_POKER, OnDoorsOpenForPoker);
 						}
 					}
 				break;
-				case StakesSelectionEvent.STAKES_BACK_BTN_CLICK:
+				case StakeScreenCloseEvent.CLOSE when mEvent is StakeScreenCloseEvent:
 					UIManager.Instance.hideUI (ScreenInfo.PokerStakesInfo);
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					break;
-				case StakesSelectionEvent.ON_CLICK_FREE_CHIPS:
+				case StoreAndFreeChipsEvent.FREE_CHIPS:
 					UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 					PlayButtonClickSound (BUTTON_CLICK);
 					break;
-				case StakesSelectionEvent.ON_CLICK_BUY_CHIPS:
+				case StoreAndFreeChipsEvent.GET_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
@@ -2124,7 +2123,7 @@ namespace com.zalrenix.dalretro.ui
 			CDebug.GServer.Log ("SEND Sit and Go ROOM REQUEST");
 			DispatcherRequest request = new DispatcherRequest ("sit_and_go_game", (byte)11);
 			GCDispatcher.Instance.SendRequest (request,SwitchView);
-			UserInfo.Instance.gameType = JsonTags.SIT_N_GO_GAME;
+			UserInfo.Instance.gameType = JsonTags.SnG_GAME;
 		}
 
 		/// <summary>
@@ -2204,22 +2203,22 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case PrivateTableSitNGoBuyInEvent.NEXT_CLICK:
+				case PrivateTableSitNGoBuyInEvent.PRIVATE_TABLE_SIT_N_GO_ON_CLICK_NEXT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UserInfo tmpUserInfo = UserInfo.Instance;
 					tmpUserInfo.selectedBuyIn = ((PrivateTableSitNGoBuyInEvent)mEvent).buyIn;
 					UIManager.Instance.hideUI (ScreenInfo.GetPrivateTableSitNGoBuyInInfo);
 					if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_PVT_SNG,true));
+						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_PVT_SNG,true));
 					} else {
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_PVT_SNG, OnDoorsOpenForPVTSnG);
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_PVT_SNG, OnDoorsOpenForPVTSnG);
 					}
 					break;
-				case PrivateTableSitNGoBuyInEvent.ON_CLICK_FREE_CHIPS:
+				case PrivateTableSitNGoBuyInEvent.PRIVATE_TABLE_SIT_N_GO_ON_CLICK_FREE_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 					break;
-				case PrivateTableSitNGoBuyInEvent.ON_CLICK_GET_CHIPS:
+				case PrivateTableSitNGoBuyInEvent.PRIVATE_TABLE_SIT_N_GO_ON_CLICK_GET_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
@@ -2236,7 +2235,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case PrivateTableSelectModeEvent.PVT_MODE:
+				case PrivateTableSelectModeEvent.PRIVATE_TABLE_MODE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					switch(((PrivateTableSelectModeEvent)mEvent).mode){
 						case MODE_TYPE.private_table_holdem:
@@ -2249,8 +2248,8 @@ namespace com.zalrenix.dalretro.ui
 
 						case MODE_TYPE.private_table_sng:
 							if (CasinoData.Instance.gameMode == UserInfo.ONLINE_FB_USER) {
-								if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleManager.SNG_ASSET_INDEX) == false) {
-									UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleManager.SNG_ASSET_INDEX));
+								if (assetBundleManager.IsAssetBundleNeededDownloaded (AssetBundleData.ASSET_BUNDLE_SNG) == false) {
+									UIManager.Instance.showUI (ScreenInfo.GetNewFeaturesDownloadInfo (AssetBundleManager.DOWNLOAD_SHOW_DIALOG, AssetBundleData.ASSET_BUNDLE_SNG));
 								} else {
 									UIManager.Instance.showUI (ScreenInfo.GetPrivateTableSitNGoBuyInInfo);
 								}
@@ -2281,14 +2280,14 @@ namespace com.zalrenix.dalretro.ui
 				break;
 
 				// Join Table Event.
-				case PrivateTablePopupEvent.ON_CLICK_JOIN_TABLE:
+				case PrivateTablePopupEvent.ON_CLICK_JOIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					string roomID = ((PrivateTablePopupEvent)mEvent).roomID;
 					CheckPVTRoomStatus (roomID);
 				break;
 
 				// Invite from inside table
-				case PrivateTablePopupEvent.INVITE_FRND_INSIDE_TABLE:
+				case PrivateTablePopupEvent.ON_CLICK_INVITE_FRNDS_FRM_HUD_SCREEN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					InviteFriendsFromTable();
 					break;
@@ -2340,7 +2339,7 @@ namespace com.zalrenix.dalretro.ui
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
-				case PrivateTableBuyInEvent.ON_CLICK_BUYIN_CLOSE:
+				case PrivateTableBuyInCloseEvent.PRIVATE_TABLE_BUYIN_CLOSE_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.CircularLoadingScreenInfo);
 					UIManager.Instance.hideUI (ScreenInfo.PrivateTableBuyInInfo(NotificationType.FB));
@@ -2453,20 +2452,20 @@ namespace com.zalrenix.dalretro.ui
 					tmpUserInfo.isAutoBuyIn = tmpEvent.autoBuyIn ? 1 : 0; 
 					tmpUserInfo.isAutoTopIn = tmpEvent.autoTopUp ? 1 : 0; 
 					if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_PVT_HOLDEM,true));
+						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_PVT_HOLDEM,true));
 					} else {
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_PVT_HOLDEM, OnDoorsOpenForPVTHoldem);
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_PVT_HOLDEM, OnDoorsOpenForPVTHoldem);
 					}
 					break;
-				case PrivateTableStakesSelectionEvent.STAKES_BACK_BTN_CLICK:
+				case PrivateTableStakeScreenCloseEvent.CLOSE when mEvent is PrivateTableStakeScreenCloseEvent:
 					UIManager.Instance.hideUI (ScreenInfo.PrivateTablePokerStakesInfo);
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					break;
-				case PrivateTableStakesSelectionEvent.ON_CLICK_FREE_CHIPS:
+				case PrivateTableStoreAndFreeChipsEvent.FREE_CHIPS:
 					UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 					PlayButtonClickSound (BUTTON_CLICK);
 					break;
-				case PrivateTableStakesSelectionEvent.ON_CLICK_BUY_CHIPS:
+				case PrivateTableStoreAndFreeChipsEvent.GET_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
@@ -2512,16 +2511,16 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case CreatePrivateTablePopupEvent.ON_CLICK_INVITE_FB:
+				case CreatePrivateTablePopupEvent.ON_CLICK_INVITE_VIA_FB:
 					PlayButtonClickSound (BUTTON_CLICK);
 					SendPVTTableInvitationViaFB(UserInfo.Instance.gameType);
 					break;
 			
-			case CreatePrivateTablePopupEvent.ON_CLICK_SHARE_ID:
+			case CreatePrivateTablePopupEvent.ON_CLICK_SHARE_ROOM_ID:
 					PlayButtonClickSound (BUTTON_CLICK);
 					SharePrivateRoomIDNatively ();
 				break;
-				case CreatePrivateTablePopupEvent.ON_CLICK_PLAY_FROM_TABLE_ID_DESTROY_CONFIRMATION:
+				case CreatePrivateTablePopupEvent.ON_CLICK_PLAY_AFTER_CONFIRMATION:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI(ScreenInfo.GetPVTSNGConfirmationPopupInfo);
 					HidePVTScreensAndLoadPokerTable();
@@ -2543,7 +2542,7 @@ namespace com.zalrenix.dalretro.ui
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetPVTTableShareRoomIDDialogInfo(CREATE_PRIVATE_TABLE_POPUP_TYPE.INDISE_HUD));
 				break;
-				case CreatePrivateTablePopupEvent.ON_CLICK_INVITE_FRIENDS_FROM_TABLE:
+				case CreatePrivateTablePopupEvent.ON_CLICK_INVITE_IN_GAME_FRIENDS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					C.manageFriendScreenMode = ScreenInfo.MANAGE_FRND_FROM_TABLE;
 					FetchInGameFriendsList ();
@@ -2612,7 +2611,7 @@ namespace com.zalrenix.dalretro.ui
 				break;
 				// The table is destroyed and the UI switched before the server is told about the
 				// quit, so the player leaves without waiting for a reply.
-				case RejoinScreenEvent.REJOIN_QUIT_EVENT:
+				case RejoinQuitEvent.QUIT_REJOIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UserInfo.Instance.tempHSMStatus = 0;
 					destroyPokerGame ();
@@ -2653,8 +2652,8 @@ namespace com.zalrenix.dalretro.ui
 
 		private void ReviewUsDialogEventManager(UIEvent mEvent){
 			switch (mEvent.Id) {
-			case ReviewUsEvent.ON_CLICK_RATE_US:
-			case ReviewUsEvent.ON_CLICK_MAIL_US:
+			case RatingPopUpEvent.ON_CLICK_RATE_US:
+			case FacingIssuesDialogEvent.ON_CLICK_MAIL_US:
 					C.showReviewGameDialog = false;
 					break;
 			}
@@ -2839,14 +2838,14 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case SelectAvatarEvent.GENDER_MALE:
+				case SelectAvatarEvent.MALE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					// Avatar type 0 is chosen by the male button and type 1 by the female button.
 					// OnAvatarSwitch and ChangeDress rely on this same 0/1 split.
 					UserInfo.Instance.playerInfo.avatarInfo.typeIndex = 0;
 					InitGame ();
 					break;
-				case SelectAvatarEvent.GENDER_FEMALE:
+				case SelectAvatarEvent.FEMALE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UserInfo.Instance.playerInfo.avatarInfo.typeIndex = 1;
 					InitGame ();
@@ -2870,7 +2869,7 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="mEvent"></param>
 		private void ServerUpdateDialogEventHandler(UIEvent mEvent){
 			switch (mEvent.Id) {
-				case ServerUnderMaintenanceEvent.ON_CLICK:
+				case updateServerEvent.ON_CLICK_OK:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI(ScreenInfo.GetUpdateServerDialogInfo(PopupType.PLAY_AFTER_SOME_TIME, false, false));
 					break;
@@ -2887,7 +2886,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (((SettingsEvent)mEvent).mid) {
-			case SettingsEvent.ON_CLICK_FB:
+			case SettingsEvent.FB:
 					PlayButtonClickSound (BUTTON_CLICK);
 					if(CasinoData.Instance.gameMode.Equals(UserInfo.OFFLINE_USER)){
 						UIManager.Instance.hideUI (ScreenInfo.CloseCompletePlayerProfileInfo);
@@ -2898,19 +2897,19 @@ namespace com.zalrenix.dalretro.ui
 					}
 
 					break;
-				case SettingsEvent.ON_CLICK_MUSIC:
+				case SettingsEvent.MUSIC:
 					PlayButtonClickSound (BUTTON_CLICK);
 					C.isMusic = !C.isMusic;
 					break;
-				case SettingsEvent.ON_CLICK_SOUND:
+				case SettingsEvent.SOUND:
 					C.isSound = !C.isSound;
 					PlayButtonClickSound (BUTTON_CLICK);
 					break;
-				case SettingsEvent.ON_CLICK_VIBRATE:
+				case SettingsEvent.VIBRATE:
 					PlayButtonClickSound (BUTTON_CLICK);
 					C.isViberate = !C.isViberate;
 					break;
-				case SettingsEvent.ON_CLICK_BACK:
+				case SettingsEvent.BACK:
 					PlayButtonClickSound (BACK_BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.SettingsInfoClose);
 					break;
@@ -2927,22 +2926,22 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case SitNGoBuyInEvent.NEXT_CLICK:
+				case SitNGoBuyInEvent.SIT_N_GO_ON_CLICK_NEXT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UserInfo tmpUserInfo = UserInfo.Instance;
 					tmpUserInfo.selectedBuyIn = ((SitNGoBuyInEvent)mEvent).buyIn;
 					UIManager.Instance.hideUI (ScreenInfo.GetSnGBuyinSelectionDialogInfo);
 					if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG,true));
+						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_SnG,true));
 					} else {
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnG);
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnG);
 					}
 					break;
-				case SitNGoBuyInEvent.ON_CLICK_FREE_CHIPS:
+				case SitNGoBuyInEvent.SIT_N_GO_ON_CLICK_FREE_CHIPS:
 					UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 					PlayButtonClickSound (BUTTON_CLICK);
 					break;
-				case SitNGoBuyInEvent.ON_CLICK_GET_CHIPS:
+				case SitNGoBuyInEvent.SIT_N_GO_ON_CLICK_GET_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
@@ -2959,7 +2958,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case SitNGoRankEvent.SNG_PLAY_AGAIN:
+				case SitNGoRankEvent.SIT_N_GO_PLAY_AGAIN_EVENT:
 					CDebug.Sysouts.Log ("Sng Play again");
 					PlayButtonClickSound (BUTTON_CLICK);
 					break;
@@ -2976,7 +2975,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case SitNGoRankEvent.SNG_PLAY_AGAIN:
+				case SitNGoRankEvent.SIT_N_GO_PLAY_AGAIN_EVENT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetLevelUpDialogInfo (false));
 					UIManager.Instance.hideUI (ScreenInfo.GetSnGResultDialogInfo (SnGData.RANK_DIALOG_TYPE_HIDE, 0));
@@ -2991,38 +2990,38 @@ namespace com.zalrenix.dalretro.ui
 		/// <param name="mEvent"></param>
 		private void SnGTournamentsBuyinEventHandler(UIEvent mEvent){
 			switch (mEvent.Id) {
-				case SitNGoTournamentsBuyInEvent.ON_CLICK_GET_CHIPS:
+				case MBBuyInEvent.MB_ON_CLICK_GET_FREE_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.showUI (ScreenInfo.ADDialogInfo(false));
 					break;
-				case SitNGoTournamentsBuyInEvent.ON_CLICK_BUY_CHIPS:
+				case MBBuyInEvent.MB_ON_CLICK_BUY_CHIPS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					OpenStoreScreen ();
 					break;
-				case SitNGoTournamentsBuyInEvent.ON_CLICK_MB_POPUP_PLAY:
+				case MBBuyInEvent.MB_ON_CLICK_PLAY:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetSnGMillionBillionBuyinBuyinDialogInfo);
 					switch (((MBBuyInEvent)mEvent).type) {
 						case MB_POPUP_TYPE.millionare:
 							UserInfo.Instance.selectedBuyIn = SnGData.SnGMillionaireBuyIn;
 							if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-								UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG,true));
+								UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_SnG,true));
 							} else {
-								AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnGMillionaire);
+								AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnGMillionaire);
 							}
 							break;
 
 						case MB_POPUP_TYPE.billionare:
 							UserInfo.Instance.selectedBuyIn = SnGData.SnGBillionaireBuyIn;
 							if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-								UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG,true));
+								UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_SnG,true));
 							} else {
-								AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnGBillionaire);
+								AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnGBillionaire);
 							}
 							break;
 					}
 					break;
-				case SitNGoTournamentsBuyInEvent.ON_CLICK_BLACK_TIE_PLAY:
+				case BlackTieEventPopupEvent.ON_CLICK_PLAY:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetBlackTieBuyinDialog);
 					UserInfo.Instance.selectedBuyIn = SnGData.SnGBlackTieBuyIn;
@@ -3030,9 +3029,9 @@ namespace com.zalrenix.dalretro.ui
 						// check, so it applies even if the player stops at the meter offer.
 						WearNewDress (((BlackTieEventPopupEvent)mEvent).article,true);
 					if (UserInfo.Instance.playerInfo.HSMStatus == 0 && UserInfo.Instance.tempHSMStatus == 0) {
-						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG,true));
+						UIManager.Instance.showUI (ScreenInfo.GetHandStrengthDialogInfo(JsonTags.CAN_PLAY_SnG,true));
 					} else {
-						AskServerCanUserPlayGame(ServerUnderMaintenanceEvent.REQUEST_TYPE_SNG, OnDoorsOpenForSnGBlackTie);
+						AskServerCanUserPlayGame(JsonTags.CAN_PLAY_SnG, OnDoorsOpenForSnGBlackTie);
 					}
 					break;
 			}
@@ -3145,7 +3144,7 @@ namespace com.zalrenix.dalretro.ui
 					// branches a returning user then sees the welcome back dialog. Its first
 					// showing uses the sit-and-go variant while the counter is not 1; every later
 					// showing uses double or nothing, because the counter is set to 1 afterwards.
-					if (CasinoData.Instance.updateAvailableCode == UpdateGameEvent.UPDATE_NECESSARY) {
+					if (CasinoData.Instance.updateAvailableCode == CasinoData.UPDATE_COMPULSORY) {
 						UIManager.Instance.hideUI (ScreenInfo.GetUpdateDialogInfo(true));
 						if (UserInfo.Instance.isReturningUser) {
 							UIManager.Instance.showUI (ScreenInfo.GetWelcomeBackDialogInfo (C.getReturningUserDialogCounter == 1 ? DalreTro.UI.GAME_TYPE.DOUBLE_OR_NOTHING : DalreTro.UI.GAME_TYPE.SIT_N_GO));
@@ -3174,7 +3173,7 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case UIEvent.USER_KICKED_PLAY_AGAIN:
+				case UserKickedEvent.PLAY_AGAIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetUserKickedDialogInfo (USER_KICKED_POPUP_TYPE.none));
 					ShowGameBuyinDialog (UserInfo.Instance.gameType);
@@ -3192,15 +3191,15 @@ namespace com.zalrenix.dalretro.ui
 			}
 
 			switch (mEvent.Id) {
-				case WelcomeBackEvents.OK_BTN_CLICK:
+				case WelcomeBackEvents.WELCOME_BACK_OK:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetWelcomeBackDialogInfo(DalreTro.UI.GAME_TYPE.SPIN_AND_WIN));
 					break;
-				case WelcomeBackEvents.SPIN_WHEEL_CLICK:
+				case WelcomeBackEvents.WELCOME_BACK_SPIN_AND_WIN:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.toggleUI(ScreenInfo.GetWelcomeBackDialogInfo(DalreTro.UI.GAME_TYPE.SPIN_AND_WIN),ScreenInfo.ShowFreeSpin);
 					break;
-				case WelcomeBackEvents.DOUBLE_OR_NOTHING_CLICK:
+				case WelcomeBackEvents.WELCOME_BACK_DOUBLE_OR_NOTHING:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetWelcomeBackDialogInfo(DalreTro.UI.GAME_TYPE.SPIN_AND_WIN));
 					if (CasinoData.Instance.gameMode == UserInfo.ONLINE_FB_USER) {
@@ -3209,16 +3208,16 @@ namespace com.zalrenix.dalretro.ui
 						UIManager.Instance.showUI (ScreenInfo.GetConnectWithFBInfo (true));
 					}
 					break;
-				case WelcomeBackEvents.WATCH_VEDIO_CLICK:
+				case WelcomeBackEvents.WELCOME_BACK_WATCH_VEDIOS:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.hideUI (ScreenInfo.GetWelcomeBackDialogInfo(DalreTro.UI.GAME_TYPE.SPIN_AND_WIN));
 					ShowAD (ADManager.WATCH_AD_TYPE_GENERAL);
 					break;
-				case WelcomeBackEvents.SIT_N_GO_CLICK:
+				case WelcomeBackEvents.WELCOME_BACK_SIT_N_GO:
 					PlayButtonClickSound (BUTTON_CLICK);
 					UIManager.Instance.toggleUI(ScreenInfo.GetWelcomeBackDialogInfo(DalreTro.UI.GAME_TYPE.SPIN_AND_WIN),ScreenInfo.GetSnGBuyinSelectionDialogInfo);
 					break;
-				case WelcomeBackEvents.SUIT_UP_DISCOUNT:
+				case WelcomeBackEvents.WELCOME_SUIT_UP_DISCOUNT:
 					PlayButtonClickSound (BUTTON_CLICK);
 					// Wears the offered article at full price; the discount flag is false here.
 					WearNewDress (((WelcomeBackEvents)mEvent).article, false);

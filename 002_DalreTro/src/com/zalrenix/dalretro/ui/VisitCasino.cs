@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using com.zalrenix.dalretro.util;
 
 namespace com.zalrenix.dalretro.ui
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Text;
 using com.zalrenix.dalretro.data;
-using DalreTro.Util;
 using System;
 using System.Linq;
 using System.IO;
@@ -37,6 +36,11 @@ namespace com.zalrenix.dalretro.util
         /// Holds DEFAULT (-1) until a screen sets a REMOVE or INVITE mode.
         /// </summary>
         public static int manageFriendScreenMode = DEFAULT;
+
+        /// <summary>
+        /// PlayerPrefs key: -1 (absent) until the gender screen has been offered once.
+        /// </summary>
+        public const string Key_Is_Gender_Selected = "is_gender_selected";
 
         #region Utilities
 

@@ -383,6 +383,10 @@ namespace com.zalrenix.dalretro.util
         public const string IS_PLAYING = "is_playing";
         public const string INGAME_PVT_TABLE_REQUEST = "ingame_pvt_table_request";
         public const string DATA = "data";
+        /// <summary>
+        /// Joins a room id and its game type in an invitation's data; FbUtil splits on it.
+        /// </summary>
+        public const string TYPE_SPLITTER = ",";
         public const string SENDER_FB_ID = "sender_fb_id";
         public const string LEAVE_ROOM_FOR_PVT = "leave_room_for_pvt";
 

@@ -6,7 +6,6 @@ using com.zalrenix.dalretro.casino;
 using com.zalrenix.dalretro.data;
 using com.zalrenix.dalretro.poker;
 using com.zalrenix.dalretro.ui;
-using com.zalrenix.type;
 using com.zalrenix.dalretro.privateTable;
 using com.zalrenix.dalretro.fb;
 using com.zalrenix.server.client;
@@ -22,6 +21,19 @@ namespace com.zalrenix.dalretro.util
     /// </summary>
     public struct ScreenInfo
     {
+        /// <summary>
+        /// Screen number of the double or nothing bet dialog opened for a first game; a replay
+        /// opens it with 2.
+        /// </summary>
+        public const int DOUBLE_OR_NOTHING_MODE = 1;
+
+        /// <summary>
+        /// Values of C.manageFriendScreenMode: from the profile the list removes friends, from the
+        /// table it invites them.
+        /// </summary>
+        public const int MANAGE_FRND_FROM_PROFILE_SCREEN = 0;
+        public const int MANAGE_FRND_FROM_TABLE = 1;
+
         #region Splash Screen
         public static SplashScreenInfo Splash
         {

@@ -1,4 +1,3 @@
-using CasinoClient;
 using UnityEngine;
 
 namespace com.zalrenix.dalretro.util

@@ -1,0 +1,109 @@
+// The user's taps, typed: each command raises the UIEvent that the screen's button raises.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using DalreTro.UI;
+using com.zalrenix.dalretro.casino;
+using com.zalrenix.dalretro.poker;
+
+namespace DalreTro.Start
+{
+	static class Commands
+	{
+		static readonly Dictionary<string, KeyValuePair<string, Action<string[]>>> all = new Dictionary<string, KeyValuePair<string, Action<string[]>>> ();
+
+		static void Add (string name, string help, Action<string[]> run) { all [name] = new KeyValuePair<string, Action<string[]>> (help, run); }
+
+		static void Raise (UIEvent uiEvent) { UIManager.Instance.invokeEventListener (uiEvent); }
+
+		static T Last<T> (string screenId) where T : UIInfo
+		{
+			UIInfo info;
+			if (ConsoleView.lastInfo.TryGetValue (screenId, out info) && info is T)
+				return (T)info;
+			throw new InvalidOperationException ("The " + screenId + " screen has not been shown.");
+		}
+
+		/// <summary>The user's action at the table, with the amount the table offered for it.</summary>
+		static void Act (string action, double? amount)
+		{
+			PlayerInfo me = RefreshTableInfo.Instance.playersInfo.Values.FirstOrDefault (p => p.playerId == UserInfo.Instance.playerInfo.playerId);
+			double offered;
+			if (me == null || !me.actions.TryGetValue (action, out offered))
+				offered = 0;
+			Raise (new PlayerActionEvent (new PlayerAction (action, amount ?? offered)));
+		}
+
+		static Commands ()
+		{
+			Add ("help", "lists the commands", a => {
+				foreach (var command in all)
+					Console.WriteLine ("  " + command.Key + ": " + command.Value.Key);
+			});
+			Add ("wait", "<seconds>: lets the game run before the next command", a => {});
+			Add ("offline", "plays offline (launch screen)", a => Raise (new LaunchScreen.LaunchScreenEvent (LaunchScreen.LaunchScreenEvent.PLAY_OFFLINE)));
+			Add ("guest", "plays online as a guest (launch screen)", a => Raise (new LaunchScreen.LaunchScreenEvent (LaunchScreen.LaunchScreenEvent.PLAY_AS_GUEST)));
+			Add ("facebook", "plays online with Facebook (launch screen)", a => Raise (new LaunchScreen.LaunchScreenEvent (LaunchScreen.LaunchScreenEvent.FACEBOOK_LOGIN)));
+			Add ("male", "chooses the male avatar on first run", a => Raise (new SelectAvatarEvent (SelectAvatarEvent.MALE)));
+			Add ("female", "chooses the female avatar on first run", a => Raise (new SelectAvatarEvent (SelectAvatarEvent.FEMALE)));
+			Add ("poker", "[<stake row> [<buy-in>]]: opens the stakes, or plays at a stake row", a => {
+				if (a.Length == 0) {
+					Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_POKER));
+					return;
+				}
+				StakesScreenInfo info = Last<StakesScreenInfo> (StakesScreen.ID);
+				ChipsStakes stakes = info.getStakes (int.Parse (a [0]));
+				long buyIn = a.Length > 1 ? long.Parse (a [1]) : stakes.buyInMin;
+				Raise (new StakesSelectionEvent (buyIn, stakes, true, true, info.type, info.gameType));
+			});
+			Add ("bounce", "plays bounce poker", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_BOUNCE_POKER)));
+			foreach (string action in new [] { "call", "check", "fold", "allin", "bet" })
+				Add (action, "acts at the table", a => Act (action, null));
+			Add ("raise", "<amount>: raises at the table", a => Act ("raise", double.Parse (a [0])));
+			Add ("leave", "leaves the table", a => Raise (new ExitHudPopupEvent (ExitHudPopupEvent.YES)));
+			Add ("spin", "opens the free spin wheel, or spins it when it is open", a => Spin ());
+			Add ("freechips", "watches a video ad for free chips", a => Raise (new WatchVedioDialogEvent (WatchVedioDialog.WATCH)));
+			Add ("avatar", "opens the avatar editor", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EDIT_AVTAR)));
+			Add ("buy", "<article id> <code>: buys an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), true)));
+			Add ("wear", "<article id> <code>: wears an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), false)));
+			Add ("switch", "switches the avatar between male and female", a => Raise (new MaleFemaleSwitchEvent (MaleFemaleSwitchEvent.SWITCH)));
+			Add ("back", "closes the avatar editor", a => Raise (new EditAvatarButtonsClickEvent (EditAvatarButtonsClickEvent.BACK_BTN_CLICK)));
+			Add ("settings", "opens the settings", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_SETTINGS)));
+			Add ("sound", "toggles the sound (settings)", a => Raise (new SettingsEvent (SettingsEvent.SOUND)));
+			Add ("music", "toggles the music (settings)", a => Raise (new SettingsEvent (SettingsEvent.MUSIC)));
+			Add ("exit", "exits the game", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EXIT)));
+		}
+
+		static readonly System.Random wheel = new System.Random ();
+
+		static void Spin ()
+		{
+			UIInfo info;
+			if (!ConsoleView.lastInfo.TryGetValue (FreeSpinScreen.ID, out info) || !(info is FreeSpinInfo)) {
+				Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_FREE_SPIN));
+				return;
+			}
+			// The wheel stops on a random sector, as its animation would.
+			int[] amounts = ((FreeSpinInfo)info).wheelAmt;
+			Raise (new FreeSpinEvent (FreeSpinEvent.SPIN_REWARD_EVENT, amounts [wheel.Next (amounts.Length)]));
+		}
+
+		public static void Run (string line)
+		{
+			string[] words = line.Split (new [] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				return;
+			KeyValuePair<string, Action<string[]>> command;
+			if (!all.TryGetValue (words [0], out command)) {
+				Console.WriteLine ("Unknown command " + words [0] + ": type help.");
+				return;
+			}
+			try {
+				command.Value (words.Skip (1).ToArray ());
+			} catch (Exception e) {
+				Console.WriteLine (words [0] + ": " + e.Message);
+			}
+		}
+	}
+}
