@@ -26,13 +26,13 @@ namespace DalreTro.Start
 		}
 
 		/// <summary>The user's action at the table, with the amount the table offered for it.</summary>
-		static void Act (string action, double? amount)
+		static void Act (DalreTro.UI.Action action, double? amount)
 		{
 			PlayerInfo me = RefreshTableInfo.Instance.playersInfo.Values.FirstOrDefault (p => p.playerId == UserInfo.Instance.playerInfo.playerId);
 			double offered;
-			if (me == null || !me.actions.TryGetValue (action, out offered))
+			if (me == null || !me.actions.TryGetValue (action.ToString ().ToLower (), out offered))
 				offered = 0;
-			Raise (new PlayerActionEvent (new PlayerAction (action, amount ?? offered)));
+			Raise (new PlayerActionEvent (new PlayerAction (action.ToString (), amount ?? offered)));
 		}
 
 		static Commands ()
@@ -58,16 +58,16 @@ namespace DalreTro.Start
 				Raise (new StakesSelectionEvent (buyIn, stakes, true, true, info.type, info.gameType));
 			});
 			Add ("bounce", "plays bounce poker", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_BOUNCE_POKER)));
-			foreach (string action in new [] { "call", "check", "fold", "allin", "bet" })
-				Add (action, "acts at the table", a => Act (action, null));
-			Add ("raise", "<amount>: raises at the table", a => Act ("raise", double.Parse (a [0])));
+			foreach (var action in new [] { DalreTro.UI.Action.CALL, DalreTro.UI.Action.CHECK, DalreTro.UI.Action.FOLD, DalreTro.UI.Action.ALL_IN, DalreTro.UI.Action.BET })
+				Add (action.ToString ().ToLower ().Replace ("_", ""), "acts at the table", a => Act (action, null));
+			Add ("raise", "[<amount>]: raises at the table", a => Act (DalreTro.UI.Action.RAISE, a.Length > 0 ? double.Parse (a [0]) : (double?)null));
 			Add ("leave", "leaves the table", a => Raise (new ExitHudPopupEvent (ExitHudPopupEvent.YES)));
 			Add ("spin", "opens the free spin wheel, or spins it when it is open", a => Spin ());
 			Add ("freechips", "watches a video ad for free chips", a => Raise (new WatchVedioDialogEvent (WatchVedioDialog.WATCH)));
 			Add ("avatar", "opens the avatar editor", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EDIT_AVTAR)));
 			Add ("buy", "<article id> <code>: buys an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), true)));
 			Add ("wear", "<article id> <code>: wears an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), false)));
-			Add ("switch", "switches the avatar between male and female", a => Raise (new MaleFemaleSwitchEvent (MaleFemaleSwitchEvent.SWITCH)));
+			Add ("switch", "switches the avatar between male and female", a => Raise (new MaleFemaleSwitchEvent ()));
 			Add ("back", "closes the avatar editor", a => Raise (new EditAvatarButtonsClickEvent (EditAvatarButtonsClickEvent.BACK_BTN_CLICK)));
 			Add ("settings", "opens the settings", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_SETTINGS)));
 			Add ("sound", "toggles the sound (settings)", a => Raise (new SettingsEvent (SettingsEvent.SOUND)));
@@ -102,7 +102,7 @@ namespace DalreTro.Start
 			try {
 				command.Value (words.Skip (1).ToArray ());
 			} catch (Exception e) {
-				Console.WriteLine (words [0] + ": " + e.Message);
+				Console.WriteLine (words [0] + ": " + e);
 			}
 		}
 	}

@@ -92,6 +92,7 @@ namespace DalreTro.Start
 			screens.casinoMirageOuter = MIRAGE_OUTER;
 			screens.avatarMannequinName = AVATAR_MANNEQUIN;
 			screens.buttonClickSound = managers.AddComponent<AudioSource> ();
+			screens.audioClips = new [] { new AudioClip (), new AudioClip () };
 			managers.SetActive (true);
 		}
 

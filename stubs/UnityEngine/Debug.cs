@@ -12,7 +12,12 @@ namespace UnityEngine
 		static void Write (string level, object message)
 		{
 			lock (consoleLock) {
-				Console.Error.WriteLine (level + message);
+				try {
+					Console.Error.WriteLine (level + message);
+				} catch (System.IO.IOException) {
+				} catch (NotSupportedException) {
+					// A finalizer that logs after the program has closed its console: as in Unity, a log never throws.
+				}
 			}
 		}
 

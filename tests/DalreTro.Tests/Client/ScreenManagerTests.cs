@@ -8,6 +8,7 @@ using com.zalrenix.dalretro.poker;
 using com.zalrenix.dalretro.server;
 using com.zalrenix.dalretro.ui;
 using com.zalrenix.dalretro.util;
+using com.zalrenix.server.offline;
 using DalreTro.UI;
 using UnityEngine;
 using Xunit;
@@ -38,10 +39,9 @@ namespace DalreTro.Tests.Client
 		{
 			FrameLoop.Reset();
 			Application.persistentDataPath = dataPath;
+			PlayerData.Load();
 			C.isSound = false;
 			CasinoData.Instance.gameMode = 0;
-			// The avatar asset of the scene: the dress a new player starts with.
-			AvatarData.Instance.avatarTypes = new List<AvatarType> { new AvatarType { defaultDress = AvatarData.Instance.pokerDealerInfo } };
 
 			GameObject ui = new GameObject("ui");
 			screens = ui.AddComponent<ScreenRecorder>();
@@ -123,7 +123,7 @@ namespace DalreTro.Tests.Client
 		public void AHudActionIsPlayedAtTheTable()
 		{
 			JoinTable();
-			// The offline dealer deals and lets the bots before the player act in real time.
+			// The offline dealer deals, then lets the bots seated before the player act, in real time.
 			PlayerInfo me = null;
 			RunUntil(() => RefreshTableInfo.Instance.playersInfo.TryGetValue(RefreshTableInfo.Instance.targetPlayerIndex, out me)
 				&& me.playerId == UserInfo.Instance.playerInfo.playerId && me.actions.ContainsKey("fold"), 60f);

@@ -683,7 +683,7 @@ namespace com.zalrenix.dalretro.ui
 			// tempPVTroomStatus is read from the reply to check_pvt_room_status. The values are 0
 			// available, 1 full, 2 destroyed and 3 started; any other value does nothing.
 			switch (PrivateTableInvitationInfo.Instance.tempPVTroomStatus) {
-				case PrivateTableInvitationInfo.ROOM_AVAILABLE:
+				case C.PVT_ROOM_STATUS_JOIN:
 					// A player joining an existing room is never its host.
 					// SendJoinPVTHoldemRequest and SendJoinPVTSnGRequest set the host flag to true
 					// when creating a room.
@@ -703,17 +703,17 @@ namespace com.zalrenix.dalretro.ui
 						UIManager.Instance.toggleUI(ScreenInfo.GetFBInviteHideInfo,ScreenInfo.PrivateTableBuyInInfo(NotificationType.FB));
 					}
 				break;
-				case PrivateTableInvitationInfo.ROOM_FULL:
+				case C.PVT_ROOM_STATUS_FULL:
 					UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
 					UIManager.Instance.updateUI(ScreenInfo.GetRoomStateDropDownInfo(ROOM_STATUS.room_full));
 					UIManager.Instance.updateUI(ScreenInfo.GetRoomStateDropDownInfoForJoiningRoomWithID(ROOM_STATUS.room_full));
 				break;
-				case PrivateTableInvitationInfo.ROOM_DESTROYED:
+				case C.PVT_ROOM_STATUS_DESTROY:
 					UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
 					UIManager.Instance.updateUI(ScreenInfo.GetRoomStateDropDownInfo(ROOM_STATUS.room_destroyed));
 					UIManager.Instance.updateUI(ScreenInfo.GetRoomStateDropDownInfoForJoiningRoomWithID(ROOM_STATUS.room_destroyed));
 				break;
-				case PrivateTableInvitationInfo.ROOM_STARTED:
+				case C.PVT_ROOM_STATUS_SNG_STARTED:
 					UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
 					UIManager.Instance.updateUI(ScreenInfo.GetRoomStateDropDownInfo(ROOM_STATUS.room_started));
 					UIManager.Instance.updateUI(ScreenInfo.GetRoomStateDropDownInfoForJoiningRoomWithID(ROOM_STATUS.room_started));
@@ -2360,7 +2360,7 @@ namespace com.zalrenix.dalretro.ui
 			DispatcherRequest request = new DispatcherRequest("again_check_pvt_room_status", JsonTags.GetAgainVerifyPVTRoomStatusRequest(PrivateTableInvitationInfo.Instance.privateTableProperties.roomId).ToString(), (byte)1);
 			GCDispatcher.Instance.SendRequest(request,()=>{
 				switch(PrivateTableInvitationInfo.Instance.tempPVTroomStatus){
-					case PrivateTableInvitationInfo.ROOM_AVAILABLE:
+					case C.PVT_ROOM_STATUS_JOIN:
 						switch(pvtType){
 							case JsonTags.PVT_TABLE_HOLDEM:
 								// With no table open, all UI is cleared and the join also loads
@@ -2389,14 +2389,14 @@ namespace com.zalrenix.dalretro.ui
 							break;
 						}
 					break;
-					case PrivateTableInvitationInfo.ROOM_FULL:
+					case C.PVT_ROOM_STATUS_FULL:
 						UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
 						UIManager.Instance.showUI(ScreenInfo.GetPVTInGameNotificationInfo(InGameNotificationMessageType.SnGFull));
 					break;
-					case PrivateTableInvitationInfo.ROOM_DESTROYED:
+					case C.PVT_ROOM_STATUS_DESTROY:
 						UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
 					break;
-					case PrivateTableInvitationInfo.ROOM_STARTED:
+					case C.PVT_ROOM_STATUS_SNG_STARTED:
 						UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
 						UIManager.Instance.showUI(ScreenInfo.GetPVTInGameNotificationInfo(InGameNotificationMessageType.SnGStarted));
 					break;
