@@ -72,7 +72,11 @@ namespace DalreTro.Start
 			Add ("settings", "opens the settings", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_SETTINGS)));
 			Add ("sound", "toggles the sound (settings)", a => Raise (new SettingsEvent (SettingsEvent.SOUND)));
 			Add ("music", "toggles the music (settings)", a => Raise (new SettingsEvent (SettingsEvent.MUSIC)));
-			Add ("exit", "exits the game", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EXIT)));
+			Add ("logout", "the main screen's exit: back to the launch screen", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EXIT)));
+			Add ("exit", "exits the game (the exit popup's yes)", a => {
+				Raise (new ExitPopupEvent (ExitPopupEvent.YES));
+				Application.Quit ();
+			});
 		}
 
 		static readonly System.Random wheel = new System.Random ();

@@ -47,15 +47,25 @@ namespace DalreTro.Start
 			Console.WriteLine ("[" + id + "] " + verb + " " + Describe (uiInfo, 3));
 		}
 
-		/// <summary>Registers a view for every screen Id that the client's classes declare.</summary>
+		/// <summary>Registers a view for every screen Id that the client's classes declare, as an ID constant or as an info's Id.</summary>
 		public static void RegisterAll (UIManager uiManager)
 		{
-			var ids = typeof (UIManager).Assembly.GetTypes ()
-				.Select (t => t.GetField ("ID", BindingFlags.Public | BindingFlags.Static))
+			Type[] types = typeof (UIManager).Assembly.GetTypes ();
+			var ids = types.Select (t => t.GetField ("ID", BindingFlags.Public | BindingFlags.Static))
 				.Where (f => f != null && f.IsLiteral && f.FieldType == typeof (string))
-				.Select (f => (string)f.GetRawConstantValue ()).Distinct ();
-			foreach (string screenId in ids)
+				.Select (f => (string)f.GetRawConstantValue ())
+				.Concat (types.Where (t => t.IsValueType && typeof (UIInfo).IsAssignableFrom (t)).Select (InfoId));
+			foreach (string screenId in ids.Where (i => !string.IsNullOrEmpty (i)).Distinct ())
 				uiManager.registerUIComponent (screenId, new ConsoleView (screenId));
+		}
+
+		static string InfoId (Type infoType)
+		{
+			try {
+				return ((UIInfo)Activator.CreateInstance (infoType)).Id;
+			} catch (Exception) {
+				return null;
+			}
 		}
 
 		public static string Describe (object value, int depth)

@@ -76,6 +76,7 @@ namespace DalreTro.Start
 			managers.AddComponent<AuthManager> ();
 			managers.AddComponent<GCServer> ();
 			managers.AddComponent<GCDispatcher> ();
+			managers.AddComponent<MCDispatcher> ();
 			managers.AddComponent<NetworkManager> ();
 			var connection = managers.AddComponent<BasicConnectionEstablisher> ();
 			var init = managers.AddComponent<GameInitManager> ();
