@@ -63,6 +63,7 @@ namespace DalreTro.Start
 			Add ("raise", "[<amount>]: raises at the table", a => Act (DalreTro.UI.Action.RAISE, a.Length > 0 ? double.Parse (a [0]) : (double?)null));
 			Add ("leave", "leaves the table", a => Raise (new ExitHudPopupEvent (ExitHudPopupEvent.YES)));
 			Add ("spin", "opens the free spin wheel, or spins it when it is open", a => Spin ());
+			Add ("video", "watches a video ad for the free spin wheel", a => Raise (new FreeSpinEvent (FreeSpinEvent.WATCH_VEDIO_EVENT)));
 			Add ("freechips", "watches a video ad for free chips", a => Raise (new WatchVedioDialogEvent (WatchVedioDialog.WATCH)));
 			Add ("avatar", "opens the avatar editor", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EDIT_AVTAR)));
 			Add ("buy", "<article id> <code>: buys an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), true)));
@@ -88,8 +89,14 @@ namespace DalreTro.Start
 				Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_FREE_SPIN));
 				return;
 			}
+			var wheelInfo = (FreeSpinInfo)info;
+			// The spin button works only once the videos the wheel asks for are watched.
+			if (wheelInfo.numVideos > 0) {
+				Console.WriteLine ("Watch " + wheelInfo.numVideos + " more video(s) first: type video.");
+				return;
+			}
 			// The wheel stops on a random sector, as its animation would.
-			int[] amounts = ((FreeSpinInfo)info).wheelAmt;
+			int[] amounts = wheelInfo.wheelAmt;
 			Raise (new FreeSpinEvent (FreeSpinEvent.SPIN_REWARD_EVENT, amounts [wheel.Next (amounts.Length)]));
 		}
 
