@@ -9,7 +9,7 @@ using com.zalrenix.dalretro.poker;
 
 namespace DalreTro.Start
 {
-	static class Commands
+	public static class Commands
 	{
 		static readonly Dictionary<string, KeyValuePair<string, Action<string[]>>> all = new Dictionary<string, KeyValuePair<string, Action<string[]>>> ();
 
@@ -66,8 +66,8 @@ namespace DalreTro.Start
 			Add ("video", "watches a video ad for the free spin wheel", a => Raise (new FreeSpinEvent (FreeSpinEvent.WATCH_VEDIO_EVENT)));
 			Add ("freechips", "watches a video ad for free chips", a => Raise (new WatchVedioDialogEvent (WatchVedioDialog.WATCH)));
 			Add ("avatar", "opens the avatar editor", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EDIT_AVTAR)));
-			Add ("buy", "<article id> <code>: buys an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), true)));
-			Add ("wear", "<article id> <code>: wears an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (a [1], int.Parse (a [0]), false)));
+			Add ("buy", "<article id> [<avatar code>]: buys an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (AvatarCode (a), int.Parse (a [0]), true)));
+			Add ("wear", "<article id> [<avatar code>]: wears an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (AvatarCode (a), int.Parse (a [0]), false)));
 			Add ("switch", "switches the avatar between male and female", a => Raise (new MaleFemaleSwitchEvent ()));
 			Add ("back", "closes the avatar editor", a => Raise (new EditAvatarButtonsClickEvent (EditAvatarButtonsClickEvent.BACK_BTN_CLICK)));
 			Add ("settings", "opens the settings", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_SETTINGS)));
@@ -78,6 +78,12 @@ namespace DalreTro.Start
 				Raise (new ExitPopupEvent (ExitPopupEvent.YES));
 				Application.Quit ();
 			});
+		}
+
+		/// <summary>The avatar code with the article on, as the editor builds it; by default the editor's current code.</summary>
+		static string AvatarCode (string[] args)
+		{
+			return args.Length > 1 ? args [1] : Last<EditAvatarScreenInformation> (EditAvatarScreenManager.ID).code;
 		}
 
 		static readonly System.Random wheel = new System.Random ();

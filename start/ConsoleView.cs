@@ -15,7 +15,7 @@ using com.zalrenix.dalretro.server;
 
 namespace DalreTro.Start
 {
-	class ConsoleView : UIComponent
+	public class ConsoleView : UIComponent
 	{
 		/// <summary>The last info each screen was given, which the commands read (stake rows, articles).</summary>
 		public static readonly Dictionary<string, UIInfo> lastInfo = new Dictionary<string, UIInfo> ();

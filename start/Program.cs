@@ -19,7 +19,7 @@ using com.zalrenix.dalretro.util;
 
 namespace DalreTro.Start
 {
-	static class Program
+	public static class Program
 	{
 		const string MIRAGE_INNER = "casino_mirage_inner", MIRAGE_OUTER = "casino_mirage_outer", AVATAR_MANNEQUIN = "avatar_mannequins";
 
@@ -54,7 +54,7 @@ namespace DalreTro.Start
 			return 0;
 		}
 
-		static void BuildScene ()
+		public static void BuildScene ()
 		{
 			var uiRoot = new GameObject ("ui_root");
 			uiRoot.AddComponent<UIZone> ();

@@ -421,7 +421,7 @@ namespace com.zalrenix.server.offline
                             break;
                         }
                         string tableDetail = gi.getRefreshTable(player.Name);
-                        player.SendUpdatePeersNotification(StringHelperClass.GetBytes(tableDetail), false);
+                        clientListner(player.SendUpdatePeersNotification(StringHelperClass.GetBytes(tableDetail), false));
                         float requestTime = gi.RequestTimeLeft;
                         // While action time remains, the client is asked again for the current
                         // seat's action. Otherwise the player is flagged idle.
@@ -453,7 +453,7 @@ namespace com.zalrenix.server.offline
                         JSONClass jsonClass = new JSONClass();
                         infoJson["player_details"] = playerData.buildMyInfoReponse(jsonClass);
 
-                        player.SendUpdatePeersNotification(StringHelperClass.GetBytes(infoJson.ToString()), false);
+                        clientListner(player.SendUpdatePeersNotification(StringHelperClass.GetBytes(infoJson.ToString()), false));
                         break;
                     }
                         

@@ -344,7 +344,7 @@ namespace com.zalrenix.server.offline.bouncePoker
 						}
 
 						string reply = gi.getRefreshTable(player.Name);
-						player.SendUpdatePeersNotification(StringHelperClass.GetBytes(reply), false);
+						clientListner(player.SendUpdatePeersNotification(StringHelperClass.GetBytes(reply), false));
 
 						float timeLeft = gi.RequestTimeLeft;
 						if (timeLeft > 0)
@@ -372,7 +372,7 @@ namespace com.zalrenix.server.offline.bouncePoker
 						JSONClass playerDetailJson = new JSONClass();
 						responseJson.Add("player_details", playerHavingInfoRequested.buildMyInfoReponse(playerDetailJson));
 
-						player.SendUpdatePeersNotification(StringHelperClass.GetBytes(responseJson.ToString()), false);
+						clientListner(player.SendUpdatePeersNotification(StringHelperClass.GetBytes(responseJson.ToString()), false));
 						break;
 					}
 					case "player_action":
