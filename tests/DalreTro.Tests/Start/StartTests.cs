@@ -51,5 +51,19 @@ namespace DalreTro.Tests.Start
 			Type ("poker 0", "[table] start_game");
 			Type ("leave", "[table] leave_room");
 		}
+
+		[Fact]
+		public void TheSoundSettingIsKeptForTheNextStart ()
+		{
+			Program.BuildScene ();
+			FrameLoop.Step ();
+			Type ("settings", "show Settings");
+			bool sound = com.zalrenix.dalretro.util.C.isSound;
+
+			Commands.Run ("sound");
+			FrameLoop.Reset ();
+
+			Assert.Equal (!sound, com.zalrenix.dalretro.util.C.isSound);
+		}
 	}
 }
