@@ -119,7 +119,7 @@ namespace DalreTro.Start
 			try {
 				command.Value (words.Skip (1).ToArray ());
 			} catch (Exception e) {
-				Console.WriteLine (words [0] + ": " + e);
+				Console.WriteLine (words [0] + ": " + e.Message);
 			}
 		}
 	}
