@@ -6,6 +6,8 @@ using UnityEngine;
 using DalreTro.UI;
 using com.zalrenix.dalretro.casino;
 using com.zalrenix.dalretro.poker;
+using com.zalrenix.dalretro.iap;
+using OnePF;
 
 namespace DalreTro.Start
 {
@@ -55,6 +57,14 @@ namespace DalreTro.Start
 				StakesScreenInfo info = Last<StakesScreenInfo> (StakesScreen.ID);
 				ChipsStakes stakes = info.getStakes (int.Parse (a [0]));
 				long buyIn = a.Length > 1 ? long.Parse (a [1]) : stakes.buyInMin;
+				// What the stakes screen lets through: Play is off under the row's minimum buy-in,
+				// and a buy-in above the bankroll shows "get chips".
+				if (stakes.Equals (ChipsStakes.NULL))
+					throw new InvalidOperationException ("there is no stake row " + a [0] + ": the rows are 0 to " + (info.stakesList.Count - 1) + ".");
+				if (info.bankroll < stakes.buyInMin || buyIn > info.bankroll)
+					throw new InvalidOperationException ("a buy-in of " + Math.Max (buyIn, stakes.buyInMin) + " is above your bankroll of " + info.bankroll + ": get chips.");
+				if (buyIn < stakes.buyInMin || buyIn > stakes.buyInMax)
+					throw new InvalidOperationException ("row " + a [0] + " takes a buy-in from " + stakes.buyInMin + " to " + stakes.buyInMax + ".");
 				Raise (new StakesSelectionEvent (buyIn, stakes, true, true, info.type, info.gameType));
 			});
 			Add ("bounce", "plays bounce poker", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_BOUNCE_POKER)));
@@ -62,12 +72,42 @@ namespace DalreTro.Start
 				Add (action.ToString ().ToLower ().Replace ("_", ""), "acts at the table", a => Act (action, null));
 			Add ("raise", "[<amount>]: raises at the table", a => Act (DalreTro.UI.Action.RAISE, a.Length > 0 ? double.Parse (a [0]) : (double?)null));
 			Add ("leave", "leaves the table", a => Raise (new ExitHudPopupEvent (ExitHudPopupEvent.YES)));
+			Add ("profile", "[<seat>]: your profile and stats (main screen), or an opponent's at the table", a => {
+				if (a.Length == 0) {
+					Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_MINI_PROFILE));
+					return;
+				}
+				HudManager.seatIndex = int.Parse (a [0]);
+				Raise (new PlayerProfileEvent (HudManager.seatIndex));
+			});
+			Add ("rejoin", "[<buy-in>]: plays again after going broke (rejoin dialog)", a => {
+				RejoinScreenInfo info = Last<RejoinScreenInfo> (RejoinScreen.ID);
+				long buyIn = a.Length > 0 ? long.Parse (a [0]) : 20 * info.minStakes;
+				// As on the dialog: Play is off for a buy-in above the bankroll.
+				if (buyIn > info.bankroll)
+					throw new InvalidOperationException ("a buy-in of " + buyIn + " is above your bankroll of " + info.bankroll + ".");
+				Raise (new RejoinScreenEvent (buyIn));
+			});
+			Add ("quit", "quits the table after going broke (rejoin dialog)", a => Raise (new RejoinQuitEvent ()));
 			Add ("spin", "opens the free spin wheel, or spins it when it is open", a => Spin ());
 			Add ("video", "watches a video ad for the free spin wheel", a => Raise (new FreeSpinEvent (FreeSpinEvent.WATCH_VEDIO_EVENT)));
 			Add ("freechips", "watches a video ad for free chips", a => Raise (new WatchVedioDialogEvent (WatchVedioDialog.WATCH)));
+			Add ("store", "opens the store (main screen's bank roll)", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_BANK_ROLL)));
+			Add ("buychips", "<sku>: buys a pack of chips in the store", a => OpenIAB.purchaseProduct (a [0]));
+			// The billing service's answers, taken as the store screen takes them.
+			OpenIABEventManager.purchaseSucceededEvent += purchase => Raise (new PurchaseEvent (purchase));
+			OpenIABEventManager.purchaseFailedEvent += (code, error) => Console.WriteLine ("[" + StoreManager.ID + "] purchase failed: " + error);
+			Add ("moregames", "the main screen's more games", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_MORE_GAMES)));
+			var welcomeButtons = new Dictionary<string, string> { { "ok", WelcomeBackEvents.WELCOME_BACK_OK },
+				{ "spin", WelcomeBackEvents.WELCOME_BACK_SPIN_AND_WIN }, { "videos", WelcomeBackEvents.WELCOME_BACK_WATCH_VEDIOS } };
+			Add ("welcome", "ok|spin|videos: the welcome-back dialog's OK, spin & win and watch & earn buttons", a => {
+				if (a.Length == 0 || !welcomeButtons.ContainsKey (a [0]))
+					throw new InvalidOperationException ("the dialog's buttons are ok, spin and videos.");
+				Raise (new WelcomeBackEvents (welcomeButtons [a [0]]));
+			});
 			Add ("avatar", "opens the avatar editor", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_EDIT_AVTAR)));
-			Add ("buy", "<article id> [<avatar code>]: buys an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (AvatarCode (a), int.Parse (a [0]), true)));
-			Add ("wear", "<article id> [<avatar code>]: wears an avatar article", a => Raise (new ActualDressPurchaseOrUseEvent (AvatarCode (a), int.Parse (a [0]), false)));
+			Add ("buy", "<article id> [<avatar code>]: buys an avatar article", a => PutOn (a, true));
+			Add ("wear", "<article id> [<avatar code>]: wears an avatar article", a => PutOn (a, false));
 			Add ("switch", "switches the avatar between male and female", a => Raise (new MaleFemaleSwitchEvent ()));
 			Add ("back", "closes the avatar editor", a => Raise (new EditAvatarButtonsClickEvent (EditAvatarButtonsClickEvent.BACK_BTN_CLICK)));
 			Add ("settings", "opens the settings", a => Raise (new MainScreen.MainScreenEvent (MainScreen.MainScreenEvent.ON_CLICK_SETTINGS)));
@@ -80,10 +120,37 @@ namespace DalreTro.Start
 			});
 		}
 
-		/// <summary>The avatar code with the article on, as the editor builds it; by default the editor's current code.</summary>
-		static string AvatarCode (string[] args)
+		/// <summary>
+		/// The editor's buy or use button (use only on an article owned or free, as the editor shows
+		/// it): a typed avatar code goes as it is; else the article is put into the editor's code
+		/// through the code holder's setter for its slot, which raises the event.
+		/// </summary>
+		static void PutOn (string[] args, bool isPurchase)
 		{
-			return args.Length > 1 ? args [1] : Last<EditAvatarScreenInformation> (EditAvatarScreenManager.ID).code;
+			int id = int.Parse (args [0]);
+			var info = Last<EditAvatarScreenInformation> (EditAvatarScreenManager.ID);
+			var clothes = UIManager.Instance.GetComponentInChildren<ActualClothesStringManupulator> ();
+			bool male = info.genderBit == EditAvatarScreenManager.MALE;
+			var slots = new [] {
+				new { articles = info.dress, set = male ? (Action<int[], int, bool>)clothes.setMaleDressERM : clothes.setFemaleDressERM },
+				new { articles = info.skin, set = male ? (Action<int[], int, bool>)clothes.setMaleSkinERM : clothes.setFemaleSkinERM },
+				new { articles = info.capOrHairLong, set = male ? (Action<int[], int, bool>)clothes.setMaleHatERM : clothes.setFemaleLongHairsERM },
+				new { articles = info.glassOrHairShort, set = male ? (Action<int[], int, bool>)clothes.setMaleGlassERM : clothes.setFemaleShortHairsERM },
+			};
+			foreach (var slot in slots)
+				foreach (Article article in slot.articles ?? new Article[0])
+					if (article.articleID == id) {
+						if (!isPurchase && !article.isOwned && article.price > 0)
+							throw new InvalidOperationException ("article " + id + " is not yours: buy it first.");
+						if (args.Length > 1)
+							Raise (new ActualDressPurchaseOrUseEvent (args [1], id, isPurchase));
+						else {
+							clothes.setCode (info.code);
+							slot.set (new [] { article.element, article.render, article.material }, id, isPurchase);
+						}
+						return;
+					}
+			throw new InvalidOperationException ("the editor has no article " + id + ".");
 		}
 
 		static readonly System.Random wheel = new System.Random ();

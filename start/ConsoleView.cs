@@ -105,7 +105,23 @@ namespace DalreTro.Start
 	/// </summary>
 	class TableView : MonoBehaviour
 	{
-		void Awake () { GCHandler.gCServerEvent.AddListener (OnServerEvent); }
+		double chipsWon, chipsLost;
+		int level;
+
+		void Awake ()
+		{
+			GCHandler.gCServerEvent.AddListener (OnServerEvent);
+			Remember ();
+		}
+
+		/// <summary>The player's totals before the next hand's result.</summary>
+		void Remember ()
+		{
+			UserInfo user = UserInfo.Instance;
+			chipsWon = user.totalChipsWon;
+			chipsLost = user.totalChipsLost;
+			level = user.playerInfo.level;
+		}
 
 		void OnDestroy () { GCHandler.gCServerEvent.RemoveListener (OnServerEvent); }
 
@@ -125,11 +141,27 @@ namespace DalreTro.Start
 				Console.WriteLine ("[table] player_action" + who + ": " + (player == null ? "" : player.action + " " + player.actionMoney));
 				break;
 			case "dealer_action":
-				Console.WriteLine ("[table] dealer_action " + table.dealerAction + ", community cards: " + string.Join (" ", table.communityCards));
+				if (table.dealerAction == "hole_cards") {
+					PlayerInfo me = table.playersInfo.Values.FirstOrDefault (p => p.playerId == UserInfo.Instance.playerInfo.playerId);
+					Console.WriteLine ("[table] dealer_action hole_cards, your cards: " + (me == null ? "" : string.Join (" ", me.cards)));
+				} else if (table.dealerAction == "show_cards")
+					Console.WriteLine ("[table] show_cards" + who + ": " + string.Join (" ", player.cards) + ", " + player.gameResult.handName);
+				else
+					Console.WriteLine ("[table] dealer_action " + table.dealerAction + ", community cards: " + string.Join (" ", table.communityCards));
 				break;
 			case "game_over":
-				Console.WriteLine ("[table] game_over, winning hand: " + table.winHandName + ", stacks: "
-					+ string.Join (", ", table.playersInfo.Values.Select (p => p.playerName + " " + p.playingMoney)));
+				Console.WriteLine ("[table] game_over, winners: " + string.Join (", ", table.playersInfo.Values.Where (p => p.gameResult.isWin)
+					.Select (p => p.playerName + " " + p.gameResult.payOut + " (" + p.gameResult.handName + ")"))
+					+ ", stacks: " + string.Join (", ", table.playersInfo.Values.Select (p => p.playerName + " " + p.playingMoney)));
+				break;
+			case "hand_over_result":
+				// The reply adds what the hand won or lost to the player's totals; milestones and
+				// collectables show as drop-downs.
+				UserInfo user = UserInfo.Instance;
+				double won = user.totalChipsWon - chipsWon, lost = user.totalChipsLost - chipsLost;
+				Console.WriteLine ("[table] hand_over_result, you " + (won > 0 ? "won " + won : "lost " + lost)
+					+ (user.playerInfo.level > level ? ", level up to " + user.playerInfo.level + " (" + user.playerInfo.levelName + ")" : ""));
+				Remember ();
 				break;
 			default:
 				Console.WriteLine ("[table] " + responseType);

@@ -59,12 +59,22 @@ namespace DalreTro.Start
 			var uiRoot = new GameObject ("ui_root");
 			uiRoot.AddComponent<UIZone> ();
 			ConsoleView.RegisterAll (uiRoot.AddComponent<UIManager> ());
+			// The avatar editor's code holder, which the buy and use buttons go through.
+			var clothes = new GameObject ("actual_clothes");
+			clothes.transform.SetParent (uiRoot.transform);
+			clothes.AddComponent<ActualClothesStringManupulator> ();
 
 			new GameObject ("spider_camera") { tag = "spider_camera" }.AddComponent<Animator> ();
 			Placeholder (PokerData.Instance.pokerResourcePath, CUnityTags.POKER_GAME).AddComponent<TableView> ();
 			Placeholder (MIRAGE_INNER, "").AddComponent<CasinoWalk> ();
 			Placeholder (MIRAGE_OUTER, "");
-			Placeholder (AVATAR_MANNEQUIN, "").AddComponent<AvatarMannequinsManager> ();
+			// The mannequins' prefab holds one figure per avatar type.
+			var mannequins = Placeholder (AVATAR_MANNEQUIN, "");
+			mannequins.AddComponent<AvatarMannequinsManager> ().avatarMannequins = AvatarData.Instance.avatarTypes.Select (type => {
+				var figure = new GameObject (type.fbxPath);
+				figure.transform.SetParent (mannequins.transform);
+				return figure.AddComponent<AvatarMannequin> ();
+			}).ToArray ();
 
 			// The managers are set up inactive, as a scene loads them, and wake once their
 			// references are in place.
