@@ -2,26 +2,30 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using com.zalrenix.dalretro.casino;
 using com.zalrenix.dalretro.data;
 using com.zalrenix.dalretro.poker;
 using com.zalrenix.dalretro.server;
 using com.zalrenix.dalretro.ui;
 using com.zalrenix.dalretro.util;
+using com.zalrenix.server.client;
 using com.zalrenix.server.offline;
 using DalreTro.UI;
 using UnityEngine;
 using Xunit;
+using ServerPlayer = com.zalrenix.server.offline.PokerPlayer;
 
 namespace DalreTro.Tests.Client
 {
-	// Stands in for the screens of the scene: every info shown to it is kept.
+	// Stands in for the screens of the scene: every info shown or updated to it is kept.
 	public class ScreenRecorder : MonoBehaviour, UIComponent
 	{
 		public readonly List<UIInfo> shown = new List<UIInfo>();
+		public readonly List<UIInfo> updated = new List<UIInfo>();
 
 		public string Id { get { return "recorder"; } }
-		public void updateUI(UIInfo uiInfo) {}
+		public void updateUI(UIInfo uiInfo) { updated.Add(uiInfo); }
 		public void showUI(UIInfo uiInfo) { shown.Add(uiInfo); }
 		public void hideUI(UIInfo uiInfo) {}
 		public void onWindowFocusGain(bool focus) {}
@@ -47,7 +51,7 @@ namespace DalreTro.Tests.Client
 			screens = ui.AddComponent<ScreenRecorder>();
 			UIManager uiManager = ui.AddComponent<UIManager>();
 			uiManager.eventListener = new UIEventListener();
-			foreach (string id in new[] { LaunchScreen.ID, MainScreen.ID, SplashScreen.ID, LoadingScreen.ID, HudZone.ID, StakesScreen.ID })
+			foreach (string id in new[] { LaunchScreen.ID, MainScreen.ID, SplashScreen.ID, LoadingScreen.ID, HudZone.ID, StakesScreen.ID, RejoinScreen.ID })
 				uiManager.registerUIComponent(id, screens);
 
 			GameObject managers = new GameObject("casino_managers");
@@ -131,6 +135,39 @@ namespace DalreTro.Tests.Client
 			Raise(new PlayerActionEvent(new PlayerAction("FOLD", 0)));
 
 			RunUntil(() => me.action == "fold");
+		}
+
+		// The player's seat at the offline server's table: the room of the offline client's user.
+		static ServerPlayer ServerSeat()
+		{
+			const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+			User user = (User)typeof(GameClientOffline).GetField("user", hidden).GetValue(GameClientOffline.Instance);
+			PokerInfo table = (PokerInfo)user.Location.Adaptor.GetType().GetField("gi", hidden).GetValue(user.Location.Adaptor);
+			return table.getPlayer(user.Name);
+		}
+
+		[Fact]
+		public void APlayerWhoGoesBrokeRejoinsTheTable()
+		{
+			JoinTable();
+			// No hand is dealt yet (the dealer seats the bots, a second each, then pauses 5 s), so
+			// an empty stack now sits the first hand out and is knocked out at its end.
+			ServerPlayer seat = ServerSeat();
+			seat.Money = 0;
+			// The four bots play that hand in real time, 4 s an action: 30 to 130 s seen, under 4 min
+			// at most (three raises a street).
+			RunUntil(() => screens.shown.OfType<RejoinScreenInfo>().Any(), 300f);
+
+			// The dialog's Play, at its default buy-in.
+			long buyIn = 20 * screens.shown.OfType<RejoinScreenInfo>().Single().minStakes;
+			Raise(new RejoinScreenEvent(buyIn));
+
+			RunUntil(() => screens.updated.OfType<RejoinScreenVisibilityInfo>().Any(info => !info.isVisible));
+			PlayerInfo me = UserInfo.Instance.playerInfo;
+			Assert.True(seat.InGame && !seat.WaitToRejoin);
+			Assert.Equal(buyIn, seat.BankRoll);
+			Assert.Contains(me, RefreshTableInfo.Instance.playersInfo.Values);
+			Assert.Equal(buyIn, me.playingMoney);
 		}
 
 		[Fact]
