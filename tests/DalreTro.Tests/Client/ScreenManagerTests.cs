@@ -15,6 +15,7 @@ using DalreTro.UI;
 using UnityEngine;
 using Xunit;
 using ServerPlayer = com.zalrenix.server.offline.PokerPlayer;
+using ServerCollectables = com.zalrenix.server.offline.Collectables;
 
 namespace DalreTro.Tests.Client
 {
@@ -51,7 +52,7 @@ namespace DalreTro.Tests.Client
 			screens = ui.AddComponent<ScreenRecorder>();
 			UIManager uiManager = ui.AddComponent<UIManager>();
 			uiManager.eventListener = new UIEventListener();
-			foreach (string id in new[] { LaunchScreen.ID, MainScreen.ID, SplashScreen.ID, LoadingScreen.ID, HudZone.ID, StakesScreen.ID, RejoinScreen.ID })
+			foreach (string id in new[] { LaunchScreen.ID, MainScreen.ID, SplashScreen.ID, LoadingScreen.ID, HudZone.ID, StakesScreen.ID, RejoinScreen.ID, DropDown.ID })
 				uiManager.registerUIComponent(id, screens);
 
 			GameObject managers = new GameObject("casino_managers");
@@ -135,6 +136,19 @@ namespace DalreTro.Tests.Client
 			Raise(new PlayerActionEvent(new PlayerAction("FOLD", 0)));
 
 			RunUntil(() => me.action == "fold");
+		}
+
+		[Fact]
+		public void ACollectableWonInAHandShowsItsOwnDescription()
+		{
+			JoinTable();
+			// A pair's collectable, as the table notifies it: its code is also a milestone's.
+			int code = ServerCollectables.HAND_WIN_ONE_PAIR;
+
+			GCHandler.HandleResponse(GCListener.NOTIFY, "{\"response_type\":\"hand_over_result\",\"status_code\":\"0\",\"room_name\":\"cash_games\",\"room_id\":\""
+				+ UserInfo.Instance.playerInfo.roomId + "\",\"milestones_achieved\":{},\"collectables_achieved\":[\"" + code + "\"]}");
+
+			Assert.Equal(ServerCollectables.getDefinedCollectables(code), screens.shown.OfType<DropDown.DropDownInfo>().Single().message);
 		}
 
 		// The player's seat at the offline server's table: the room of the offline client's user.

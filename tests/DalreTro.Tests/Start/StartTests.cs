@@ -45,8 +45,11 @@ namespace DalreTro.Tests.Start
 			FrameLoop.Step ();
 
 			Type ("offline", "[select your avatar screen] show");
-			Type ("male", "[main_screen] show");
+			Type ("female", "[main_screen] show");
 			Assert.Equal (PlayerData.Instance.Bankroll, UserInfo.Instance.playerInfo.bankRoll);
+			// The new player's default dress is saved with the chosen type.
+			Assert.True (FrameLoop.RunUntil (() => !string.IsNullOrEmpty (PlayerData.Instance.AvatarInfo), 20f));
+			Assert.Equal (1, PlayerData.Instance.AvatarType);
 			Type ("poker", "[stakes screen] show");
 			Type ("poker 0", "[table] start_game");
 			Type ("leave", "[table] leave_room");

@@ -695,7 +695,8 @@ namespace com.zalrenix.dalretro.server
             IEnumerable<JSONNode> collectables = collectablesJson.Childs;
             foreach (JSONNode key in collectables)
             {
-                string val = C.GetAchievementDescription((String)key);
+                string val;
+                UserInfo.Instance.playerInfo.collectablesDescription.TryGetValue((String)key, out val);
                 // Codes with no description return null and show nothing.
                 if (val != null)
                 {
@@ -2148,7 +2149,9 @@ namespace com.zalrenix.dalretro.server
                 JSONClass avatarInfoJson = (JSONClass)userData;
                 Dictionary<string, JSONNode> avatarInfoDic = avatarInfoJson.getDictionary();
                 playerInfo.avatarInfo.info = (string)avatarInfoDic["avatar_info"];
-                playerInfo.avatarInfo.typeIndex = (int)avatarInfoDic["avatar_type"].AsInt;
+                // A player with no avatar yet keeps the type chosen on first run.
+                if (!string.IsNullOrEmpty(playerInfo.avatarInfo.info))
+                    playerInfo.avatarInfo.typeIndex = (int)avatarInfoDic["avatar_type"].AsInt;
             }
             catch (Exception e)
             {
