@@ -51,6 +51,8 @@ namespace DalreTro.Start
 			}) { IsBackground = true }.Start ();
 			Console.WriteLine ("DalreTro: type help for the commands.");
 			FrameLoop.Run ();
+			// As the player does on quit: the process ends, whatever the offline tables' threads still run.
+			Environment.Exit (0);
 			return 0;
 		}
 

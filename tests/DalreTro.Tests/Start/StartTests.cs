@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using com.zalrenix.dalretro.casino;
 using com.zalrenix.server.offline;
@@ -53,6 +54,32 @@ namespace DalreTro.Tests.Start
 			Type ("poker", "[stakes screen] show");
 			Type ("poker 0", "[table] start_game");
 			Type ("leave", "[table] leave_room");
+		}
+
+		[Fact]
+		public void ExitAtATableEndsTheProgram ()
+		{
+			ProcessStartInfo start = new ProcessStartInfo ("mono", "\"" + new Uri (typeof (Program).Assembly.CodeBase).LocalPath + "\"") {
+				UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
+			};
+			start.EnvironmentVariables ["DALRETRO_DATA_DIR"] = dataPath;
+			using (Process game = Process.Start (start)) {
+				game.OutputDataReceived += (sender, line) => output.WriteLine (line.Data);
+				game.BeginOutputReadLine ();
+				foreach (string[] step in new[] { new[] { "offline", "[select your avatar screen] show" }, new[] { "male", "[main_screen] show" },
+					new[] { "poker", "[stakes screen] show" }, new[] { "poker 0", "[table] start_game" } }) {
+					game.StandardInput.WriteLine (step [0]);
+					Assert.True (FrameLoop.RunUntil (() => output.ToString ().Contains (step [1]), 20f), step [0] + " did not show " + step [1] + ":\n" + output);
+				}
+				// The offline table's threads still run.
+				game.StandardInput.WriteLine ("exit");
+
+				bool ended = game.WaitForExit (20000);
+				if (!ended)
+					game.Kill ();
+				Assert.True (ended, "the program still runs:\n" + output);
+				Assert.Equal (0, game.ExitCode);
+			}
 		}
 
 		[Fact]
