@@ -77,14 +77,7 @@ namespace DalreTro.Tests.Server
 		void Start ()
 		{
 			FrameLoop.Install ();
-			GameClientOffline.initialize ();
-			client = listener.client = GameClientOffline.Instance;
-			client.AddZoneRequestListener (listener);
-			client.AddRoomRequestListener (listener);
-			client.AddNotificationListener (listener);
-			client.AddConnectionRequestListener (listener);
-			client.RegisterClientListner ();
-			client.sendAuth ("{\"request_type\":\"auth\",\"guest_id\":\"device-7\",\"player_name\":\"Guest_7\"}");
+			client = listener.client = listener.Connect ();
 		}
 
 		// As JsonTags.GetRoomProperties and GetRoomData("cash_games") build them, at stake 50/100.

@@ -20,6 +20,20 @@ namespace DalreTro.Tests.Server
 		public string authReply;
 		public int thread;
 
+		// As GCServer.RegisterGameClientListnerOffline and the offline auth step do.
+		public GameClientOffline Connect ()
+		{
+			GameClientOffline.initialize ();
+			GameClientOffline client = GameClientOffline.Instance;
+			client.AddZoneRequestListener (this);
+			client.AddRoomRequestListener (this);
+			client.AddNotificationListener (this);
+			client.AddConnectionRequestListener (this);
+			client.RegisterClientListner ();
+			client.sendAuth ("{\"request_type\":\"auth\",\"guest_id\":\"device-7\",\"player_name\":\"Guest_7\"}");
+			return client;
+		}
+
 		public void onZoneRequestDone (ZoneRequestEvent e) { zoneReplies.Add (e); thread = Thread.CurrentThread.ManagedThreadId; }
 		public void onConnectDone (ConnectEvent e, string reply) { authReply = e.getResult () == ResultCodes.SUCCESS ? reply : null; }
 		public void onCreateRoomDone (RoomEvent e) {}
@@ -79,22 +93,14 @@ namespace DalreTro.Tests.Server
 			Directory.Delete (dataPath, true);
 		}
 
-		// As GCServer.RegisterGameClientListnerOffline and the offline auth step do; without the
-		// frame loop's context the answers come at once.
+		// Without the frame loop's context the answers come at once.
 		void Start (bool frameLoop = false)
 		{
 			if (frameLoop)
 				FrameLoop.Install ();
 			else
 				SynchronizationContext.SetSynchronizationContext (null);
-			GameClientOffline.initialize ();
-			client = GameClientOffline.Instance;
-			client.AddZoneRequestListener (listener);
-			client.AddRoomRequestListener (listener);
-			client.AddNotificationListener (listener);
-			client.AddConnectionRequestListener (listener);
-			client.RegisterClientListner ();
-			client.sendAuth ("{\"request_type\":\"auth\",\"guest_id\":\"device-7\",\"player_name\":\"Guest_7\"}");
+			client = listener.Connect ();
 		}
 
 		ZoneRequestEvent Send (string request)

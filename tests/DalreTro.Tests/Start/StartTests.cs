@@ -36,6 +36,11 @@ namespace DalreTro.Tests.Start
 		void Type (string command, string shows, float seconds = 20f)
 		{
 			Commands.Run (command);
+			Shows (command, shows, seconds);
+		}
+
+		void Shows (string command, string shows, float seconds = 20f)
+		{
 			Assert.True (FrameLoop.RunUntil (() => output.ToString ().Contains (shows), seconds), command + " did not show " + shows + ":\n" + output);
 		}
 
@@ -69,7 +74,7 @@ namespace DalreTro.Tests.Start
 				foreach (string[] step in new[] { new[] { "offline", "[select your avatar screen] show" }, new[] { "male", "[main_screen] show" },
 					new[] { "poker", "[stakes screen] show" }, new[] { "poker 0", "[table] start_game" } }) {
 					game.StandardInput.WriteLine (step [0]);
-					Assert.True (FrameLoop.RunUntil (() => output.ToString ().Contains (step [1]), 20f), step [0] + " did not show " + step [1] + ":\n" + output);
+					Shows (step [0], step [1]);
 				}
 				// The offline table's threads still run.
 				game.StandardInput.WriteLine ("exit");
