@@ -34,6 +34,8 @@ namespace DalreTro.Start
 			network.internetCheckingUrl = "http://" + host + "/";
 
 			BuildScene ();
+			// The scene's first frame (the launch screen) comes before the user's first tap.
+			FrameLoop.Step ();
 			var context = SynchronizationContext.Current;
 			new Thread (() => {
 				string line;
