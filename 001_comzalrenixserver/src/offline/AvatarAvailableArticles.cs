@@ -7,14 +7,14 @@ namespace com.zalrenix.server.offline
 	{
 
 		/// <summary>
-		/// Shared static field, reset on every call; a caller that keeps a returned array holds its
-		/// own instance, but concurrent calls would race on this field.
+		/// Shared static field, left unused; each call builds a local array, so a caller that keeps a
+		/// returned array holds its own instance and concurrent calls share no state.
 		/// </summary>
 		private static JSONArray array = new JSONArray();
 
 		public static JSONArray getAvatarAvaialableArticles (int type, int gender)
 		{
-			array = new JSONArray ();
+			JSONArray array = new JSONArray ();
 
 			// Gender 1 is female, 0 is male; any other gender or an unlisted type yields an empty
 			// array, never null.
