@@ -97,7 +97,8 @@ namespace com.zalrenix.server.offline
 				case "all_claims":
 					return zone.getClientResponse(user, result.code, MessageFeed.handleAllClaims(user));
 					case "my_info":
-								return zone.getClientResponse(user, result.code, buildPlayerInfo(UtilPS.getPlayerData(user), result).ToString());
+								string myInfo = buildPlayerInfo(UtilPS.getPlayerData(user), result).ToString();
+								return zone.getClientResponse(user, result.code, myInfo);
 					case "what_is":
 						int whatisType = -1;
 						// The match is a substring test over the raw message text, in this order.
@@ -361,7 +362,8 @@ namespace com.zalrenix.server.offline
 			HandlingResult result = new HandlingResult();
 	        // A new HandlingResult starts with its default code, and buildPlayerInfo may change it
 	        // before it is read.
-	        zone.SendClientResponse(user, result.code, buildPlayerInfo(UtilPS.getPlayerData(user), result).ToString());
+	        string info = buildPlayerInfo(UtilPS.getPlayerData(user), result).ToString();
+	        zone.SendClientResponse(user, result.code, info);
 		}
 	}
 
