@@ -161,8 +161,10 @@ namespace com.zalrenix.server.offline
 			IList<PokerPlayer> playersKicked = knockoutPlayers ();
 			winningHandRank = getHandCategory (maxHandRank);
 			PlayerHandOverStats stats = new PlayerHandOverStats ();
-			stats.Room_id = room.Id;
-			stats.Room_name = room.Name;
+			if (room != null) {
+				stats.Room_id = room.Id;
+				stats.Room_name = room.Name;
+			}
 			for (int i = 0; i < numSeats; i++)
 			{
 				if(gi.hasPlayerInSeat(i))
