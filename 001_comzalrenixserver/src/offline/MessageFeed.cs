@@ -80,7 +80,7 @@ namespace com.zalrenix.server.offline
                 claimJson = new JSONClass();
                 claimJson.Add("claim_code", "cl3");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_3_KIND + "");
                 resultList.Add(claimJson);
             }
@@ -91,7 +91,7 @@ namespace com.zalrenix.server.offline
                 claimJson = new JSONClass();
                 claimJson.Add("claim_code", "cl7");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_4_KIND + "");
                 resultList.Add(claimJson);
             }
@@ -103,7 +103,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl6");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_FULL_HOUSE + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -114,7 +114,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl5");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_FLUSH + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -125,7 +125,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl0");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_HIGH_CARD + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -136,7 +136,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl1");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_ONE_PAIR + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -147,7 +147,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl8");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_STRAIGHT_FLUSH + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -158,7 +158,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl4");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_STRAIGHT + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -169,7 +169,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl2");
                 claimJson.Add("claim_id", Collectables.HAND_WIN_TWO_PAIR + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
 
@@ -180,7 +180,7 @@ namespace com.zalrenix.server.offline
                 claimJson.Add("claim_code", "cl10");
                 claimJson.Add("claim_id", Collectables.WIN_BLUFF + "");
                 claimJson.Add("reward_amount", claimDetails.RewardAmount + "");
-                claimJson.Add("claim_count", claimDetails.RewardAmount + "");
+                claimJson.Add("claim_count", claimDetails.PendingClaimsCount + "");
                 resultList.Add(claimJson);
             }
             return resultList;

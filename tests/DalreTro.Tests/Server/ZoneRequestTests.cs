@@ -150,6 +150,7 @@ namespace DalreTro.Tests.Server
 			JSONNode claim = Ask ("{'request_type':'all_claims'}") ["claims"] [0];
 			Assert.Equal ("cl5", (string)claim ["claim_code"]);
 			Assert.Equal (1000, claim ["reward_amount"].AsInt);
+			Assert.Equal (1, claim ["claim_count"].AsInt);
 			Assert.Equal (13, Ask ("{'request_type':'spin_rewards'}") ["reward_details"].Count);
 			Assert.Equal (27, Ask ("{'request_type':'avatar_owned_articles'}") ["articles_owned"] [0].AsInt);
 			Assert.Equal (12, Ask ("{'request_type':'avatar_available_articles','avatar_type':'0','article_type_code':'2'}") ["articles"].Count);
