@@ -195,7 +195,7 @@ namespace com.zalrenix.server.offline
             int seat = gi.getPlayerSeat(username);
             int currentPlayerSeat = gi.CurrentPlayerSeat;
             PokerPlayer currentPlayer = gi.getPlayer(seat);
-            if (currentPlayer.Name.Equals(username))
+            if (currentPlayer != null && currentPlayer.Name.Equals(username))
             {
                 StopThread();
             }
