@@ -136,7 +136,7 @@ namespace com.zalrenix.server.offline
             foreach (int currSeat in pot.EligiblePlayers)
             {
                 PokerPlayer currentPlayer = gameInfo.getPlayer(currSeat);
-                double currentAmountInPot = Math.Min(UtilPS.roundToCents(currentPlayer.AmountInPot - bottomHalfSize), pot.UpperBound);
+                double currentAmountInPot = Math.Min(UtilPS.roundToCents(currentPlayer.AmountInPot - bottomHalfSize), UtilPS.roundToCents(pot.UpperBound - bottomHalfSize));
                 if (currentAmountInPot > splitAmount)
                 {
                     double amountToMove = UtilPS.roundToCents(currentAmountInPot - splitAmount);

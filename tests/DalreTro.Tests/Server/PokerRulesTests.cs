@@ -16,7 +16,7 @@ namespace DalreTro.Tests.Server
         }
 
         // Seat 0 is the button, 1 the small blind (50), 2 the big blind (100); everyone goes all in
-        // preflop and the board is dealt out.
+        // preflop in turn and the board is dealt out.
         static PokerPlayer[] AllInHand(double[] stacks, string[] holeCards, string board)
         {
             PokerInfo gi = new PokerInfo(null);
@@ -40,8 +40,8 @@ namespace DalreTro.Tests.Server
                 Hand hole = Cards(holeCards[i]);
                 players[i].holeCards(hole.FirstCard, hole.SecondCard, i);
             }
-            for (int seat = 0; seat < stacks.Length; seat++)
-                gi.update(gi.getAllInAction(seat), seat);
+            for (int i = 0; i < stacks.Length; i++)
+                gi.update(gi.getAllInAction(gi.CurrentPlayerSeat), gi.CurrentPlayerSeat);
             gi.nextStage(Cards(board.Substring(0, 8)));
             gi.nextStage(Cards(board.Substring(9, 2)));
             gi.nextStage(Cards(board.Substring(12, 2)));
@@ -59,6 +59,21 @@ namespace DalreTro.Tests.Server
             Assert.Equal(1400, p[1].BankRoll);
             Assert.Equal(0, p[2].BankRoll);
             Assert.True(p[0].IsGameWinner && p[1].IsGameWinner && !p[2].IsGameWinner);
+        }
+
+        // Seat 3 goes all in first with the most; each shorter all-in splits the side pot it lands
+        // in, the last one while seat 3 has chips in the pot above: each pot takes only what each
+        // player put in at its level.
+        [Fact]
+        public void AllInsAtThreeLevelsSplitTheSidePotByWhatEachPlayerPutIn()
+        {
+            PokerPlayer[] p = AllInHand(new double[] { 300, 800, 600, 1000 },
+                new[] { "Js Jh", "Ks Kh", "As Ah", "Qs Qh" }, "2c 7d 9s 4c 3h");
+
+            Assert.Equal(0, p[0].BankRoll);
+            Assert.Equal(400, p[1].BankRoll);
+            Assert.Equal(2100, p[2].BankRoll);
+            Assert.Equal(200, p[3].BankRoll);
         }
 
         [Fact]
