@@ -203,8 +203,11 @@ namespace com.zalrenix.server.offline.bouncePoker
 			handCategory = getHandCategory(winningHandRank);
 
 			PlayerHandOverStats phos = new PlayerHandOverStats();
-			phos.Room_id = room.Id;
-			phos.Room_name = room.Name;
+			if (room != null)
+			{
+				phos.Room_id = room.Id;
+				phos.Room_name = room.Name;
+			}
 
 			for (int i = 0;i < numSeats;i++)
 			{
