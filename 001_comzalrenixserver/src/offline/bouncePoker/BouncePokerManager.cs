@@ -148,7 +148,7 @@ namespace com.zalrenix.server.offline.bouncePoker
             int seat = gi.getPlayerSeat(name);
             int currentSeat = gi.CurrentPlayerSeat;
             PokerPlayer currentPlayer = gi.getPlayer(seat);
-            if (currentPlayer.Name.Equals(name))
+            if (currentPlayer != null && currentPlayer.Name.Equals(name))
             {
                 StopThread();
             }
