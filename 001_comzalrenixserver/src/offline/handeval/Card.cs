@@ -160,7 +160,7 @@ namespace com.zalrenix.server.offline.handeval
 
         public override String ToString()
         {
-		    return string.Format("{0}{1}", Convert.ToChar((int)rank), Convert.ToChar((int) suit));
+		    return string.Format("{0}{1}", toChar(rank), toChar(suit));
         }
 
         public virtual Rank rankOf()
