@@ -475,7 +475,7 @@ namespace com.zalrenix.server.offline.handeval
 
 				case 1: // PAIR:
 					output.Append("a pair of ");
-					output.Append(plural(handBottom));
+					output.Append(plural(handBottom + 2));
 					output.Append(" with a ");
 					output.Append(_cardStrings[kicker(kickers, 1)]);
 					output.Append(" ");
