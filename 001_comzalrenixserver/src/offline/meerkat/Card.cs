@@ -98,6 +98,8 @@ namespace com.zalrenix.server.offline.meerkat
             {
                 gIndex = chars2index(s[0], s[1]);
             }
+            else
+                gIndex = -1;
         }
 
         /// <summary>
@@ -109,6 +111,16 @@ namespace com.zalrenix.server.offline.meerkat
                 return false;
 
             return c.gIndex == gIndex;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as Card);
+        }
+
+        public override int GetHashCode()
+        {
+            return gIndex;
         }
 
 
