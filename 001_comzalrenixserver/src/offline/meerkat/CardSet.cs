@@ -13,8 +13,8 @@ namespace com.zalrenix.server.offline.handeval
 	public class CardSet : HashSet<Card>
 	{
         /// <summary>
-        /// Contents live in this list, which keeps insertion order. The methods below read and
-        /// write only this list, not the inherited HashSet storage.
+        /// Contents live in this list, which keeps insertion order. The methods below keep the
+        /// inherited HashSet storage in step with this list.
         /// </summary>
         private List<Card> cards;
 
@@ -58,7 +58,7 @@ namespace com.zalrenix.server.offline.handeval
         }
 
 
-        public CardSet(CardSet source)
+        public CardSet(CardSet source) : base(source.cards)
         {
             cards = new List<Card>(source.cards);
         }
@@ -72,6 +72,7 @@ namespace com.zalrenix.server.offline.handeval
             else
             {
                 cards.Add(c);
+                base.Add(c);
                 return true;
             }
         }
@@ -90,6 +91,7 @@ namespace com.zalrenix.server.offline.handeval
         public virtual void clear()
         {
             cards.Clear();
+            base.Clear();
         }
 
         public virtual bool contains(Card o)
@@ -156,6 +158,7 @@ namespace com.zalrenix.server.offline.handeval
 
         public virtual bool remove(Card o)
         {
+            base.Remove(o);
             return cards.Remove(o);
         }
 
@@ -168,6 +171,7 @@ namespace com.zalrenix.server.offline.handeval
                 foreach (Card c in coll)
                 {
                     cards.Remove(c);
+                    base.Remove(c);
                 }
                 return true;
             }
@@ -179,10 +183,10 @@ namespace com.zalrenix.server.offline.handeval
 
         public virtual bool retainAll(ICollection<Card> coll)
         {
-            // Replaces the contents with a copy of coll and always reports true.
-            cards =  new List<Card>(coll);
-            
-            return true;
+            // Keeps only the cards also in coll and reports whether any were removed.
+            int removed = cards.RemoveAll(c => !coll.Contains(c));
+            base.IntersectWith(coll);
+            return removed > 0;
         }
 
         public virtual void shuffle()
