@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace DalreTro.UI{
@@ -15,6 +16,10 @@ public class AchievementDropDown : MonoBehaviour {
 
 	void Awake () {
 		rectTrans = transform.GetComponent<RectTransform> ();
+	}
+
+	IEnumerator Start () {
+		yield return null;
 		// Starts the banner just above the top edge of the screen, out of view.
 		transform.localPosition = new Vector3 (transform.localPosition.x, CanvasDimentions.screenHeight / 2 +  rectTrans.rect.height / 2, 0);
 	}
