@@ -421,9 +421,9 @@ namespace DalreTro.UI
             {
                 case "1":
 
-                    // Track "1" reads the maps with the raw tier as the key. From tier 5 up, a
+                    // Track "1" reads the maps with the raw tier as the key. Above tier 5, a
                     // fixed title replaces the lookup.
-                    if(achivmentNumber>=5)
+                    if(achivmentNumber>5)
                     {
                         return "PLAYER";
                     }
@@ -434,9 +434,9 @@ namespace DalreTro.UI
                     
                 case "2":
 
-                    // The cut-off is compared against the tier number itself, not the offset key.
-                    // Below 10 the key is 5 + tier, so tier 3 reads key "8".
-                    if (achivmentNumber >= COOL_STREAK_INDEX)
+                    // The cut-off is compared against the offset key, not the tier number itself.
+                    // Up to 10 the key is 5 + tier, so tier 3 reads key "8".
+                    if (POKER_CHAMP_INDEX + achivmentNumber > COOL_STREAK_INDEX)
                         return "POKER CHAMP";
                     
                     // Missing keys throw here, as they do in every track below.
@@ -444,37 +444,37 @@ namespace DalreTro.UI
 
                 case "3":
                     
-                    if (achivmentNumber >= SNG_INDEX)
+                    if (COOL_STREAK_INDEX + achivmentNumber > SNG_INDEX)
                         return "COOL STREAK";
                     
                     return name[(COOL_STREAK_INDEX + achivmentNumber).ToString()];
 
                 case "4":
-                    if (achivmentNumber >= MILLIONAIRE_INDEX)
+                    if (SNG_INDEX + achivmentNumber > MILLIONAIRE_INDEX)
                         return "SIT N GO";
                     
                     return name[(SNG_INDEX + achivmentNumber).ToString()];
                     
                 case "5":
-                    if (achivmentNumber >= BILLIONAIRE_INDEX)
+                    if (MILLIONAIRE_INDEX + achivmentNumber > BILLIONAIRE_INDEX)
                         return "MILLIONAIRE";
                     
                     return name[(MILLIONAIRE_INDEX + achivmentNumber).ToString()];
 
                 case "6":
-                    if (achivmentNumber >= WIN_500_CHIPS_INDEX)
+                    if (BILLIONAIRE_INDEX + achivmentNumber > WIN_500_CHIPS_INDEX)
                         return "BILLIONAIRE";
                     
                     return name[(BILLIONAIRE_INDEX + achivmentNumber).ToString()];
 
                 case "7":
-                    if (achivmentNumber >= BLACK_TIE_INDEX)
+                    if (WIN_500_CHIPS_INDEX + achivmentNumber > BLACK_TIE_INDEX)
                         return "EARN CASH";
                     
                     return name[(WIN_500_CHIPS_INDEX + achivmentNumber).ToString()];
                     
                 case "8" :
-                    if (achivmentNumber >= AFTER_BLACK_TIE)
+                    if (BLACK_TIE_INDEX + achivmentNumber > AFTER_BLACK_TIE)
                         return "BLACK TIE";
                     
                     return name[(BLACK_TIE_INDEX + achivmentNumber).ToString()];
@@ -492,7 +492,7 @@ namespace DalreTro.UI
                     
                     // Mirrors the name lookup's cut-offs and keys, so both maps need the same key
                     // set.
-                    if (achivmentNumber >= 5)
+                    if (achivmentNumber > 5)
                     {
                         return "ALL MILESTONES ACHIEVED.";
                     }
@@ -501,44 +501,44 @@ namespace DalreTro.UI
                     
                 case "2":
 
-                    if (achivmentNumber >= COOL_STREAK_INDEX)
+                    if (POKER_CHAMP_INDEX + achivmentNumber > COOL_STREAK_INDEX)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(POKER_CHAMP_INDEX+achivmentNumber).ToString()];
 
                 case "3":
                     
-                    if (achivmentNumber >= SNG_INDEX)
+                    if (COOL_STREAK_INDEX + achivmentNumber > SNG_INDEX)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(COOL_STREAK_INDEX + achivmentNumber).ToString()];
 
                 case "4":
-                    if (achivmentNumber >= MILLIONAIRE_INDEX)
+                    if (SNG_INDEX + achivmentNumber > MILLIONAIRE_INDEX)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(SNG_INDEX + achivmentNumber).ToString()];
                     
                 case "5":
-                    if (achivmentNumber >= BILLIONAIRE_INDEX)
+                    if (MILLIONAIRE_INDEX + achivmentNumber > BILLIONAIRE_INDEX)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(MILLIONAIRE_INDEX + achivmentNumber).ToString()];
 
                 case "6":
-                    if (achivmentNumber >= WIN_500_CHIPS_INDEX)
+                    if (BILLIONAIRE_INDEX + achivmentNumber > WIN_500_CHIPS_INDEX)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(BILLIONAIRE_INDEX + achivmentNumber).ToString()];
 
                 case "7":
-                    if (achivmentNumber >= BLACK_TIE_INDEX)
+                    if (WIN_500_CHIPS_INDEX + achivmentNumber > BLACK_TIE_INDEX)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(WIN_500_CHIPS_INDEX + achivmentNumber).ToString()];
                     
                 case "8" :
-                    if (achivmentNumber >= AFTER_BLACK_TIE)
+                    if (BLACK_TIE_INDEX + achivmentNumber > AFTER_BLACK_TIE)
                         return "ALL MILESTONES ACHIEVED.";
                     
                     return description[(BLACK_TIE_INDEX + achivmentNumber).ToString()];
