@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using DalreTro;
 using UnityEngine.UI;
 
@@ -11,6 +12,7 @@ namespace DalreTro.UI
 		public Text extraMessage;
 
 		RectTransform rankTab;
+		List<RectTransform> rows = new List<RectTransform> ();
 
 		public const string ID = "friends_profile";
 
@@ -49,12 +51,18 @@ namespace DalreTro.UI
 			FriendsProfileInfo info = (FriendsProfileInfo)uiInfo;
 			friendsTabTop.updateUI (info.playerInfo);
 			friendsTabBottom.updateUI (info.playerInfo);
-			if (info.infoArray != null)
+			if (info.infoArray != null) {
+				foreach (RectTransform row in rows)
+					Destroy (row.gameObject);
+				rows.Clear ();
+				rankTab = null;
 				foreach (FriendsTabInfo items in info.infoArray) {
-					// New rows are cloned from rankTab, so it must already reference a row
-					// template before the first update. Once a row matches the player's rank,
+					// New rows are cloned from the top pinned tab until a row matches the
+					// player's rank. Once a row matches the player's rank,
 					// later rows are cloned from that row.
-					RectTransform tab = Instantiate (rankTab);
+					RectTransform tab = Instantiate (rankTab != null ? rankTab : (RectTransform)friendsTabTop.transform);
+					tab.gameObject.SetActive (true);
+					rows.Add (tab);
 					tab.SetParent (rankTabContainer, false);
 					tab.GetComponent<FriendsTab>().updateUI(items);
 					// The player's row is found by rank, so duplicate ranks make the last match
@@ -62,6 +70,7 @@ namespace DalreTro.UI
 					if(info.playerInfo.rank == items.rank)
 						rankTab = tab;
 				}
+			}
 			extraMessage.text = info.extraMessage;
 		}
 
