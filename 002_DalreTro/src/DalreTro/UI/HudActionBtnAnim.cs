@@ -18,7 +18,7 @@ namespace DalreTro.UI
             }
             else
             {
-                transform.localPosition = transform.InverseTransformPoint(new Vector3(transform.position.x,-10, transform.position.z));
+                transform.localPosition = transform.parent.InverseTransformPoint(new Vector3(transform.position.x,-10, transform.position.z));
             }
         }
         public void ShowActionButtons()
