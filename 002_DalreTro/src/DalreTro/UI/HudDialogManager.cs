@@ -27,10 +27,10 @@ namespace DalreTro.UI
             switch (type)
             {
                 case HudDialogType.CHAT_DIALOG: showChatDialog(show); break;
-                case HudDialogType.HELP_DIALOG: showHelpDialog(show); break;
+                case HudDialogType.HELP_DIALOG: showHelpDialog(show); return;
             }
-            // The help branch already toggled the background, so it is counted twice here; closing
-            // must go through the same path to keep the count balanced.
+            // The help branch already toggled the background, so only the other dialogs are counted
+            // here.
             toggleBgState(show);
         }
 
@@ -61,14 +61,14 @@ namespace DalreTro.UI
 
         public void toggleBgState(bool show)
         {
-            // Every show increments and every hide decrements; the background hides only when the
-            // count drops to zero or below, so extra closes push it negative and later shows still
-            // turn it on.
-            if (show && ++dialogCount > 0)
+            // Every show increments and every hide decrements, never below zero; the background hides
+            // only when the count reaches zero, and every show turns it on.
+            if (show)
             {
+                dialogCount++;
                 dialogZone.background.gameObject.SetActive(true);
             }
-            else if (--dialogCount <= 0)
+            else if ((dialogCount = Mathf.Max(dialogCount - 1, 0)) == 0)
             {
                 dialogZone.background.gameObject.SetActive(false);
             }
