@@ -140,12 +140,11 @@ public class LeaderboardManager : MonoBehaviour, UIComponent {
 	}
 
 	/// <summary>
-	/// The event Id sent here is LAST_WEEK_RESULT_EVENT with the player id attached; listeners must
-	/// tell it apart from the plain last-week event by playerId.
+	/// The event Id sent here is PLAYER_PROFILE_CLICK_EVENT with the player id attached.
 	/// </summary>
 	public void handleProfileClick(string playerId){
 		if(uiRoot != null){
-			uiRoot.invokeEventListener(new LeaderboardEvent(LeaderboardEvent.LAST_WEEK_RESULT_EVENT, playerId));
+			uiRoot.invokeEventListener(new LeaderboardEvent(LeaderboardEvent.PLAYER_PROFILE_CLICK_EVENT, playerId));
 		}else{
 			Debug.LogWarning("UI root is not found @Leaderboard");
 		}
