@@ -471,9 +471,8 @@ namespace DalreTro.UI
 				System.DateTime newDateTime = new System.DateTime((long)((System.DateTime.UtcNow - Jan1st1970).TotalMilliseconds * System.TimeSpan.TicksPerMillisecond));
 				System.TimeSpan span = newDateTime.Subtract(oldDateTime);
 			    
-				// The timer ends only on the exact 23:59:59 second. Because a TimeSpan's Hours
-				// wraps at 24, the readout starts over after a full day.
-				if(span.Hours == 23 && span.Minutes == 59 && span.Seconds == 59)
+				// The timer ends once 23:59:59 or more has passed since the stamp.
+				if(span.TotalSeconds >= (hr * 3600 + min * 60 + sec))
 			    {
 			        timer.text = "SPINS AVAILABLE";
 					root.invokeEventListener(new TimerCompleteEvent());
@@ -589,14 +588,18 @@ namespace DalreTro.UI
 			// Example: 30 of 60 XP gives 435 * 0.5 = 217.5 wide. An aggregateXP of 0 gives
 			// infinity or NaN.
 			float xpBarLength = LevelUpController.MAX_XP_BAR_LENTH * (currentXP/aggregateXP);
+			if(xpBar.sizeDelta.x > xpBarLength)
+			{
+				xpBar.sizeDelta = new Vector2(0 , xpBar.sizeDelta.y);
+			}
 			StartCoroutine(RunXPBarAnimation(xpBar.sizeDelta.x , xpBarLength , currentXP )); 
 		}
 		private IEnumerator RunXPBarAnimation(float currentBarLenth, float xpBarLength , float currentXP)
 		{
 			float lerpValue = 0.0f;
 
-			// The bar only grows. If the target is shorter than its current width, the loop ends
-			// at once and the bar keeps its width.
+			// The bar only grows; IncreaseXPBar empties it first when the target is shorter than
+			// its current width.
 			while(this.xpBar.sizeDelta.x < xpBarLength)
 			{
 				// Below 60 XP the fill takes about 1 s; at 60 XP or more it takes about 2 s.
