@@ -46,7 +46,7 @@ namespace DalreTro.UI
         {
             // Crossing the old cap plays two phases: fill up to oldMaxXP, then OnComplete refills
             // from 0 on the newMaxXP scale. Otherwise a single tween runs from oldXP to newXP.
-            if(info.newXP > info.oldMaxXP)
+            if(info.newXP > info.oldMaxXP || info.newXP < info.oldXP)
             {
                 // iTween calls onUpdate and onComplete by method name through SendMessage on this
                 // gameObject, so renaming those methods stops the bar without any error.
