@@ -123,11 +123,11 @@ public class MainScreenLeaderboardManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sends LAST_WEEK_RESULT_EVENT carrying the player id, as the leaderboard manager does.
+	/// Sends PLAYER_PROFILE_CLICK_EVENT carrying the player id.
 	/// </summary>
 	public void handleProfileClick(string playerId){
 		if(uiRoot != null){
-			uiRoot.invokeEventListener(new MainScreenLeaderboardEvent(MainScreenLeaderboardEvent.LAST_WEEK_RESULT_EVENT, playerId));
+			uiRoot.invokeEventListener(new MainScreenLeaderboardEvent(MainScreenLeaderboardEvent.PLAYER_PROFILE_CLICK_EVENT, playerId));
 		}else{
 			Debug.LogWarning("UI root is not found @Leaderboard");
 		}
