@@ -11,6 +11,8 @@ namespace UnityEngine
 
 		public static int Max (int a, int b) { return Math.Max (a, b); }
 
+		public static bool Approximately (float a, float b) { return Math.Abs (a - b) < 1e-6f * Math.Max (1, Math.Max (Math.Abs (a), Math.Abs (b))); }
+
 		internal static float Clamp01 (float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
 
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }

@@ -65,8 +65,8 @@ namespace DalreTro.UI
                 }
                 // Progress is summed across updates and divided by assetCount, so each update is
                 // expected to be a fraction of one asset. For example, with assetCount 4, updates
-                // totalling 2.5 give a bar value of 0.625. The sum is never reset here, so it
-                // carries over into later downloads.
+                // totalling 2.5 give a bar value of 0.625. The sum is reset when a new offer is
+                // shown.
                 progress += info.progress;
                 downloadProgress.minValue = 0;
                 downloadProgress.maxValue = 1;
@@ -74,9 +74,8 @@ namespace DalreTro.UI
                 // Keeps two decimals of the percent by truncating: 0.62537 becomes 6253 and then
                 // 62.53.
                 progressPercent.text = ((int)(downloadProgress.value * 10000) / 100f).ToString();
-                // Exact float comparison; the popup hides itself only when the bar reaches 1
-                // exactly.
-                if (downloadProgress.value == 1)
+                // Approximate float comparison; the popup hides itself once the bar reaches 1.
+                if (Mathf.Approximately(downloadProgress.value, 1))
                 {
                     this.gameObject.SetActive(false);
                 }
@@ -89,6 +88,7 @@ namespace DalreTro.UI
             progressBar.SetActive(false);
             timeOutPopup.SetActive(false);
             downloadProgress.value = 0;
+            progress = 0;
         }
 
         public void showUI(UIInfo uiInfo)
