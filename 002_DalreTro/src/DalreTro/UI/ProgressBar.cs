@@ -66,13 +66,14 @@ namespace DalreTro.UI
 					progressBar.fillAmount = 0;
 					// When time runs out the bar hides itself and closes the action buttons, so
 					// nothing can be sent after the turn ends.
+					HudManager hudManager = GetComponentInParent<HudManager> ();
 					gameObject.SetActive (false);
 
 					//this line is written to ensure that if power up is active
 					//and the turn is finished for power up player then we should hide
 					//the player action ui
 					UIManager.Instance.hideUI (PlayerActionInfo.NULL);
-					GetComponentInParent<HudManager> ().anim.Hide ();
+					hudManager.anim.Hide ();
 				}
 			}
 		}
