@@ -73,7 +73,7 @@ namespace DalreTro.UI
         {
             // The slider may return fractions, e.g. 20.5 * 50 = 1025; the modulo below rounds it
             // down to 1000.
-            int actualBuyInAmount = ((int)(sliderValue * info.minStakes));
+            long actualBuyInAmount = ((long)(sliderValue * info.minStakes));
             string color = "#ffffffff";
             // The check uses the unrounded amount, so the displayed, rounded value can be
             // affordable while Play stays disabled.
