@@ -190,7 +190,7 @@ namespace DalreTro.UI
             {
                 // The slider counts multiples of stakesMin. Example: 40 at stakesMin 500 gives
                 // 20000.
-                int buyIn = (int)(sliderValue * stakes.stakesMin);
+                long buyIn = (long)((double)sliderValue * stakes.stakesMin);
                 string color = "#ffffffff";
                 if (buyIn > info.bankroll)
                 {
