@@ -490,7 +490,7 @@ public struct ComparablePlayerProfileInfo
         // Truncates rather than rounds: 12.349 becomes 1234, then 12.34. Negative values truncate
         // toward zero. Values above about 21 million overflow the int cast.
         int intAvgWinnings = (int)(avgWinnings * 100d);
-        this.avgWinnings = intAvgWinnings / 100f;// round of the value upto 2 decimal places
+        this.avgWinnings = intAvgWinnings / 100d;// round of the value upto 2 decimal places
         this.smallBlind = smallBlind;
         this.bigBlind = bigBlind;
         this.level = level;
