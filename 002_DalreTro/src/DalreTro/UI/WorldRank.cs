@@ -63,6 +63,7 @@ namespace DalreTro.UI{
 			if(info.infoArray != null){
 				// Drops cached pictures of players no longer listed before the new rows are built.
 				RemoveRedundentCacheImages(info.infoArray);
+				destroyChilds(rankTabContainer.transform);
 				foreach(RankTabInfo i in info.infoArray){
 						
 						RectTransform t = Instantiate(rankTabPrefab);
@@ -78,7 +79,7 @@ namespace DalreTro.UI{
 
 			// An entry is removed when j reaches the array length, i.e. no new row has its id;
 			// with an empty array every entry goes.
-			foreach(KeyValuePair<string, Sprite> old in imageFetcher.imgCache){
+			foreach(KeyValuePair<string, Sprite> old in new List<KeyValuePair<string, Sprite>>(imageFetcher.imgCache)){
 				int j = 0;
 				for(int i = 0; i < newInfo.Length ; i++){
 					if(old.Key == newInfo[i].Id){
