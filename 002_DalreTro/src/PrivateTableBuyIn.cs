@@ -114,6 +114,7 @@ public class PrivateTableBuyIn : MonoBehaviour, UIComponent
 			// Setting value after the range means Unity clamps it into 20 to 200. For example, a
 			// bankroll worth only 12 minimum stakes still lands on 20.
 			buyInSlider.value = getMaxBuyInSliderValue(info.bankroll, chipsStakeItem);
+			OnBuyInValueChanged(buyInSlider.value);
 		}
 	}
 
