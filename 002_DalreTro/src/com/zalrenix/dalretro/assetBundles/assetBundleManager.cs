@@ -144,9 +144,13 @@ namespace com.zalrenix.dalretro.assetBundles
 					bundle = GetAssetBundleFromOpenList (bundleInfo.bundleName);
 				} else {
 					yield return new WaitForEndOfFrame ();
-					// Returns null when the file is missing or unreadable; the null is still added
-					// to the list and Contains below then throws.
+					// Returns null when the file is missing or unreadable; the request is then
+					// dropped without calling the callback.
 					bundle = FetchAssetBundleFromLocalStorage (bundleInfo.savePath);
+					if (bundle == null) {
+						CDebug.Sysouts.Alert ("Error", " Asset bundle could not be loaded");
+						yield break;
+					}
 					// Add to open list.
 					openAssetBundles.Add (bundle);
 					yield return new WaitForEndOfFrame ();
