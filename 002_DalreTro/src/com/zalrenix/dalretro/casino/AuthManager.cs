@@ -91,9 +91,10 @@ namespace com.zalrenix.dalretro.casino
 		private void FetchMyInfo ()
 		{
 			FB.API ("/me?fields=id,first_name,email", HttpMethod.GET, (IGraphResult graphResult) => {
-				// On error no listener is invoked, so authentication never completes.
+				// On error no listener is invoked; the launch screen is shown again.
 				if (graphResult.Error != null) {
 					CDebug.Error (graphResult.Error);
+					UIManager.Instance.showUI (ScreenInfo.LaunchScreenInfo(false));
 				} else {
 					UserInfo uInfo = UserInfo.Instance;
 
