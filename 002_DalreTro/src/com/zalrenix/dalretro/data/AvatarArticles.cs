@@ -26,6 +26,7 @@ namespace com.zalrenix.dalretro.data {
 		/// </summary>
 		private AvatarArticles () {
 			avatarCharacters = new AvatarCharacter[2];
+			articlesOwned = new List<int>();
 			for(int i = 0; i < 2; i++) {
 				avatarCharacters[i] = new AvatarCharacter(i);
 			}
@@ -87,7 +88,7 @@ namespace com.zalrenix.dalretro.data {
 		#endregion ----------------------CALLBACKS----------------------
 
 		/// <summary>
-		/// articlesOwned is never created here, so this throws if the loaded data had no list.
+		/// This throws if the loaded data had no list.
 		/// </summary>
 		public bool IsArticleAlreadyPurchased (int articleID) {
 			foreach (int id in articlesOwned) {
