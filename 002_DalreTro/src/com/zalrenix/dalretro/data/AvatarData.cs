@@ -71,9 +71,9 @@ namespace com.zalrenix.dalretro.data {
 						avatarInfo.Append("#");
 						avatarInfo.Append(UnityEngine.Random.Range(0, tempSkin.renderersPath.Length));
 						avatarInfo.Append("#");
-						// Lower bound 1 means material index 0 is never picked at random; a slot
-						// with one material makes this return 1.
-						avatarInfo.Append(UnityEngine.Random.Range(1, tempSkin.materialPaths.Length));
+						// Any material index of the slot may be picked at random; a slot
+						// with one material makes this return 0.
+						avatarInfo.Append(UnityEngine.Random.Range(0, tempSkin.materialPaths.Length));
 					} else {
 						avatarInfo.Append(0);
 					}
