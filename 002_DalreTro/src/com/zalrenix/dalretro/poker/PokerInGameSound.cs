@@ -119,11 +119,11 @@ namespace com.zalrenix.dalretro.poker
         /// </summary>
         public static void PlayPokerPlayerSound(AudioSource audioSource, string action, int typeIndex, int soundType)
         {
-            if (!C.isSound)
+            if (!C.isSound || audioSource == null)
             {
                 return;
             }
-            // Stop is null checked, but the voice methods below are not.
+            // A null source returns above, so the voice methods below always get a source.
             if (audioSource != null && audioSource.isPlaying)
             {
                 audioSource.Stop();
