@@ -80,7 +80,7 @@ public class StackManager: MonoBehaviour {
         //-1 because it is index , this is getting type of stack should be added
 
         int index = coinInStack - 1;
-        if( index != -1 && index < pokerData.coin.stacks.Length)
+        if( index >= 0 && index < pokerData.coin.stacks.Length)
             StackPool.Instance.popStack(index ).SetParentReset( stacks[ stackTableIndex ]);
     }
 
