@@ -61,6 +61,7 @@ namespace com.zalrenix.dalretro.server {
 		
 		private List<DispatcherRequest> requestListOnline = new List<DispatcherRequest>();
 		private List<DispatcherRequest> requestListOffline = new List<DispatcherRequest>();
+		private List<UnityAction<string>> onlineListeners = new List<UnityAction<string>>();
 
 		void Awake() {
 			_Instance = this;
@@ -132,10 +133,12 @@ namespace com.zalrenix.dalretro.server {
 		void AddOnlineRequestInQueue(DispatcherRequest dRequest, UnityAction<string> serverEvent) {
 			GCHandler.gCServerEvent.AddListener(serverEvent);
 			requestListOnline.Add(dRequest);
+			onlineListeners.Add(serverEvent);
 		}
 
 		void RemoveOnlineRequestInQueue(DispatcherRequest dRequest, UnityAction<string> serverEvent) {
 			requestListOnline.Remove (dRequest);
+			onlineListeners.Remove (serverEvent);
 			GCHandler.gCServerEvent.RemoveListener (serverEvent);
 		}
 		#region ONLINE
@@ -267,22 +270,31 @@ namespace com.zalrenix.dalretro.server {
 
 		/// <summary>
 		/// Stops the send loop before disconnecting, so the loop does not reconnect right away. A
-		/// failed disconnect retries by calling itself with no limit.
+		/// failed disconnect retries on the next frame with no limit.
 		/// </summary>
 		public void DisconnectGameClient(UnityAction onComplete = null) {
 			StopCoroutine (DISPATCHER_ONLINE);
 			byte resultCode = GameClient.Instance.Disconnect ();
 			if (resultCode == ResultCodes.SUCCESS) {
 				// Clears pending requests only after a successful disconnect. Their listeners are
-				// not removed, so they stay attached.
+				// removed as well.
 				requestListOnline.Clear ();
+				foreach (UnityAction<string> listener in onlineListeners) {
+					GCHandler.gCServerEvent.RemoveListener (listener);
+				}
+				onlineListeners.Clear ();
 				if (onComplete != null) {
 					onComplete ();
 				}
 			} else {
 				CDebug.MServer.Alert ("Game Client not disconnected. Trying again..!");
-				DisconnectGameClient(onComplete);
+				StartCoroutine (RetryDisconnectNextFrame (onComplete));
 			}
+		}
+
+		private IEnumerator RetryDisconnectNextFrame(UnityAction onComplete) {
+			yield return null;
+			DisconnectGameClient(onComplete);
 		}
 		#endregion
 
