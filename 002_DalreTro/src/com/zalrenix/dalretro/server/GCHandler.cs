@@ -260,6 +260,7 @@ namespace com.zalrenix.dalretro.server
                     try
                     {
                         IEnumerable<JSONNode> actionArray = jRoot["possible_action_array"].AsArray.Childs;
+                        playerInfo.actions.Clear();
                         foreach (JSONNode act in actionArray)
                         {
                             string actName = (string)act["action"];
@@ -414,9 +415,8 @@ namespace com.zalrenix.dalretro.server
                                )
                             {
                                 pInfo.handStrength = (float)user["hand_strength"].AsFloat;
-                                // This break leaves the seat loop, not the switch, so seats listed
-                                // after the user's row get no card update in this message.
-                                break;
+                                // The seat loop continues, so seats listed after the user's row
+                                // also get their card update in this message.
                             }
 
                         }
@@ -2738,7 +2738,7 @@ namespace com.zalrenix.dalretro.server
             CDebug.GServer.Log("Handle Update Enquiry : " + jRoot.ToString());
             string version = (string)jRoot["app_version"];
             // Code 11 marks a compulsory update, 10 an optional one, and -1 none.
-            if (string.Compare(version, CasinoData.Instance.version) == 1)
+            if (CompareVersions(version, CasinoData.Instance.version) > 0)
             {
                 if (jRoot["is_compulsory"].AsBool)
                 {
@@ -2754,6 +2754,24 @@ namespace com.zalrenix.dalretro.server
             {
                 CasinoData.Instance.updateAvailableCode = -1;
             }
+        }
+        private static int CompareVersions(string a, string b)
+        {
+            string[] pa = (a ?? String.Empty).Split('.');
+            string[] pb = (b ?? String.Empty).Split('.');
+            int len = Math.Max(pa.Length, pb.Length);
+            for (int i = 0; i < len; i++)
+            {
+                string sa = i < pa.Length ? pa[i] : "0";
+                string sb = i < pb.Length ? pb[i] : "0";
+                int na, nb;
+                int c = (int.TryParse(sa, out na) && int.TryParse(sb, out nb)) ? na.CompareTo(nb) : string.Compare(sa, sb);
+                if (c != 0)
+                {
+                    return c;
+                }
+            }
+            return 0;
         }
         private static void HandleServerMaintenanceEnquiry(JSONNode jRoot)
         {
