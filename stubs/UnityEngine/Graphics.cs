@@ -213,6 +213,20 @@ namespace UnityEngine
 		public static void Label (Rect position, GUIContent content, GUIStyle style) {}
 	}
 
+	public enum EventType
+	{
+		Layout,
+		Repaint
+	}
+
+	/// The frame loop calls OnGUI once a frame, to draw, so the current event is always a repaint.
+	public class Event
+	{
+		public static Event current { get; } = new Event ();
+
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public static class GUILayoutUtility
 	{
 		public static Rect GetRect (GUIContent content, GUIStyle style) { return new Rect (0, 0, content.text.Length * style.fontSize / 2f, style.fixedHeight); }

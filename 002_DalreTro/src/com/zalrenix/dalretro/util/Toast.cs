@@ -64,11 +64,13 @@ namespace com.zalrenix.dalretro.util
             if (TransitionIn <= 1)
             {
                 GUI.color = Color.Lerp(Color.clear, GUI.color, TransitionIn);
-                TransitionIn += Time.deltaTime;
+                if (Event.current.type == EventType.Repaint)
+                    TransitionIn += Time.deltaTime;
             }
             else
             {
-                m_time -= Time.deltaTime;
+                if (Event.current.type == EventType.Repaint)
+                    m_time -= Time.deltaTime;
                 GUI.color = Color.Lerp(Color.clear, GUI.color, m_time);
             }
 
