@@ -137,7 +137,7 @@ public class PrivateTableBuyIn : MonoBehaviour, UIComponent
 		if(chipsStakeItem != ChipsStakes.NULL)
 		{
 			// Example: slider 37.4 with stakesMin 50 gives 1870.
-			int buyInMoney = (int)(sliderValue * chipsStakeItem.stakesMin);
+			long buyInMoney = (long)((double)sliderValue * chipsStakeItem.stakesMin);
 			string buyInColor= "#ffffffff";
 			// An unaffordable amount is shown in red and the play button is hidden, so it cannot
 			// be sent.

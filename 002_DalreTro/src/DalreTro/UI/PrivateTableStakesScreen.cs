@@ -207,8 +207,8 @@ namespace DalreTro.UI
             if (stakes != PrivateTableChipsStakes.NULL)
             {
                 // The slider holds a multiple of stakesMin. Example: slider 50 at stakesMin 200
-                // gives 10000. The product is cut to int.
-                int buyIn = (int)(sliderValue * stakes.stakesMin);
+                // gives 10000.
+                long buyIn = (long)((double)sliderValue * stakes.stakesMin);
                 string color = "#ffffffff";
                 // Any buy-in above the bankroll hides Play and shows Get Chips instead.
                 if (buyIn > info.bankroll)

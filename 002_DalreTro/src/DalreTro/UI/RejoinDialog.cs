@@ -153,7 +153,7 @@ namespace DalreTro.UI
         {
             // The slider value is a multiplier of the minimum stake. For example, 35 × 50 gives
             // 1750.
-            int amount = (int)(sliderValue * dialogInfo.stakesMin);
+            long amount = (long)((double)sliderValue * dialogInfo.stakesMin);
 
             string color = "#ffffffff";
             if (amount > dialogInfo.bankroll)
