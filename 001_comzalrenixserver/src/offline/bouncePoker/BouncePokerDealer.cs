@@ -168,7 +168,7 @@ namespace com.zalrenix.server.offline.bouncePoker
 			int losingHandRank = -1;
 			int handCategory = -1;
 
-			IList<PokerPlayer> señores = new List<PokerPlayer>();
+			IList<PokerPlayer> winners = new List<PokerPlayer>();
 			int numSeats = gi.NumSeats;
 			for (int i = 0;i < numSeats;i++)
 			{
@@ -180,13 +180,13 @@ namespace com.zalrenix.server.offline.bouncePoker
 					{
 						if (winningHandRank < playerHandRank)
 						{
-							señores.Clear();
-							señores.Add(player);
+							winners.Clear();
+							winners.Add(player);
 							winningHandRank = playerHandRank;
 						}
 						else if (winningHandRank == playerHandRank)
 						{
-							señores.Add(player);
+							winners.Add(player);
 						}
 					}
 					else
@@ -214,13 +214,13 @@ namespace com.zalrenix.server.offline.bouncePoker
 				if (gi.hasPlayerInSeat(i))
 				{
 					PokerPlayer player = gi.getPlayer(i);
-                    player.handWinner(señores.Contains(player));
+                    player.handWinner(winners.Contains(player));
                 }
 			}
 
-            foreach (PokerPlayer señor in señores)
+            foreach (PokerPlayer winner in winners)
 			{
-				if (señor.Bot)
+				if (winner.Bot)
 				{
 					continue; // do nothing
 				}
@@ -228,26 +228,26 @@ namespace com.zalrenix.server.offline.bouncePoker
 				List<byte> milestonesAchived = new List<byte>();
 
 				// CONSECUTIVE_HANDS_WON
-                if (señor.ConsecutiveHandWin >= 2)
+                if (winner.ConsecutiveHandWin >= 2)
                 {
                     milestonesAchived.Add(8);
                     phos.setAreConsecutiveShowdownsWon(true);
                 }
 
                 // TRIPLE_THROUGH
-                if (señor.AllIn && gi.NumPlayers > 2)
+                if (winner.AllIn && gi.NumPlayers > 2)
                 {
                     phos.TripleThrough = true;
                 }
 
                 // SHOWDOWN_WITH_KICKER
-                if (PartialStageFastEval.handString(señor.HandRank).Contains("kicker"))
+                if (PartialStageFastEval.handString(winner.HandRank).Contains("kicker"))
                 {
                     phos.ShowdownWinWithKicker = true;
                 }
 
                 // CONSECUTIVE_HANDS_WON_WITH_FOLD
-                if (señor.ConsecutiveHandWinWithFold >= 25)
+                if (winner.ConsecutiveHandWinWithFold >= 25)
                 {
                     milestonesAchived.Add(11);
                 }
@@ -284,13 +284,13 @@ namespace com.zalrenix.server.offline.bouncePoker
 				}
 
 				// FOLD_GAME_WIN
-                if (!señor.hasCheckedThisHand() && !UtilPS.getPlayerData(señor).MileStones.Milestone3Achieved)
+                if (!winner.hasCheckedThisHand() && !UtilPS.getPlayerData(winner).MileStones.Milestone3Achieved)
                 {
                     milestonesAchived.Add(3);
                 }
 
                 // CONSECUTIVE_HANDS_WITHOUT_REBUY
-                if (señor.ConsecutiveHandsWithoutRebuy >= 50)
+                if (winner.ConsecutiveHandsWithoutRebuy >= 50)
                 {
                     milestonesAchived.Add(4);
                 }
@@ -298,31 +298,31 @@ namespace com.zalrenix.server.offline.bouncePoker
                 phos.MilestonesAchieved = milestonesAchived;
 
                 // Bluff
-                if (señor.hasRaisedThisHand() && señor.HandRank < losingHandRank)
+                if (winner.hasRaisedThisHand() && winner.HandRank < losingHandRank)
 				{
 					phos.Bluff = true;
 				}
 
 				// 10_HANDS
-				if (señor.TotalHandsWon == 10)
+				if (winner.TotalHandsWon == 10)
 				{
 					phos.TenHandsWonInAGame = true;
 				}
 
 				// STRAIGHT_POT_WON
-				if (señor.StraightPotWon == 3)
+				if (winner.StraightPotWon == 3)
 				{
 					phos.ThreeStraightPotsWon = true;
 				}
 
 				// CONSECUTIVE_ALL_IN
-				if (señor.ConsecutiveAllinWon > 1)
+				if (winner.ConsecutiveAllinWon > 1)
 				{
 					phos.ConsecutiveAllIns = true;
 				}
 
 				// 3_KINGS
-				if (getHandCategory(señor.HandRank) == 3 && PartialStageFastEval.handString(señor.HandRank).Contains("King"))
+				if (getHandCategory(winner.HandRank) == 3 && PartialStageFastEval.handString(winner.HandRank).Contains("King"))
 				{
 					phos.ThreeOfAKindComprisedOfThreeKings = true;
 				}
@@ -340,7 +340,7 @@ namespace com.zalrenix.server.offline.bouncePoker
 					double delta = player.BankRollDelta;
 					bool isGoodFold = !(gi.PostFlop) && (player.HandRank < winningHandRank);
 
-					phos.setUser(player.Master).setWinner(señores.Contains(player)).setPlayersEliminated((byte) knokoutedPlayers.Count).setWinningHandRank((byte) this.getHandCategory(winningHandRank)).setAmount(delta).setGoodFold(isGoodFold);
+					phos.setUser(player.Master).setWinner(winners.Contains(player)).setPlayersEliminated((byte) knokoutedPlayers.Count).setWinningHandRank((byte) this.getHandCategory(winningHandRank)).setAmount(delta).setGoodFold(isGoodFold);
 				
 					// UPDATING USER STATS
 					HandOverHandler.updateStats(phos, player.SittingOut, player.WaitToRejoin, clientListner);
