@@ -119,7 +119,7 @@ namespace com.zalrenix.dalretro.server
             RefreshTableInfo.Clear();
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
             tableInfo.tableId = (string)jRoot["room_id"];
-            tableInfo.tableCost = (double)jRoot["table_cost"].AsDouble;
+            tableInfo.tableCost = jRoot["table_cost"].AsDouble;
             tableInfo.tableColor = (string)jRoot["table_color"];
             tableInfo.roomName = (string)jRoot["room_name"];
 
@@ -137,8 +137,8 @@ namespace com.zalrenix.dalretro.server
             // the players just added; the order of these two calls matters.
             HandleUserJoined(jRoot, false);
             tableInfo.updateTableData();
-            tableInfo.potAmount = (double)jRoot["pot_amount"].AsDouble;
-            tableInfo.currentBet = (double)jRoot["current_bet"].AsDouble;
+            tableInfo.potAmount = jRoot["pot_amount"].AsDouble;
+            tableInfo.currentBet = jRoot["current_bet"].AsDouble;
             tableInfo.gameStage = (string)jRoot["game_stage"];
 
             // In game mode 3 the dealer is picked locally, and only when no earlier dealer index
@@ -151,7 +151,7 @@ namespace com.zalrenix.dalretro.server
             }
             else if (CasinoData.Instance.gameMode != 3)
             {
-                tableInfo.dealerIndex = (int)jRoot["dealer_type"].AsInt;
+                tableInfo.dealerIndex = jRoot["dealer_type"].AsInt;
             }
 
             tableInfo.communityCards.Clear();
@@ -167,7 +167,7 @@ namespace com.zalrenix.dalretro.server
                 // The indexer throws KeyNotFoundException if a seat's player index was not added
                 // by HandleUserJoined above.
                 PlayerInfo pInfo = tableInfo.playersInfo[seatInfo["player_index"].AsInt];
-                pInfo.isActive = (bool)seatInfo["is_active"].AsBool;
+                pInfo.isActive = seatInfo["is_active"].AsBool;
             }
         }
 
@@ -198,7 +198,7 @@ namespace com.zalrenix.dalretro.server
                     playerInfo.handStrength = 0f;
                     // This only happens on the user's own seat, so table_number is read only when
                     // the user is in seat_array.
-                    user.OnTableNumberRecieved((int)jRoot["table_number"].AsInt);
+                    user.OnTableNumberRecieved(jRoot["table_number"].AsInt);
                 }
                 else
                 {
@@ -225,7 +225,7 @@ namespace com.zalrenix.dalretro.server
                 // A missing last_action comes back as null and is stored as an empty string, so
                 // later string checks need no null test.
                 playerInfo.action = (playerInfo.action == null) ? String.Empty : playerInfo.action;
-                playerInfo.actionMoney = (double)seat["last_action_amount"].AsDouble;
+                playerInfo.actionMoney = seat["last_action_amount"].AsDouble;
 
                 SetInitPosition(playerInfo);
                 // A missing or malformed user_data block is only logged. Fields set before the
@@ -235,16 +235,16 @@ namespace com.zalrenix.dalretro.server
                     JSONClass userDataJson = (JSONClass)seat["user_data"];
                     Dictionary<string, JSONNode> userDic = userDataJson.getDictionary();
                     playerInfo.avatarInfo.info = (string)userDic["avatar_info"];
-                    playerInfo.avatarInfo.typeIndex = (int)userDic["avatar_type"].AsInt;
+                    playerInfo.avatarInfo.typeIndex = userDic["avatar_type"].AsInt;
                 }
                 catch (Exception e)
                 {
                     CDebug.Warn(" Avatar Info Json Exception " + e);
                 }
 
-                playerInfo.playingMoney = (double)seat["playing_money"].AsDouble;
-                playerInfo.timeLeft = (float)seat["time_left"].AsFloat;
-                playerInfo.isTurnOnceAgain = (bool)seat["again_turn"].AsBool;
+                playerInfo.playingMoney = seat["playing_money"].AsDouble;
+                playerInfo.timeLeft = seat["time_left"].AsFloat;
+                playerInfo.isTurnOnceAgain = seat["again_turn"].AsBool;
                 playerInfo.cards.Clear();
                 IEnumerable<JSONNode> cards = seat["card_array"].AsArray.Childs;
                 foreach (JSONNode card in cards)
@@ -264,7 +264,7 @@ namespace com.zalrenix.dalretro.server
                         foreach (JSONNode act in actionArray)
                         {
                             string actName = (string)act["action"];
-                            double actMoney = (double)act["action_money"].AsDouble;
+                            double actMoney = act["action_money"].AsDouble;
                             playerInfo.actions.Add(actName, actMoney);
                         }
                     }
@@ -298,13 +298,13 @@ namespace com.zalrenix.dalretro.server
             IEnumerable<JSONNode> seats = jRoot["seat_array"].AsArray.Childs;
             foreach (JSONNode seat in seats)
             {
-                int playerIndex = (int)seat["player_index"].AsInt;
+                int playerIndex = seat["player_index"].AsInt;
                 // Unlike the kick handler there is no ContainsKey check, so an unknown player
                 // index throws here.
                 PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
                 pInfo.playerId = (string)seat["player_id"];
                 pInfo.playerName = (string)seat["player_name"];
-                pInfo.playingMoney = (double)seat["playing_money"].AsDouble;
+                pInfo.playingMoney = seat["playing_money"].AsDouble;
 
                 // The PlayerInfo is moved to playerLeftList before it is removed, so screens can
                 // still read the departing player's name and chips.
@@ -322,14 +322,14 @@ namespace com.zalrenix.dalretro.server
 
             JSONClass tableInfoJson = (JSONClass)jRoot["table_stake"];
             Dictionary<string, JSONNode> stakeDic = tableInfoJson.getDictionary();
-            double smallBlind = (double)stakeDic["small_blind"].AsDouble;
-            double bigBlind = (double)stakeDic["big_blind"].AsDouble;
+            double smallBlind = stakeDic["small_blind"].AsDouble;
+            double bigBlind = stakeDic["big_blind"].AsDouble;
             tableInfo.tableStake = new Stake(smallBlind, bigBlind);
 
             IEnumerable<JSONNode> seats = jRoot["seat_array"].AsArray.Childs;
             foreach (JSONNode seat in seats)
             {
-                int playerIndex = (int)seat["player_index"].AsInt;
+                int playerIndex = seat["player_index"].AsInt;
                 // Seats not known locally are skipped instead of added; start_game never creates
                 // players.
                 if (tableInfo.playersInfo.ContainsKey(playerIndex))
@@ -337,9 +337,9 @@ namespace com.zalrenix.dalretro.server
                     PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
                     pInfo.action = String.Empty;
                     pInfo.playerId = (string)seat["player_id"];
-                    pInfo.playingMoney = (double)seat["playing_money"].AsDouble;
+                    pInfo.playingMoney = seat["playing_money"].AsDouble;
                     pInfo.seatName = (string)seat["seat_name"];
-                    pInfo.isActive = (bool)seat["is_active"].AsBool;
+                    pInfo.isActive = seat["is_active"].AsBool;
 
                     SetInitPosition(pInfo);
                 }
@@ -370,7 +370,7 @@ namespace com.zalrenix.dalretro.server
         {
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
             string chatMsg = (string)jRoot["chat_msg"];
-            int playerIndex = (int)jRoot["player_index"].AsInt;
+            int playerIndex = jRoot["player_index"].AsInt;
 
             // Chat for a player index not at the table is ignored.
             if (tableInfo.playersInfo.ContainsKey(playerIndex))
@@ -394,7 +394,7 @@ namespace com.zalrenix.dalretro.server
                     IEnumerable<JSONNode> users = jRoot["seat_array"].AsArray.Childs;
                     foreach (JSONNode user in users)
                     {
-                        int playerIndex = (int)user["player_index"].AsInt;
+                        int playerIndex = user["player_index"].AsInt;
                         if (tableInfo.playersInfo.ContainsKey(playerIndex))
                         {
                             PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
@@ -414,7 +414,7 @@ namespace com.zalrenix.dalretro.server
                                 && UserInfo.Instance.playerInfo.playerId.Equals(pInfo.playerId, StringComparison.OrdinalIgnoreCase)
                                )
                             {
-                                pInfo.handStrength = (float)user["hand_strength"].AsFloat;
+                                pInfo.handStrength = user["hand_strength"].AsFloat;
                                 // The seat loop continues, so seats listed after the user's row
                                 // also get their card update in this message.
                             }
@@ -439,13 +439,13 @@ namespace com.zalrenix.dalretro.server
 
                     break;
                 case "show_cards":
-                    int playerIndex2 = (int)jRoot["player_index"].AsInt;
+                    int playerIndex2 = jRoot["player_index"].AsInt;
                     IEnumerable<JSONNode> cards2 = jRoot["card_array"].AsArray.Childs;
                     // No ContainsKey check here; an unknown player index throws.
                     PlayerInfo pInfo2 = tableInfo.playersInfo[playerIndex2];
                     pInfo2.playerId = (string)jRoot["player_id"];
                     pInfo2.gameResult.handName = (string)jRoot["hand_name"];
-                    pInfo2.gameResult.handRank = (int)jRoot["hand_rank"].AsInt;
+                    pInfo2.gameResult.handRank = jRoot["hand_rank"].AsInt;
                     tableInfo.targetPlayerIndex = playerIndex2;
 
                     pInfo2.cards.Clear();
@@ -471,14 +471,14 @@ namespace com.zalrenix.dalretro.server
             IEnumerable<JSONNode> users = jRoot["seat_array"].AsArray.Childs;
             foreach (JSONNode user in users)
             {
-                int playerIndex2 = (int)user["player_index"].AsInt;
+                int playerIndex2 = user["player_index"].AsInt;
 
                 if (tableInfo.playersInfo.ContainsKey(playerIndex2))
                 {
                     PlayerInfo pInfo = tableInfo.playersInfo[playerIndex2];
                     if (UserInfo.Instance.playerInfo.playerId.Equals(pInfo.playerId, StringComparison.OrdinalIgnoreCase))
                     {
-                        pInfo.handStrength = (float)user["hand_strength"].AsFloat;
+                        pInfo.handStrength = user["hand_strength"].AsFloat;
                         break;
                     }
                 }
@@ -490,7 +490,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandlePlayerAction(JSONNode jRoot)
         {
             CDebug.Poker.Log(" Handle Player Action : " + jRoot.ToString());
-            int playerIndex = (int)jRoot["player_index"].AsInt;
+            int playerIndex = jRoot["player_index"].AsInt;
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
 
             PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
@@ -499,8 +499,8 @@ namespace com.zalrenix.dalretro.server
             pInfo.isTurnOnceAgain = false;
             pInfo.playerId = (string)jRoot["player_id"];
             pInfo.action = (string)jRoot["action"];
-            pInfo.actionMoney = (double)jRoot["action_money"].AsDouble;
-            pInfo.playingMoney = (double)jRoot["playing_money"].AsDouble;
+            pInfo.actionMoney = jRoot["action_money"].AsDouble;
+            pInfo.playingMoney = jRoot["playing_money"].AsDouble;
 
             if (pInfo.playerId == UserInfo.Instance.playerInfo.playerId)
             {
@@ -516,18 +516,18 @@ namespace com.zalrenix.dalretro.server
         private static void HandlePlayerTurn(JSONNode jRoot)
         {
             CDebug.Poker.Log(" Handle Player Turn : " + jRoot.ToString());
-            int playerIndex = (int)jRoot["player_index"].AsInt;
+            int playerIndex = jRoot["player_index"].AsInt;
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
 
             PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
             pInfo.playerId = (string)jRoot["player_id"];
-            pInfo.timeLeft = (float)jRoot["time_left"].AsFloat;
-            pInfo.isTurnOnceAgain = (bool)jRoot["again_turn"].AsBool;
+            pInfo.timeLeft = jRoot["time_left"].AsFloat;
+            pInfo.isTurnOnceAgain = jRoot["again_turn"].AsBool;
             pInfo.action = String.Empty;
             // The 0f float literal is widened to the double actionMoney.
             pInfo.actionMoney = 0f;
-            tableInfo.currentBet = (double)jRoot["current_bet"].AsDouble;
-            tableInfo.potAmount = (double)jRoot["pot_amount"].AsDouble;
+            tableInfo.currentBet = jRoot["current_bet"].AsDouble;
+            tableInfo.potAmount = jRoot["pot_amount"].AsDouble;
             tableInfo.targetPlayerIndex = playerIndex;
 
             // The money-bearing action list is rebuilt only when the turn belongs to the local
@@ -550,7 +550,7 @@ namespace com.zalrenix.dalretro.server
             IEnumerable<JSONNode> premptive = jRoot["possible_premptive_action_array"].AsArray.Childs;
             foreach (JSONNode pre in premptive)
             {
-                playerIndex = (int)pre["player_index"].AsInt;
+                playerIndex = pre["player_index"].AsInt;
                 if (tableInfo.playersInfo.ContainsKey(playerIndex))
                 {
                     pInfo = tableInfo.playersInfo[playerIndex];
@@ -572,25 +572,25 @@ namespace com.zalrenix.dalretro.server
             CDebug.GServer.Log(" Handle Game Over : " + jRoot.ToString());
 
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
-            tableInfo.potAmount = (double)jRoot["pot_amount"].AsDouble;
+            tableInfo.potAmount = jRoot["pot_amount"].AsDouble;
             // Pre-emptive buttons are hidden first, because after game over no further turn
             // message will clear them.
             UIManager.Instance.hideUI(ScreenInfo.GetHidePreemptiveButtonInfo);
             IEnumerable<JSONNode> seats = jRoot["seat_array"].AsArray.Childs;
             foreach (JSONNode seat in seats)
             {
-                int playerIndex = (int)seat["player_index"].AsInt;
+                int playerIndex = seat["player_index"].AsInt;
 
                 if (tableInfo.playersInfo.ContainsKey(playerIndex))
                 {
                     PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
                     pInfo.playerId = (string)seat["player_id"];
-                    pInfo.playingMoney = (double)seat["playing_money"].AsDouble;
+                    pInfo.playingMoney = seat["playing_money"].AsDouble;
 
                     string gameResult = (string)seat["game_result"];
-                    int handRank = (int)seat["hand_rank"].AsInt;
+                    int handRank = seat["hand_rank"].AsInt;
                     string handName = (string)seat["hand_name"];
-                    double payout = (double)seat["payout"].AsDouble;
+                    double payout = seat["payout"].AsDouble;
 
                     pInfo.gameResult = new GameResult(handRank, gameResult, handName, payout);
 
@@ -639,14 +639,14 @@ namespace com.zalrenix.dalretro.server
             IEnumerable<JSONNode> seats = jRoot["seat_array"].AsArray.Childs;
             foreach (JSONNode seat in seats)
             {
-                int playerIndex = (int)seat["player_index"].AsInt;
+                int playerIndex = seat["player_index"].AsInt;
 
                 if (tableInfo.playersInfo.ContainsKey(playerIndex))
                 {
                     PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
                     pInfo.playerId = (string)seat["player_id"];
                     pInfo.playerName = (string)seat["player_name"];
-                    pInfo.playingMoney = (double)seat["playing_money"].AsDouble;
+                    pInfo.playingMoney = seat["playing_money"].AsDouble;
 
                     tableInfo.playerLeftList.Add(pInfo);
                     tableInfo.playersInfo.Remove(playerIndex);
@@ -729,14 +729,14 @@ namespace com.zalrenix.dalretro.server
 
             // is_credited picks which lifetime counter receives "amount", and the amount is added
             // unsigned either way.
-            bool credited = (bool)jRoot["is_credited"].AsBool;
+            bool credited = jRoot["is_credited"].AsBool;
             if (credited)
             {
-                userInfo.totalChipsWon += (double)jRoot["amount"].AsDouble;
+                userInfo.totalChipsWon += jRoot["amount"].AsDouble;
             }
             else if (!credited)
             {
-                userInfo.totalChipsLost += (double)jRoot["amount"].AsDouble;
+                userInfo.totalChipsLost += jRoot["amount"].AsDouble;
             }
         }
 
@@ -750,16 +750,16 @@ namespace com.zalrenix.dalretro.server
                 // loop stops at the first match.
                 if (UserInfo.Instance.playerInfo.playerId.Equals((string)seat["player_id"], StringComparison.OrdinalIgnoreCase))
                 {
-                    UserInfo.Instance.playerInfo.bankRoll = (double)seat["bankroll"].AsDouble;
+                    UserInfo.Instance.playerInfo.bankRoll = seat["bankroll"].AsDouble;
                     // A kicked user gets a flag instead of the rejoin dialog. wait_time is passed
                     // to the dialog as is.
-                    if ((bool)seat["is_kicked"].AsBool)
+                    if (seat["is_kicked"].AsBool)
                     {
                         UserInfo.Instance.isKicked = true;
                     }
                     else
                     {
-                        UIManager.Instance.showUI(ScreenInfo.GetRejoinDialogInfo((int)seat["wait_time"].AsInt));
+                        UIManager.Instance.showUI(ScreenInfo.GetRejoinDialogInfo(seat["wait_time"].AsInt));
                     }
                     break;
                 }
@@ -770,7 +770,7 @@ namespace com.zalrenix.dalretro.server
             CDebug.Poker.Log("Handle Rejoin Table : ");
             // The status is read from a key named "0". A value of 0 hides the rejoin dialog, and
             // any other value leaves it shown.
-            if ((int)jRoot["0"].AsInt == 0)
+            if (jRoot["0"].AsInt == 0)
             {
                 UIManager.Instance.updateUI(ScreenInfo.GetRejoinDialogVisibiltyInfo(false));
             }
@@ -784,11 +784,11 @@ namespace com.zalrenix.dalretro.server
             // tip is refused.
             UIManager.Instance.updateUI(ScreenInfo.GetTipDealerSuccessfulInfo);
 
-            int tipAccepted = (int)jRoot["tip_accepted"].AsInt;
+            int tipAccepted = jRoot["tip_accepted"].AsInt;
             if (tipAccepted == 1)
             {
-                RefreshTableInfo.Instance.playerIndexWhoTippedDealer = (int)jRoot["player_index"].AsInt;
-                UserInfo.Instance.playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+                RefreshTableInfo.Instance.playerIndexWhoTippedDealer = jRoot["player_index"].AsInt;
+                UserInfo.Instance.playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
             }
             else
             {
@@ -801,7 +801,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandleAddFrenemies(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle add frenemies : " + jRoot.ToString());
-            bool success = (bool)jRoot["successfully_added"].AsBool;
+            bool success = jRoot["successfully_added"].AsBool;
             if (success)
             {
                 UIManager.Instance.updateUI(ScreenInfo.GetAddFriendBtnStateChangeInfo);
@@ -926,7 +926,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandleDoNPlayerTurn(JSONNode jRoot)
         {
             CDebug.DoubleOrNothing.Log(" Handle Player Turn : " + jRoot.ToString());
-            int playerIndex = (int)jRoot["player_index"].AsInt;
+            int playerIndex = jRoot["player_index"].AsInt;
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
 
             PlayerInfo pInfo = tableInfo.playersInfo[playerIndex];
@@ -936,11 +936,11 @@ namespace com.zalrenix.dalretro.server
         private static void HandleDoubleOrNothingHandOverResult(JSONNode jRoot)
         {
             CDebug.DoubleOrNothing.Log("Handle Double Or Nothing Hand Over Result : " + jRoot.ToString());
-            bool isGameWon = (bool)jRoot["is_game_won"].AsBool;
-            UserInfo.Instance.playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+            bool isGameWon = jRoot["is_game_won"].AsBool;
+            UserInfo.Instance.playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
             if (isGameWon)
             {
-                UserInfo.Instance.doubleOrNothingBet = (double)jRoot["amount"].AsDouble;
+                UserInfo.Instance.doubleOrNothingBet = jRoot["amount"].AsDouble;
                 UIManager.Instance.updateUI(ScreenInfo.getDoNBetInfo);
             }
             else
@@ -964,7 +964,7 @@ namespace com.zalrenix.dalretro.server
             tableInfo.playersInfo.Clear();
             HandleUserJoined(jRoot, false);
             tableInfo.updateTableData();
-            tableInfo.currentBet = (double)jRoot["current_bet"].AsDouble;
+            tableInfo.currentBet = jRoot["current_bet"].AsDouble;
             tableInfo.gameStage = (string)jRoot["game_stage"];
 
             // Unlike the cash-game refresh, this picks a new random dealer on every refresh in
@@ -976,7 +976,7 @@ namespace com.zalrenix.dalretro.server
             }
             else
             {
-                tableInfo.dealerIndex = (int)jRoot["dealer_type"].AsInt;
+                tableInfo.dealerIndex = jRoot["dealer_type"].AsInt;
             }
 
             tableInfo.communityCards.Clear();
@@ -987,8 +987,8 @@ namespace com.zalrenix.dalretro.server
                 // This needs HandleUserJoined above to have added every seat in seat_array;
                 // otherwise the indexer throws.
                 PlayerInfo pInfo = tableInfo.playersInfo[seat["player_index"].AsInt];
-                pInfo.isActive = (bool)seat["is_active"].AsBool;
-                pInfo.bankRoll = (double)seat["bankroll"].AsDouble;
+                pInfo.isActive = seat["is_active"].AsBool;
+                pInfo.bankRoll = seat["bankroll"].AsDouble;
             }
 
         }
@@ -1225,13 +1225,13 @@ namespace com.zalrenix.dalretro.server
             UserInfo user = UserInfo.Instance;
             foreach (JSONNode seat in seats)
             {
-                int playerIndex = (int)seat["player_index"].AsInt;
+                int playerIndex = seat["player_index"].AsInt;
 
                 if (tableInfo.playersInfo.ContainsKey(playerIndex))
                 {
                     if (user.playerInfo.playerId.Equals((string)seat["player_id"], StringComparison.OrdinalIgnoreCase))
                     {
-                        user.sngRank = (int)seat["rank"].AsInt;
+                        user.sngRank = seat["rank"].AsInt;
                         UIManager.Instance.showUI(ScreenInfo.GetPrivateTableSitNGoRankInfo(user.sngRank, true,0));
                         break;
                     }
@@ -1381,7 +1381,7 @@ namespace com.zalrenix.dalretro.server
                 {
                     playerInfo = user.playerInfo;
                     playerInfo.handStrength = 0f;
-                    user.OnTableNumberRecieved((int)jRoot["table_number"].AsInt);
+                    user.OnTableNumberRecieved(jRoot["table_number"].AsInt);
                 }
                 else
                 {
@@ -1406,7 +1406,7 @@ namespace com.zalrenix.dalretro.server
                 playerInfo.fbID = (string)seat["fb_id"];
                 playerInfo.action = (string)seat["last_action"];
                 playerInfo.action = (playerInfo.action == null) ? String.Empty : playerInfo.action;
-                playerInfo.actionMoney = (double)seat["last_action_amount"].AsDouble;
+                playerInfo.actionMoney = seat["last_action_amount"].AsDouble;
 
                 SetInitPosition(playerInfo);
                 try
@@ -1414,16 +1414,16 @@ namespace com.zalrenix.dalretro.server
                     JSONClass userDataJson = (JSONClass)seat["user_data"];
                     Dictionary<string, JSONNode> userDic = userDataJson.getDictionary();
                     playerInfo.avatarInfo.info = (string)userDic["avatar_info"];
-                    playerInfo.avatarInfo.typeIndex = (int)userDic["avatar_type"].AsInt;
+                    playerInfo.avatarInfo.typeIndex = userDic["avatar_type"].AsInt;
                 }
                 catch (Exception e)
                 {
                     CDebug.Warn(" Avatar Info Json Exception " + e);
                 }
 
-                playerInfo.playingMoney = (double)seat["playing_money"].AsDouble;
-                playerInfo.timeLeft = (float)seat["time_left"].AsFloat;
-                playerInfo.isTurnOnceAgain = (bool)seat["again_turn"].AsBool;
+                playerInfo.playingMoney = seat["playing_money"].AsDouble;
+                playerInfo.timeLeft = seat["time_left"].AsFloat;
+                playerInfo.isTurnOnceAgain = seat["again_turn"].AsBool;
                 playerInfo.cards.Clear();
 
                 IEnumerable<JSONNode> cards = seat["card_array"].AsArray.Childs;
@@ -1441,7 +1441,7 @@ namespace com.zalrenix.dalretro.server
                         foreach (JSONNode act in actionArray)
                         {
                             string actName = (string)act["action"];
-                            double actMoney = (double)act["action_money"].AsDouble;
+                            double actMoney = act["action_money"].AsDouble;
                             playerInfo.actions.Add(actName, actMoney);
                         }
                     }
@@ -1471,11 +1471,11 @@ namespace com.zalrenix.dalretro.server
             RefreshTableInfo.Clear();
             RefreshTableInfo tableInfo = RefreshTableInfo.Instance;
             tableInfo.tableId = (string)jRoot["room_id"];
-            tableInfo.tableCost = (double)jRoot["table_cost"].AsDouble;
+            tableInfo.tableCost = jRoot["table_cost"].AsDouble;
             tableInfo.tableColor = (string)jRoot["table_color"];
             tableInfo.roomName = (string)jRoot["room_name"];
             // isTableWaiting is taken directly from is_game_started.
-            tableInfo.isTableWaiting = (bool)jRoot["is_game_started"].AsBool;
+            tableInfo.isTableWaiting = jRoot["is_game_started"].AsBool;
 
             JSONClass tableInfoJson = (JSONClass)jRoot["table_stake"];
             Dictionary<string, JSONNode> stakeDic = tableInfoJson.getDictionary();
@@ -1489,8 +1489,8 @@ namespace com.zalrenix.dalretro.server
             // runs afterwards.
             HandlePVTHoldemUserJoined(jRoot, false);
             tableInfo.updateTableData();
-            tableInfo.potAmount = (double)jRoot["pot_amount"].AsDouble;
-            tableInfo.currentBet = (double)jRoot["current_bet"].AsDouble;
+            tableInfo.potAmount = jRoot["pot_amount"].AsDouble;
+            tableInfo.currentBet = jRoot["current_bet"].AsDouble;
             tableInfo.gameStage = (string)jRoot["game_stage"];
 
             if (CasinoData.Instance.gameMode == 3)
@@ -1500,7 +1500,7 @@ namespace com.zalrenix.dalretro.server
             }
             else
             {
-                tableInfo.dealerIndex = (int)jRoot["dealer_type"].AsInt;
+                tableInfo.dealerIndex = jRoot["dealer_type"].AsInt;
             }
 
             tableInfo.communityCards.Clear();
@@ -1514,7 +1514,7 @@ namespace com.zalrenix.dalretro.server
             foreach (JSONNode seatInfo in seatArray)
             {
                 PlayerInfo pInfo = tableInfo.playersInfo[seatInfo["player_index"].AsInt];
-                pInfo.isActive = (bool)seatInfo["is_active"].AsBool;
+                pInfo.isActive = seatInfo["is_active"].AsBool;
             }
         }
         #endregion
@@ -1668,8 +1668,8 @@ namespace com.zalrenix.dalretro.server
                 tableInfo.playerLeftList.Add(user.playerInfo);
                 tableInfo.playersInfo.Remove(playerIndex);
                 user.sngRank = 1;
-                user.sngWinningAmount = (double)jRoot["prize_amount"].AsDouble;
-                user.playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+                user.sngWinningAmount = jRoot["prize_amount"].AsDouble;
+                user.playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
             }
         }
 
@@ -1684,7 +1684,7 @@ namespace com.zalrenix.dalretro.server
             foreach (JSONNode seat in seats)
             {
                 string playerId = (string)seat["player_id"];
-                int playerIndex = (int)seat["player_index"].AsInt;
+                int playerIndex = seat["player_index"].AsInt;
 
                 if (tableInfo.playersInfo.ContainsKey(playerIndex))
                 {
@@ -1692,14 +1692,14 @@ namespace com.zalrenix.dalretro.server
                     tableInfo.playerLeftList.Add(pInfo);
                     tableInfo.playersInfo.Remove(playerIndex);
 
-                    CDebug.Sysouts.Log(pInfo.playerName + " : " + (int)seat["rank"].AsInt);
+                    CDebug.Sysouts.Log(pInfo.playerName + " : " + seat["rank"].AsInt);
                     if (playerId == user.playerInfo.playerId)
                     {
-                        user.sngRank = (int)seat["rank"].AsInt;
-                        user.sngWinningAmount = (double)seat["prize_amount"].AsDouble;
+                        user.sngRank = seat["rank"].AsInt;
+                        user.sngWinningAmount = seat["prize_amount"].AsDouble;
                         if (user.sngRank == 2)
                         {
-                            user.playerInfo.bankRoll = (double)seat["bankroll"].AsDouble;
+                            user.playerInfo.bankRoll = seat["bankroll"].AsDouble;
                         }
                     }
                 }
@@ -1915,9 +1915,9 @@ namespace com.zalrenix.dalretro.server
             ServerData serverData = ServerData.Instance;
             serverData.doubleOrNothingBets = new DoubleOrNothingBets(
                                                                     donBetAmounts,
-                                                                    (int)donBetsJson["double_or_nothing_color_multiple"].AsInt,
-                                                                    (int)donBetsJson["double_or_nothing_suit_multiple"].AsInt,
-                                                                    (int)donBetsJson["double_or_nothing_exact_card_multiple"].AsInt
+                                                                    donBetsJson["double_or_nothing_color_multiple"].AsInt,
+                                                                    donBetsJson["double_or_nothing_suit_multiple"].AsInt,
+                                                                    donBetsJson["double_or_nothing_exact_card_multiple"].AsInt
                 );
 
 
@@ -1973,8 +1973,8 @@ namespace com.zalrenix.dalretro.server
             ServerData serverData = ServerData.Instance;
             // The stakes are replaced, not merged, on every table_stakes message.
             serverData.stakes.Clear();
-            serverData.minBBMultiple = (int)jRoot["min_bb_multiple"].AsInt;
-            serverData.maxBBMultiple = (int)jRoot["max_bb_multiple"].AsInt;
+            serverData.minBBMultiple = jRoot["min_bb_multiple"].AsInt;
+            serverData.maxBBMultiple = jRoot["max_bb_multiple"].AsInt;
             JSONArray stakes = (JSONArray)jRoot["stake_values"].AsArray;
             foreach (JSONNode stake in stakes)
             {
@@ -1998,19 +1998,19 @@ namespace com.zalrenix.dalretro.server
             playerInfo.playerName = (string)jRoot["name"];
             playerInfo.badge = (string)jRoot["badge"];
             playerInfo.levelName = (string)jRoot["level_name"];
-            playerInfo.xps = (float)jRoot["xps"].AsFloat;
-            playerInfo.level = (int)jRoot["level"].AsInt;
+            playerInfo.xps = jRoot["xps"].AsFloat;
+            playerInfo.level = jRoot["level"].AsInt;
 
-            playerInfo.spinsAvail = (int)jRoot["free_spin_count"].AsInt;
-            playerInfo.spinClaimTime = (long)jRoot["spin_claim_time"].AsLong;
-            playerInfo.freeSpinTimeDeduction = (int)jRoot["free_spin_time_deduction"].AsInt;
-            playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
-            playerInfo.max_chips_won = (double)jRoot["max_chips_won"].AsDouble;
-            playerInfo.total_hands_won = (int)jRoot["total_hands_won"].AsInt;
-            playerInfo.total_hands_lost = (int)jRoot["total_hands_lost"].AsInt;
+            playerInfo.spinsAvail = jRoot["free_spin_count"].AsInt;
+            playerInfo.spinClaimTime = jRoot["spin_claim_time"].AsLong;
+            playerInfo.freeSpinTimeDeduction = jRoot["free_spin_time_deduction"].AsInt;
+            playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
+            playerInfo.max_chips_won = jRoot["max_chips_won"].AsDouble;
+            playerInfo.total_hands_won = jRoot["total_hands_won"].AsInt;
+            playerInfo.total_hands_lost = jRoot["total_hands_lost"].AsInt;
             // Any nonzero value of offer counts as true.
-            playerInfo.isOffer = (int)jRoot["offer"].AsInt == 0 ? false : true;
-            playerInfo.totalWinningChips = (double)jRoot["total_winning_chips"].AsDouble;
+            playerInfo.isOffer = jRoot["offer"].AsInt == 0 ? false : true;
+            playerInfo.totalWinningChips = jRoot["total_winning_chips"].AsDouble;
             playerInfo.HSMStatus = jRoot["hsm_status"].AsInt;
             playerInfo.totalDoNPlayed = jRoot["double_or_nothing_played"].AsInt;
             playerInfo.totalSnGPlayed = jRoot["total_sng_played"].AsInt;
@@ -2032,7 +2032,7 @@ namespace com.zalrenix.dalretro.server
             playerInfo.milestonesIDs = new Dictionary<string, int>();
             foreach (string code in milestoneDic.Keys)
             {
-                playerInfo.milestonesIDs.Add(code, (int)milestoneDic[code].AsInt);
+                playerInfo.milestonesIDs.Add(code, milestoneDic[code].AsInt);
             }
 
             JSONClass collectableJson = (JSONClass)jRoot["collectables"].AsObject;
@@ -2040,14 +2040,14 @@ namespace com.zalrenix.dalretro.server
             playerInfo.collectablesIDs = new Dictionary<string, int>();
             foreach (string code in collectablesDic.Keys)
             {
-                int value = (int)collectablesDic[code].AsInt;
+                int value = collectablesDic[code].AsInt;
                 playerInfo.collectablesIDs.Add(code, value);
             }
 
             UserInfo userInfo = UserInfo.Instance;
             // A fb_claim of 0 sets hasGotFBReward to true; any other value sets it to false.
-            userInfo.hasGotFBReward = (int)jRoot["fb_claim"].AsInt == 0 ? true : false;
-            userInfo.adRewardAmount = (int)jRoot["ad_reward_amount"].AsInt;
+            userInfo.hasGotFBReward = jRoot["fb_claim"].AsInt == 0 ? true : false;
+            userInfo.adRewardAmount = jRoot["ad_reward_amount"].AsInt;
             userInfo.adVendorPrority = (string)jRoot["ad_vendor_priority"];
             userInfo.isADIncetivized = jRoot["ad_offer"].AsInt == 1 ? true : false;
             userInfo.isDressOfferOn = jRoot["suit_offer"].AsInt == 1 ? true : false;
@@ -2064,14 +2064,14 @@ namespace com.zalrenix.dalretro.server
                 {
                     userInfo.offerArticlesID[i] = (int)short.Parse(ids[i]);
                 }
-                userInfo.discountOnOfferArticles = (int)jRoot["article_discount"].AsInt;
+                userInfo.discountOnOfferArticles = jRoot["article_discount"].AsInt;
             }
             // The returning-user and ad-vendor fields are read only in game mode 3.
             if (CasinoData.Instance.gameMode == 3)
             {
 
-                userInfo.isReturningUser = (bool)jRoot["is_returning"].AsBool;
-                userInfo.adVendor = (int)jRoot["ad_vendor"].AsInt;
+                userInfo.isReturningUser = jRoot["is_returning"].AsBool;
+                userInfo.adVendor = jRoot["ad_vendor"].AsInt;
             }
 
 
@@ -2089,9 +2089,9 @@ namespace com.zalrenix.dalretro.server
                 string fbID = (string)info["fb_id"];
                 string name = (string)info["name"];
                 string levelName = (string)info["level_name"];
-                double totalWinningChips = (double)info["total_winning_chips"].AsDouble;
+                double totalWinningChips = info["total_winning_chips"].AsDouble;
                 string country = (string)info["country"];
-                int rank = (int)info["rank"].AsInt;
+                int rank = info["rank"].AsInt;
                 serverData.globalLeaderBoardList.Add(new LeaderBoardData(null, fbID, name, totalWinningChips, country, rank, levelName));
             }
             // Entries are sorted by rank ascending, so the list order does not depend on the
@@ -2111,9 +2111,9 @@ namespace com.zalrenix.dalretro.server
                 string fbID = (string)info["fb_id"];
                 string name = (string)info["name"];
                 string levelName = (string)info["level_name"];
-                double totalWinningChips = (double)info["total_winning_chips"].AsDouble;
+                double totalWinningChips = info["total_winning_chips"].AsDouble;
                 string country = (string)info["country"];
-                int rank = (int)info["rank"].AsInt;
+                int rank = info["rank"].AsInt;
                 serverData.weeklyLeaderBoardList.Add(new LeaderBoardData(null, fbID, name, totalWinningChips, country, rank, levelName));
             }
             serverData.weeklyLeaderBoardList.Sort((x, y) => x.rank.CompareTo(y.rank));
@@ -2151,7 +2151,7 @@ namespace com.zalrenix.dalretro.server
                 playerInfo.avatarInfo.info = (string)avatarInfoDic["avatar_info"];
                 // A player with no avatar yet keeps the type chosen on first run.
                 if (!string.IsNullOrEmpty(playerInfo.avatarInfo.info))
-                    playerInfo.avatarInfo.typeIndex = (int)avatarInfoDic["avatar_type"].AsInt;
+                    playerInfo.avatarInfo.typeIndex = avatarInfoDic["avatar_type"].AsInt;
             }
             catch (Exception e)
             {
@@ -2179,9 +2179,9 @@ namespace com.zalrenix.dalretro.server
             {
                 playerInfo.playerClaims[index] = new PlayerClaim(
                     (string)claim["claim_code"],
-                    (int)claim["claim_id"].AsInt,
-                    (int)claim["reward_amount"].AsInt,
-                    (int)claim["claim_count"].AsInt
+                    claim["claim_id"].AsInt,
+                    claim["reward_amount"].AsInt,
+                    claim["claim_count"].AsInt
                 );
                 index++;
             }
@@ -2194,7 +2194,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandleClaiming(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle Claiming");
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
 
             if (status_code == 0)
             {
@@ -2260,8 +2260,8 @@ namespace com.zalrenix.dalretro.server
             foreach (JSONNode reward in rewardInfo)
             {
                 RewardSpin.rewardSpinInfos[index] = new RewardSpin.RewardSpinInfo(
-                                                                                    (int)reward["reward_id"].AsInt,
-                                                                                    (int)reward["reward_amount"].AsInt,
+                                                                                    reward["reward_id"].AsInt,
+                                                                                    reward["reward_amount"].AsInt,
                                                                                     (string)reward["desc"]
                 );
                 index++;
@@ -2275,13 +2275,13 @@ namespace com.zalrenix.dalretro.server
         private static void HandleRewardSpinClaim(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle reward spin claiming Claiming : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
                 PlayerInfo playerInfo = UserInfo.Instance.playerInfo;
-                playerInfo.spinsAvail = (int)jRoot["free_spin_count"].AsInt;
-                playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
-                playerInfo.spinClaimTime = (long)jRoot["spin_claim_time"].AsLong;
+                playerInfo.spinsAvail = jRoot["free_spin_count"].AsInt;
+                playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
+                playerInfo.spinClaimTime = jRoot["spin_claim_time"].AsLong;
                 UIManager.Instance.updateUI(ScreenInfo.ShowFreeSpin);
                 UIManager.Instance.updateUI(ScreenInfo.MainScreen);
             }
@@ -2307,18 +2307,18 @@ namespace com.zalrenix.dalretro.server
                 // Article type codes map to slots. "1" is skin, "2" is dress, "4"/"5" is cap or
                 // long hair, and "3"/"6" is glasses or short hair. Other codes are ignored.
                 case "1":
-                    HandleAvatarAvailableArticlesSkin((int)jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
+                    HandleAvatarAvailableArticlesSkin(jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
                     break;
                 case "2":
-                    HandleAvatarAvailableArticlesDress((int)jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
+                    HandleAvatarAvailableArticlesDress(jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
                     break;
                 case "5":
                 case "4":
-                    HandleAvatarAvailableArticlesCapOrHairLong((int)jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
+                    HandleAvatarAvailableArticlesCapOrHairLong(jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
                     break;
                 case "6":
                 case "3":
-                    HandleAvatarAvailableArticlesGlassOrHairShort((int)jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
+                    HandleAvatarAvailableArticlesGlassOrHairShort(jRoot["avatar_type"].AsInt, articles, articlesLength.Count);
                     break;
             }
 
@@ -2339,17 +2339,17 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarDress = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         // Ownership is read from articlesOwned as it stands now, so
                         // avatar_owned_articles must be handled first for the owned flags to be
                         // right.
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarDress[index] = new Article(
                                                                                 (int)article_id,
-                                                                                (int)article["element"].AsInt,
-                                                                                (int)article["render"].AsInt,
-                                                                                (int)article["material"].AsInt,
-                                                                                (int)article["price"].AsInt,
+                                                                                article["element"].AsInt,
+                                                                                article["render"].AsInt,
+                                                                                article["material"].AsInt,
+                                                                                article["price"].AsInt,
                                                                                 (string)article["desc"],
                                                                                 isOwned, 0
                         );
@@ -2361,14 +2361,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarDress = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarDress[index] = new Article(
                                                                                 (int)article_id,
-                                                                                (int)article["element"].AsInt,
-                                                                                (int)article["render"].AsInt,
-                                                                                (int)article["material"].AsInt,
-                                                                                (int)article["price"].AsInt,
+                                                                                article["element"].AsInt,
+                                                                                article["render"].AsInt,
+                                                                                article["material"].AsInt,
+                                                                                article["price"].AsInt,
                                                                                 (string)article["desc"],
                                                                                 isOwned, 0
                         );
@@ -2392,14 +2392,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarSkin = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarSkin[index] = new Article(
                                                                                 (int)article_id,
-                                                                                (int)article["element"].AsInt,
-                                                                                (int)article["render"].AsInt,
-                                                                                (int)article["material"].AsInt,
-                                                                                (int)article["price"].AsInt,
+                                                                                article["element"].AsInt,
+                                                                                article["render"].AsInt,
+                                                                                article["material"].AsInt,
+                                                                                article["price"].AsInt,
                                                                                 (string)article["desc"],
                                                                                 isOwned, 0
                         );
@@ -2411,14 +2411,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarSkin = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarSkin[index] = new Article(
                                                                                 (int)article_id,
-                                                                                (int)article["element"].AsInt,
-                                                                                (int)article["render"].AsInt,
-                                                                                (int)article["material"].AsInt,
-                                                                                (int)article["price"].AsInt,
+                                                                                article["element"].AsInt,
+                                                                                article["render"].AsInt,
+                                                                                article["material"].AsInt,
+                                                                                article["price"].AsInt,
                                                                                 (string)article["desc"],
                                                                                 isOwned, 0
                         );
@@ -2442,14 +2442,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarCapOrHairLong = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarCapOrHairLong[index] = new Article(
                                                                                 (int)article_id,
-                                                                                (int)article["element"].AsInt,
-                                                                                (int)article["render"].AsInt,
-                                                                                (int)article["material"].AsInt,
-                                                                                (int)article["price"].AsInt,
+                                                                                article["element"].AsInt,
+                                                                                article["render"].AsInt,
+                                                                                article["material"].AsInt,
+                                                                                article["price"].AsInt,
                                                                                 (string)article["desc"],
                                                                                 isOwned, 0
                         );
@@ -2461,14 +2461,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarCapOrHairLong = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarCapOrHairLong[index] = new Article(
                                                                                 (int)article_id,
-                                                                                (int)article["element"].AsInt,
-                                                                                (int)article["render"].AsInt,
-                                                                                (int)article["material"].AsInt,
-                                                                                (int)article["price"].AsInt,
+                                                                                article["element"].AsInt,
+                                                                                article["render"].AsInt,
+                                                                                article["material"].AsInt,
+                                                                                article["price"].AsInt,
                                                                                 (string)article["desc"],
                                                                                 isOwned, 0
                         );
@@ -2492,14 +2492,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarGlassOrHairShort = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarGlassOrHairShort[index] = new Article(
                                                                                     (int)article_id,
-                                                                                    (int)article["element"].AsInt,
-                                                                                    (int)article["render"].AsInt,
-                                                                                    (int)article["material"].AsInt,
-                                                                                    (int)article["price"].AsInt,
+                                                                                    article["element"].AsInt,
+                                                                                    article["render"].AsInt,
+                                                                                    article["material"].AsInt,
+                                                                                    article["price"].AsInt,
                                                                                     (string)article["desc"],
                                                                                     isOwned, 0
                         );
@@ -2512,14 +2512,14 @@ namespace com.zalrenix.dalretro.server
                     avatarCharacter.avatarGlassOrHairShort = new Article[length];
                     foreach (JSONNode article in articles)
                     {
-                        article_id = (int)article["article_id"].AsInt;
+                        article_id = article["article_id"].AsInt;
                         isOwned = avatarArticles.articlesOwned.Contains(article_id);
                         avatarCharacter.avatarGlassOrHairShort[index] = new Article(
                                                                                     (int)article_id,
-                                                                                    (int)article["element"].AsInt,
-                                                                                    (int)article["render"].AsInt,
-                                                                                    (int)article["material"].AsInt,
-                                                                                    (int)article["price"].AsInt,
+                                                                                    article["element"].AsInt,
+                                                                                    article["render"].AsInt,
+                                                                                    article["material"].AsInt,
+                                                                                    article["price"].AsInt,
                                                                                     (string)article["desc"],
                                                                                     isOwned, 0
                         );
@@ -2544,7 +2544,7 @@ namespace com.zalrenix.dalretro.server
             articles.articlesOwned = new List<int>();
             foreach (JSONNode article_id in storeItems)
             {
-                articles.articlesOwned.Add((int)article_id.AsInt);
+                articles.articlesOwned.Add(article_id.AsInt);
             }
         }
 
@@ -2555,10 +2555,10 @@ namespace com.zalrenix.dalretro.server
         private static void HandleAvatarArticlePurchased(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle Avatar article purchased : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
-                UserInfo.Instance.playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+                UserInfo.Instance.playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
                 // The avatar info is taken from the client-side selection in C.ArticleInfo, not
                 // from the response.
                 UserInfo.Instance.playerInfo.avatarInfo.info = C.ArticleInfo;
@@ -2570,8 +2570,8 @@ namespace com.zalrenix.dalretro.server
                 {
                     // An id is appended even if already present, since List.Add does no duplicate
                     // check.
-                    articles.articlesOwned.Add((int)article_id.AsInt);
-                    articles.UpdateArticle((int)article_id.AsInt);
+                    articles.articlesOwned.Add(article_id.AsInt);
+                    articles.UpdateArticle(article_id.AsInt);
                 }
                 articles.SaveData();
                 // The new avatar is saved locally, then sent to the server with set_user_data.
@@ -2609,14 +2609,14 @@ namespace com.zalrenix.dalretro.server
         private static void HandleADReward(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle AD reward : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
-                int rewardType = (int)jRoot["reward_type"].AsInt;
+                int rewardType = jRoot["reward_type"].AsInt;
                 switch (rewardType)
                 {
                     case 0:
-                        UserInfo.Instance.playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+                        UserInfo.Instance.playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
                         UIManager.Instance.updateUI(ScreenInfo.MainScreen);
                         UIManager.Instance.updateUI(ScreenInfo.PokerStakesInfo);
                         UIManager.Instance.updateUI(ScreenInfo.EditAvatarOutfitInfo(false));
@@ -2636,7 +2636,7 @@ namespace com.zalrenix.dalretro.server
                         // type falls through to the alert.
                         return;
                     case 1:
-                        UserInfo.Instance.playerInfo.spinClaimTime = (long)jRoot["spin_claim_time"].AsLong;
+                        UserInfo.Instance.playerInfo.spinClaimTime = jRoot["spin_claim_time"].AsLong;
                         UIManager.Instance.updateUI(ScreenInfo.ShowFreeSpin);
                         return;
                 }
@@ -2647,15 +2647,15 @@ namespace com.zalrenix.dalretro.server
         private static void HandleIABVerification(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle IAB verirfication : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
-                int valid = (int)jRoot["valid"].AsInt;
+                int valid = jRoot["valid"].AsInt;
                 // A valid value of 0 means the purchase is accepted; 3 is a server-side exception,
                 // and anything else is a rejected token.
                 if (valid == 0)
                 {
-                    UserInfo.Instance.playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+                    UserInfo.Instance.playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
                     UpdateScreensAfterIAB(valid);
                     // The purchase token and SKU are cleared only after a successful verification.
                     // On failure they stay set.
@@ -2710,13 +2710,13 @@ namespace com.zalrenix.dalretro.server
         private static void HandleClaimSpinRewardByTime(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle response once server is pinged to update daily spin : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
                 PlayerInfo playerInfo = UserInfo.Instance.playerInfo;
-                playerInfo.spinsAvail = (int)jRoot["free_spin_count"].AsInt;
-                playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
-                playerInfo.spinClaimTime = (long)jRoot["spin_claim_time"].AsLong;
+                playerInfo.spinsAvail = jRoot["free_spin_count"].AsInt;
+                playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
+                playerInfo.spinClaimTime = jRoot["spin_claim_time"].AsLong;
                 UIManager.Instance.updateUI(ScreenInfo.ShowFreeSpin);
                 UIManager.Instance.updateUI(ScreenInfo.MainScreen);
             }
@@ -2729,7 +2729,7 @@ namespace com.zalrenix.dalretro.server
         {
             CDebug.GServer.Log("Handle FB Friend Invite Request : " + jRoot.ToString());
             PlayerInfo playerInfo = UserInfo.Instance.playerInfo;
-            playerInfo.bankRoll = (double)jRoot["bankroll"].AsDouble;
+            playerInfo.bankRoll = jRoot["bankroll"].AsDouble;
             UIManager.Instance.updateUI(ScreenInfo.MainScreen);
         }
 
@@ -2777,7 +2777,7 @@ namespace com.zalrenix.dalretro.server
         {
             CDebug.GServer.Log("Handle server maintenance Enquiry : " + jRoot.ToString());
             // The same flag is routed to the maintenance store of the area named by response_type.
-            int isServerMaintenanced = (int)jRoot["is_under_maintenance"].AsInt;
+            int isServerMaintenanced = jRoot["is_under_maintenance"].AsInt;
             string responseType = (string)jRoot["response_type"];
             switch (responseType)
             {
@@ -2799,7 +2799,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandleActivateHSMResponse(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle HSM activate : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
                 // The hand strength meter status is set to 1 locally on success; on failure
@@ -2834,7 +2834,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandlePVTRoomStatus(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle PVT Room status : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
                 PrivateTableInvitationInfo.Instance.tempPVTroomStatus = jRoot["pvt_room_status"].AsInt;
@@ -2909,7 +2909,7 @@ namespace com.zalrenix.dalretro.server
         {
             CDebug.GServer.Log("Handle remove frenemies : " + jRoot.ToString());
             UIManager.Instance.hideUI(ScreenInfo.CircularLoadingScreenInfo);
-            bool success = (bool)jRoot["successfully_removed"].AsBool;
+            bool success = jRoot["successfully_removed"].AsBool;
             if (success)
             {
                 UIManager.Instance.updateUI(ScreenInfo.GetRemoveSelectedFrndsInfo);
@@ -2977,7 +2977,7 @@ namespace com.zalrenix.dalretro.server
         private static void HandlePVTRoomStatusVerified(JSONNode jRoot)
         {
             CDebug.GServer.Log("Handle PVT Room status verified : " + jRoot.ToString());
-            int status_code = (int)jRoot["status_code"].AsInt;
+            int status_code = jRoot["status_code"].AsInt;
             if (status_code == 0)
             {
                 PrivateTableInvitationInfo.Instance.tempPVTroomStatus = jRoot["pvt_room_status"].AsInt;
@@ -2987,7 +2987,7 @@ namespace com.zalrenix.dalretro.server
         {
             CDebug.GServer.Log("Handle IAP offers : " + jRoot.ToString());
             // Any nonzero offer_available counts as available.
-            bool status = (int)jRoot["offer_available"].AsInt == 0 ? false : true;
+            bool status = jRoot["offer_available"].AsInt == 0 ? false : true;
             CasinoData casinoData = CasinoData.Instance;
             CasinoData.IAPOffer[] offers = null;
             if (status)
