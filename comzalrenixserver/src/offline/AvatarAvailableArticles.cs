@@ -5,13 +5,6 @@ namespace com.zalrenix.server.offline
 {
 	public class AvatarAvailableArticles
 	{
-
-		/// <summary>
-		/// Shared static field, left unused; each call builds a local array, so a caller that keeps a
-		/// returned array holds its own instance and concurrent calls share no state.
-		/// </summary>
-		private static JSONArray array = new JSONArray();
-
 		public static JSONArray getAvatarAvaialableArticles (int type, int gender)
 		{
 			JSONArray array = new JSONArray ();
