@@ -124,7 +124,7 @@ namespace com.zalrenix.dalretro.poker
                 return;
             }
             // A null source returns above, so the voice methods below always get a source.
-            if (audioSource != null && audioSource.isPlaying)
+            if (audioSource.isPlaying)
             {
                 audioSource.Stop();
             }
