@@ -12,6 +12,8 @@ namespace com.zalrenix.server.offline
         public const double MILESTONE_REWARD_AMOUNT=50000;
         public const String DAILY_REWARD_CODE = "d_r";
         public const double AD_REWARD_AMOUNT=1000;
+        /// <summary>The wait for a timed free spin, as the level-up screen's spin timer counts it (23:59:59).</summary>
+        public const long SPIN_WAIT_MILLIS = ((23 * 60 + 59) * 60 + 59) * 1000L;
 
         public static void handleUserLogin(IUser user)
         {
@@ -351,6 +353,11 @@ namespace com.zalrenix.server.offline
 			    result.code = (int) Code.UserNotFound;
 			    return null;
 			}
+            // A claim needs a spin left and one of the reward ids that spin_rewards offers (1 to 13).
+            if (playerData.Free_spin_count <= 0 || rewardID < 1 || rewardID > 13)
+            {
+                return RefusedClaim("claim_spin_reward");
+            }
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             long milliseconds = (long)((DateTime.UtcNow - epoch).TotalMilliseconds);
             playerData.SpinClaimTime = milliseconds;
@@ -375,6 +382,12 @@ namespace com.zalrenix.server.offline
 			    result.code = (int) Code.UserNotFound;
 			    return null;
 			}
+            // The spin itself was earned with videos counted on the client; the id must be one that
+            // spin_rewards offers (1 to 13).
+            if (rewardID < 1 || rewardID > 13)
+            {
+                return RefusedClaim("claim_spin_reward_video");
+            }
             playerData.Bankroll +=  FreeSpinData.getAmountForID(rewardID);
             playerData.SaveData();
             JSONClass sendJSON = new JSONClass();
@@ -395,6 +408,10 @@ namespace com.zalrenix.server.offline
 			}
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             long milliseconds = (long)((DateTime.UtcNow - epoch).TotalMilliseconds);
+            if (milliseconds - playerData.SpinClaimTime < SPIN_WAIT_MILLIS)
+            {
+                return RefusedClaim("claim_spin_reward_by_time");
+            }
             playerData.SpinClaimTime = milliseconds;
             playerData.Free_spin_count +=  1;
             playerData.SaveData();
@@ -436,7 +453,7 @@ namespace com.zalrenix.server.offline
         }
         public static string HandleTimeDecuction(PlayerData playerData, HandlingResult result, int timeDeduction, string rewardType)
         {
-            long deductionTime = timeDeduction * 1000 * 60 * 60;
+            long deductionTime = (long)timeDeduction * 1000 * 60 * 60;
             playerData.SpinClaimTime = playerData.SpinClaimTime-deductionTime ;
             playerData.SaveData();
             JSONClass sendJSON = new JSONClass();
@@ -447,6 +464,17 @@ namespace com.zalrenix.server.offline
             result.code = (int) Code.Ok;
             return sendJSON.ToString();
 
+        }
+
+        /// <summary>
+        /// A refused claim changes nothing; the reply carries status Fail so that the client reads it.
+        /// </summary>
+        private static string RefusedClaim(string responseType)
+        {
+            JSONClass sendJSON = new JSONClass();
+            sendJSON.Add("response_type", responseType);
+            sendJSON.Add("status_code", ((byte)Code.Fail) + "");
+            return sendJSON.ToString();
         }
 
         public static string HandleSaveProgress(IUser user, HandlingResult result, double bankRoll)

@@ -162,6 +162,7 @@ namespace DalreTro.Tests.Server
 			Start ();
 			Assert.Equal (103000, Ask ("{'request_type':'claim_spin_reward_video','reward_id':'3'}") ["bankroll"].AsDouble);
 			Assert.Equal (0, Ask ("{'request_type':'claim_spin_reward','reward_id':'2'}") ["free_spin_count"].AsInt);
+			PlayerData.Instance.SpinClaimTime -= MessageFeed.SPIN_WAIT_MILLIS;
 			JSONNode byTime = Ask ("{'request_type':'claim_spin_reward_by_time'}");
 			Assert.Equal (1, byTime ["free_spin_count"].AsInt);
 			Assert.Equal (106000, Ask ("{'request_type':'ad_reward','reward_type':'0'}") ["bankroll"].AsDouble);
@@ -184,7 +185,7 @@ namespace DalreTro.Tests.Server
 		}
 
 		[Fact]
-		public void UnknownRequestAndPurchaseBeyondBankroll_AreRefused ()
+		public void UnknownRequestAndClaimsOrPurchaseBeyondWhatThePlayerHas_AreRefused ()
 		{
 			Start ();
 			ZoneRequestEvent unknown = Send ("{'request_type':'no_such_request'}");
@@ -195,6 +196,16 @@ namespace DalreTro.Tests.Server
 			Assert.NotEqual (0, refused ["status_code"].AsInt);
 			Assert.Equal (1000, PlayerData.Instance.Bankroll);
 			Assert.Empty (PlayerData.Instance.AvatarArticlesOwned);
+
+			// No spin left; a reward id the wheel does not hold (the client sends -1 for an unknown
+			// amount); a timed spin before the day is up.
+			PlayerData.Instance.Free_spin_count = 0;
+			Assert.NotEqual (0, Ask ("{'request_type':'claim_spin_reward','reward_id':'2'}") ["status_code"].AsInt);
+			Assert.NotEqual (0, Ask ("{'request_type':'claim_spin_reward_video','reward_id':'-1'}") ["status_code"].AsInt);
+			PlayerData.Instance.SpinClaimTime = (long)(DateTime.UtcNow - new DateTime (1970, 1, 1)).TotalMilliseconds;
+			Assert.NotEqual (0, Ask ("{'request_type':'claim_spin_reward_by_time'}") ["status_code"].AsInt);
+			Assert.Equal (1000, PlayerData.Instance.Bankroll);
+			Assert.Equal (0, PlayerData.Instance.Free_spin_count);
 		}
 
 		[Fact]
