@@ -168,9 +168,13 @@ namespace com.zalrenix.server.offline
 		{
 			double maxBankRoll = 0.0;
 
+			// Only the other active players' stacks can be won from this seat.
 			for(int i = 0; i < NumSeats; i++)
 			{
-				maxBankRoll = Math.Max(maxBankRoll, getBankRoll(i));
+				if(i != seat && isActive(i))
+				{
+					maxBankRoll = Math.Max(maxBankRoll, getBankRoll(i));
+				}
 			}
 
 			return Math.Min(maxBankRoll, getBankRoll(seat));
@@ -504,7 +508,7 @@ namespace com.zalrenix.server.offline
 
 				for(int i = 0; i < NumSeats; i++)
 				{
-					if(isValidSeat(i) && getPlayer(i).AllIn)
+					if(hasPlayerInSeat(i) && getPlayer(i).AllIn)
 					{
 						numAllIn++;
 					}
@@ -1286,7 +1290,7 @@ namespace com.zalrenix.server.offline
 			}
 			else if(act.Ante)
 			{
-				potManager.addToPot(s, Ante);
+				potManager.addToPot(s, act.Amount);
 				getPlayer(s).update(act);
 				toAct = nextActivePlayerNotAllIn(CurrentPlayerSeat);
 			}
@@ -1398,8 +1402,9 @@ namespace com.zalrenix.server.offline
 			}
 			else if(act.SmallBlind)
 			{
-				// The posted amount is always SmallBlindSize, whatever amount the action carries.
-				potManager.addToPot(s, SmallBlindSize);
+				// The posted amount is what the corrected action carries: SmallBlindSize, or the
+				// whole bankroll when that is less.
+				potManager.addToPot(s, act.Amount);
 				getPlayer(s).update(act);
 				toAct = bigBlindSeat;
 				// The small blind counts as the aggressor and as a raise, and action passes

@@ -16,7 +16,7 @@ namespace DalreTro.Tests.Server
         }
 
         // Seat 0 is the button, 1 the small blind (50), 2 the big blind (100); everyone goes all in
-        // preflop in turn and the board is dealt out.
+        // preflop in turn (as Dealer, while any is to act) and the board is dealt out.
         static PokerPlayer[] AllInHand(double[] stacks, string[] holeCards, string board)
         {
             PokerInfo gi = new PokerInfo(null);
@@ -40,7 +40,7 @@ namespace DalreTro.Tests.Server
                 Hand hole = Cards(holeCards[i]);
                 players[i].holeCards(hole.FirstCard, hole.SecondCard, i);
             }
-            for (int i = 0; i < stacks.Length; i++)
+            for (int i = 0; i < stacks.Length && gi.NumToAct > 0; i++)
                 gi.update(gi.getAllInAction(gi.CurrentPlayerSeat), gi.CurrentPlayerSeat);
             gi.nextStage(Cards(board.Substring(0, 8)));
             gi.nextStage(Cards(board.Substring(9, 2)));
@@ -74,6 +74,17 @@ namespace DalreTro.Tests.Server
             Assert.Equal(400, p[1].BankRoll);
             Assert.Equal(2100, p[2].BankRoll);
             Assert.Equal(200, p[3].BankRoll);
+        }
+
+        // Seat 1 has less than the small blind: it posts all it has, and the pot holds no more.
+        [Fact]
+        public void AShortSmallBlindPutsInThePotOnlyWhatItPays()
+        {
+            PokerPlayer[] p = AllInHand(new double[] { 1000, 30, 1000 },
+                new[] { "Ks Kh", "As Ah", "Qs Qh" }, "2c 7d 9s Jc 3h");
+
+            Assert.Equal(90, p[1].BankRoll);
+            Assert.Equal(2030, p[0].BankRoll + p[1].BankRoll + p[2].BankRoll);
         }
 
         [Fact]
