@@ -226,8 +226,8 @@ namespace com.zalrenix.server.offline
 		{
 			simplejson.JSONClass response = new simplejson.JSONClass();
 			simplejson.JSONArray reward_details = new simplejson.JSONArray();
-			// Reward ids 1 to 13 inclusive.
-			for (int i = 1; i < 14; i++)
+			// Reward ids 1 to FreeSpinData.NUM_REWARDS inclusive.
+			for (int i = 1; i <= FreeSpinData.NUM_REWARDS; i++)
 			{
 				simplejson.JSONClass reward = new simplejson.JSONClass();
 				reward.Add("reward_id", ""+i);

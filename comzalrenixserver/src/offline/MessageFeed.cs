@@ -353,8 +353,8 @@ namespace com.zalrenix.server.offline
 			    result.code = (int) Code.UserNotFound;
 			    return null;
 			}
-            // A claim needs a spin left and one of the reward ids that spin_rewards offers (1 to 13).
-            if (playerData.Free_spin_count <= 0 || rewardID < 1 || rewardID > 13)
+            // A claim needs a spin left and one of the reward ids that spin_rewards offers.
+            if (playerData.Free_spin_count <= 0 || rewardID < 1 || rewardID > FreeSpinData.NUM_REWARDS)
             {
                 return RefusedClaim("claim_spin_reward");
             }
@@ -383,8 +383,8 @@ namespace com.zalrenix.server.offline
 			    return null;
 			}
             // The spin itself was earned with videos counted on the client; the id must be one that
-            // spin_rewards offers (1 to 13).
-            if (rewardID < 1 || rewardID > 13)
+            // spin_rewards offers.
+            if (rewardID < 1 || rewardID > FreeSpinData.NUM_REWARDS)
             {
                 return RefusedClaim("claim_spin_reward_video");
             }
@@ -523,6 +523,8 @@ namespace com.zalrenix.server.offline
     public class FreeSpinData
     {
         private const int MIN_REWARD_AMOUNT = 1000;
+        /// <summary>The reward ids run from 1 to this.</summary>
+        public const int NUM_REWARDS = 13;
         public static string REWARD_DESC = "chips";
         public static int getAmountForID(int value)
         {
